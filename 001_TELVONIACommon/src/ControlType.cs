@@ -1,0 +1,7 @@
+namespace TELVONIA.Common
+{
+    public enum ControlType
+    {
+        textDomain = 0
+    }
+}

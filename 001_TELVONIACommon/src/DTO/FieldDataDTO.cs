@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace TELVONIA.Common.DTO
+{
+    public class FieldDataDTO
+    {
+        public string Status { get; set; }
+        public Dictionary<string, string> Data { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace TELVONIA.Common
+{
+    public delegate void DelegateChangeStatus(bool show);
+}

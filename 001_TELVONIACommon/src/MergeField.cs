@@ -1,0 +1,6 @@
+namespace TELVONIA.Common
+{
+    class MergeField
+    {
+    }
+}

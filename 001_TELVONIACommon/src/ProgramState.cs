@@ -1,0 +1,9 @@
+namespace TELVONIA.Common
+{
+    public enum ProgramState
+    {
+        Init = 0,
+        Edit = 1,
+        ReadOnly = 2
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Windows.Forms;
+using TELVONIA.ContractSoft.Service;
+using TELVONIA.ContractSoft.Common;
+using TELVONIA.ContractSoft.Model;
+using TELVONIA.Common.Security;
+using TELVONIA.Common;
+using log4net.Config;
+
+using DevExpress.LookAndFeel;
+
+using DevExpress.Skins;
+using System.Diagnostics;
+using TELVONIA.ContractSoft.Model.R.Contracts;
+using System.Linq;
+using DevExpress.XtraEditors;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using TELVONIA.ContractSoft.Model.Entity;
+
+using TELVONIA;
+using TELVONIA.Common.Plugin;
+using TELVONIA.Model.ModelDto;
+using TELVONIA.ContractSoft.UI;
+using DevExpress.XtraEditors.DXErrorProvider;
+using TELVONIA.Model.Constans;
+using DevExpress.Utils;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using TELVONIA.ContractSoft.CWS;
+using System.Net.Http;
+using TELVONIA.ContractSoft.Common.Attachments;
+
+using TELVONIA.Model.DB.Contracts;
+using Remotion.Data.Linq.Clauses;
+using Remotion.Linq;
+using DevExpress.XtraVerticalGrid;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.Data;
+using DevExpress.XtraTreeList.Demos.Popups;
+using TELVONIA.FormUI.Edit;
+using DevExpress.XtraGrid.Columns;
+
+namespace TELVONIA.ContractSoft
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+
+            if (checkUpdateLoad())
+            {
+                Application.Exit();
+                return;
+            }
+
+            if (args != null && args.Length > 0)
+            {
+                foreach (var i in args)
+                {
+                    if (i.Contains(":"))
+                    {
+                        ApiHelper.UserAccount = HelperZEncypt.AESDecrypt(i.Split(':')[1], "USERACCOUNT");
+                    }
+                }
+            }
+            XmlConfigurator.Configure();
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainFrame());
+        }
+
+        #region 检测升级程序
+        /// <summary>
+        /// 检测升级程序
+        /// </summary>
+        /// <returns></returns>
+        public static bool checkUpdateLoad()
+        {
+            var isReload = false;
+            SoftUpdate module = new SoftUpdate(Application.ExecutablePath, "MainProgarm");
+            try
+            {
+                if (module.IsUpdate)
+                {
+                    if (MessageBox.Show("检查到新版本，是否更新？", "版本检查", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    {
+                        var dir = Application.StartupPath.Replace("program", "");
+
+                        Process p = new Process();
+                        p.StartInfo.FileName = "TELVONIA.AutoUpdate.exe";
+                        p.StartInfo.WorkingDirectory = dir;
+                        p.StartInfo.CreateNoWindow = true;
+                        p.Start();
+                        isReload = true;
+                    }
+                    else
+                    {
+                        isReload = false;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                isReload = false;
+            }
+
+            return isReload;
+        }
+        #endregion
+    }
+}
