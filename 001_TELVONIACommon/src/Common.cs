@@ -205,6 +205,7 @@ namespace TELVONIA.Common
                     itemIndex++;
                 }
                 project.ProjectName = newTemplateName;
+                project.fileAsName = newTemplateName;
                 string unZipResult = UnZipMoBan(templateGuid, "");
                 //获取模板源文件框架
                 string[] template = Directory.GetFiles(targetPath, "*.tx");

@@ -38,14 +38,14 @@ namespace TELVONIA.Common
         }
 
         /// <summary>
-        /// Returns {folder with trailing backslash, name without extension, extension}, splitting
-        /// at the last dot and the last backslash. Example: C:\docs\a.b.docx gives C:\docs\, a.b
-        /// and docx. A path that does not start with a drive root or \\, or that has no extension,
-        /// throws.
+        /// Returns {folder with trailing separator, name without extension, extension}, splitting
+        /// at the last dot and the last backslash or slash. Example: C:\docs\a.b.docx gives
+        /// C:\docs\, a.b and docx; /home/a.b.docx gives /home/, a.b and docx. A path that does not
+        /// start with a drive root, \\ or /, or that has no extension, throws.
         /// </summary>
         public static string[] GetFileInfo(string projectFilePath)
         {
-            Regex regex = new Regex("^(?<fpath>([a-zA-Z]:\\\\|\\\\\\\\)([\\s\\S\\.\\-\\w]+\\\\)*)(?<fname>[\\w\\s\\S]+\\.[\\w]+)$");
+            Regex regex = new Regex("^(?<fpath>([a-zA-Z]:\\\\|\\\\\\\\|/)([\\s\\S\\.\\-\\w]+[\\\\/])*)(?<fname>[\\w\\s\\S]+\\.[\\w]+)$");
 
             try
             {
@@ -55,7 +55,7 @@ namespace TELVONIA.Common
             string[] projectInformation = new string[3];
             int n1, n2;
             n2 = projectFilePath.LastIndexOf(".");
-            n1 = projectFilePath.LastIndexOf("\\");
+            n1 = projectFilePath.LastIndexOfAny(new char[] { '\\', '/' });
             projectInformation[2] = projectFilePath.Substring(n2 + 1, projectFilePath.Length - n2 - 1);
             projectInformation[1] = projectFilePath.Substring(n1 + 1, n2 - n1 - 1);
             projectInformation[0] = projectFilePath.Substring(0, n1 + 1);

@@ -5,6 +5,8 @@ namespace TELVONIA.Common
         ApplicationField = 0,  // 应用域
         Table = 1,             // 表格
         Image = 2,             // 图片
-        Text = 3               // 文本
+        Text = 3,              // 文本
+        Field = ApplicationField,
+        ChartTable = 4
     }
 }

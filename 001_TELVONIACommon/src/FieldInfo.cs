@@ -25,6 +25,7 @@ namespace TELVONIA.Common
     {
         textBox,
         checkBox,
-        comboBox
+        comboBox,
+        textDomain
     }
 }

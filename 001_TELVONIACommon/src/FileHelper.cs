@@ -26,8 +26,8 @@ namespace TELVONIA.Common
         public static string[] GetFileInfo(string projectFilePath)
         {
             string[] projectInfo = new string[3] { null, null, null };
-            //正则表达式判断路径是否合法  
-            Regex r = new Regex(@"^(?<fpath>([a-zA-Z]:\\|\\\\)([\s\S\.\-\w]+\\)*)(?<fname>[\w\s\S]+\.[\w]+)$");
+            //正则表达式判断路径是否合法（盘符、网络路径或以 / 开头的路径）
+            Regex r = new Regex(@"^(?<fpath>([a-zA-Z]:\\|\\\\|/)([\s\S\.\-\w]+[\\/])*)(?<fname>[\w\s\S]+\.[\w]+)$");
             try
             {
                 if (!r.Match(projectFilePath).Success)
@@ -40,7 +40,7 @@ namespace TELVONIA.Common
                 throw ex;
             }
             int lastPoint = projectFilePath.LastIndexOf(".");
-            int lastSeparator = projectFilePath.LastIndexOf("\\");
+            int lastSeparator = projectFilePath.LastIndexOfAny(new char[] { '\\', '/' });
             //获取文件类型
             string fileExtension = projectFilePath.Substring(lastPoint + 1, projectFilePath.Length - lastPoint - 1);
             projectInfo[2] = fileExtension;

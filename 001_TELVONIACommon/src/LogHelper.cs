@@ -26,7 +26,7 @@ namespace TELVONIA.Common
         /// <returns></returns>
         public static void Log(LogTypeEnum logTypeEnum, string eventName
             , string userIP, string eventGuid, string systemName
-            , string message, Exception exception)
+            , string message, Exception exception = null)
         {
             //获取日志对象
             ILog log = GetLogger();

@@ -6,6 +6,10 @@ namespace TELVONIA.Common
         INFO = 1,
         WARM = 2,
         ERROR = 3,
-        FATAL = 4
+        FATAL = 4,
+        Info = INFO,
+        Error = ERROR,
+        Fatal = FATAL,
+        FunctionLog = 5
     }
 }

@@ -4,6 +4,10 @@ namespace TELVONIA.Common
     {
         Init = 0,
         Edit = 1,
-        ReadOnly = 2
+        ReadOnly = 2,
+        Ready = Init,
+        Open = Edit,
+        Design = Open,
+        Close = ReadOnly
     }
 }

@@ -1,4 +1,3 @@
-using TELVONIA.Entity;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

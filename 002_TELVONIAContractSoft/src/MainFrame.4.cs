@@ -5,25 +5,17 @@ using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
-using TELVONIA.ContractSoft.Common;
 using TELVONIA.ContractSoft.Service;
 using TELVONIA.FormUI;
 using TELVONIA.Common;
 using Newtonsoft.Json;
 using TELVONIA.Common.Security;
-using TELVONIA.ContractSoft.CWS;
-using TELVONIA.Common.Plugin;
-using TXTextControl.Web.MVC.DocumentViewer;
 using DevExpress.XtraWaitForm;
-using TELVONIA.ContractSoft.UI;
-using TELVONIA.Model.ModelDto;
 using System.Net.Http;
 using TELVONIA.Common.Security;
-using TELVONIA.Common.Lib;
 using Newtonsoft.Json.Linq;
 using log4net;
 using DevExpress.XtraEditors.Controls;
-using TELVONIA.ContractSoft.Model;
 
 namespace TELVONIA.ContractSoft
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using TELVONIA.ContractSoft.Service;
-using TELVONIA.ContractSoft.Common;
-using TELVONIA.ContractSoft.Model;
 using TELVONIA.Common.Security;
 using TELVONIA.Common;
 using log4net.Config;
@@ -11,35 +9,23 @@ using DevExpress.LookAndFeel;
 
 using DevExpress.Skins;
 using System.Diagnostics;
-using TELVONIA.ContractSoft.Model.R.Contracts;
 using System.Linq;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using TELVONIA.ContractSoft.Model.Entity;
 
 using TELVONIA;
-using TELVONIA.Common.Plugin;
-using TELVONIA.Model.ModelDto;
-using TELVONIA.ContractSoft.UI;
 using DevExpress.XtraEditors.DXErrorProvider;
-using TELVONIA.Model.Constans;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using TELVONIA.ContractSoft.CWS;
 using System.Net.Http;
-using TELVONIA.ContractSoft.Common.Attachments;
 
-using TELVONIA.Model.DB.Contracts;
-using Remotion.Data.Linq.Clauses;
-using Remotion.Linq;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Data;
 using DevExpress.XtraTreeList.Demos.Popups;
-using TELVONIA.FormUI.Edit;
 using DevExpress.XtraGrid.Columns;
 
 namespace TELVONIA.ContractSoft

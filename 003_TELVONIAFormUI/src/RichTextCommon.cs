@@ -23,7 +23,7 @@ using Newtonsoft.Json;
 using _SoltaNo.Base.Help;
 using System.Drawing.Imaging;
 using DevExpress.XtraBars;
-using TELVONIA.Core.Security;
+using TELVONIA.Common.Security;
 using System.Web;
 using System.Text;
 
@@ -979,9 +979,9 @@ namespace TELVONIA.FormUI
                     // the timestamp string prepended to QRKey, so decrypting "key" first needs the
                     // timestamp.
                     var checkTime = currentTime.ToString("yyyy/MM/dd HH:mm:ss");
-                    string time = ZEncypt.AESEncrypt(checkTime, TXBuilder.QRKey);
+                    string time = HelperZEncypt.AESEncrypt(checkTime, TXBuilder.QRKey);
 
-                    Bitmap bitmapCode = CreateQRCode(ApiHelper.QRConnections() + "?key=" + HttpUtility.UrlEncode(ZEncypt.AESEncrypt(TXBuilder.bidGuid, checkTime + TXBuilder.QRKey)) + "&time=" + HttpUtility.UrlEncode(time), 70, 0);
+                    Bitmap bitmapCode = CreateQRCode(ApiHelper.QRConnections() + "?key=" + HttpUtility.UrlEncode(HelperZEncypt.AESEncrypt(TXBuilder.bidGuid, checkTime + TXBuilder.QRKey)) + "&time=" + HttpUtility.UrlEncode(time), 70, 0);
                     bitmapCode.Save(sm1, ImageFormat.Jpeg);
                     // One image object, built from the 70×70 code, is placed on every page.
                     TXTextControl.Image imageCode = new TXTextControl.Image(bitmapCode);

@@ -1,7 +1,0 @@
-namespace TELVONIA.Common
-{
-    public enum ControlType
-    {
-        textDomain = 0
-    }
-}
