@@ -2,7 +2,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Layout;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,16 +1,13 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
-using DevExpress.XtraSplashScreen;
 using TELVONIA.ContractSoft.Service;
 using TELVONIA.FormUI;
 using TELVONIA.Common;
 using Newtonsoft.Json;
 using TELVONIA.Common.Security;
-using DevExpress.XtraWaitForm;
 using System.Net.Http;
 using TELVONIA.Common.Security;
 using Newtonsoft.Json.Linq;

@@ -7,7 +7,6 @@ using log4net.Config;
 
 using DevExpress.LookAndFeel;
 
-using DevExpress.Skins;
 using System.Diagnostics;
 using System.Linq;
 using DevExpress.XtraEditors;
@@ -15,18 +14,11 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using TELVONIA;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using System.Net.Http;
 
-using DevExpress.XtraVerticalGrid;
-using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.Data;
-using DevExpress.XtraTreeList.Demos.Popups;
-using DevExpress.XtraGrid.Columns;
 
 namespace TELVONIA.ContractSoft
 {

@@ -994,7 +994,7 @@ namespace TELVONIA.FormUI
                         // the text.
                         copyTextControl.Images.Add(imageCode, page.Number, new System.Drawing.Point(10700, 15600), ImageInsertionMode.BelowTheText | ImageInsertionMode.FixedOnPage);
                         //水印层
-                        Bitmap bitmapOriginal = new Bitmap(Application.StartupPath + @"\Content\Icons\Watermark.png");
+                        Bitmap bitmapOriginal = new Bitmap(Path.Combine(Application.StartupPath, "Content", "Icons", "Watermark.png"));
                         // The watermark file is read from Content\Icons under the startup folder
                         // and faded to alpha 50 again for every page.
                         MemoryStream sms = new MemoryStream();
@@ -1392,7 +1392,7 @@ namespace TELVONIA.FormUI
                 }
                 if ((int)setSel.Format.FrameStyle != richTextControlBrushing.ParaFormat.FrameStyle)
                 {
-                    setSel.Format.FrameStyle = (FrameStyle)richTextControlBrushing.ParaFormat.FrameStyle;
+                    setSel.Format.FrameStyle = (TXTextControl.FrameStyle)richTextControlBrushing.ParaFormat.FrameStyle;
                 }
             }
         }

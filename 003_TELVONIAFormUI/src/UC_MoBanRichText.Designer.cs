@@ -97,6 +97,7 @@ namespace TELVONIA.FormUI
             // bar1
             // 
             bar1.BarName = "bar1";
+            bar1.DockRow = 0;
             bar1.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             bar1.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] { new DevExpress.XtraBars.LinkPersistInfo(barcmb_Fontfamily), new DevExpress.XtraBars.LinkPersistInfo(barcmb_Fontname), new DevExpress.XtraBars.LinkPersistInfo(barcmb_Fontsize), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Enlarge), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Reduce), new DevExpress.XtraBars.LinkPersistInfo(barcmb_Zoomfactor) });
             bar1.Text = "字体";
@@ -104,6 +105,7 @@ namespace TELVONIA.FormUI
             // bar2
             // 
             bar2.BarName = "bar2";
+            bar2.DockRow = 1;
             bar2.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             bar2.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] { new DevExpress.XtraBars.LinkPersistInfo(barbtn_Bold), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Italic), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Underline), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Strikeout), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Subscript), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Superscript), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Left), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Center), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Right), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Justify), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Bulleted), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Numbered), new DevExpress.XtraBars.LinkPersistInfo(barbtn_Structured), new DevExpress.XtraBars.LinkPersistInfo(barsub_Insert), new DevExpress.XtraBars.LinkPersistInfo(barsub_DeleteTable), new DevExpress.XtraBars.LinkPersistInfo(barbtn_GenXH) });
             bar2.Text = "段落";
