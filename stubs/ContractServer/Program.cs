@@ -1,6 +1,6 @@
 /*
  * Stand-in for the contract backend (web API ContractEditor) and the update service, which can't
- * be had here: an HttpListener on 127.0.0.1 answering from the files of a Store.
+ * be had here: an HttpListener on 127.0.0.1 (also named localhost) answering from the files of a Store.
  *   mono ContractServer.exe [port] [storeDir]                      serve (port 18080, store ./store beside the exe)
  *   mono ContractServer.exe package <itemGuid> <out.zip> [storeDir]  write an item's planning package
  * Parameters are read alike from the query string, a form body or a JSON object body, so every
@@ -70,7 +70,9 @@ namespace ContractServer
         static void Serve(int port)
         {
             HttpListener listener = new HttpListener();
+            // Both loopback names, so a second node (appSettings Standby) can name the same server.
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();
             Console.WriteLine("ContractServer listening on http://127.0.0.1:" + port + "/, store " + store.Root);
             while (true)
@@ -99,7 +101,7 @@ namespace ContractServer
             string rawUrl = ctx.Request.RawUrl;
             string path = rawUrl.Split('?')[0].TrimEnd('/').ToLowerInvariant();
             Dictionary<string, string> p = ReadParams(ctx.Request);
-            Console.WriteLine("{0:HH:mm:ss} {1} {2}", DateTime.Now, ctx.Request.HttpMethod, path);
+            Console.WriteLine("{0:HH:mm:ss} {1} {2} {3}", DateTime.Now, ctx.Request.HttpMethod, ctx.Request.Headers["Host"], path);
 
             if (path == "/update")
             {

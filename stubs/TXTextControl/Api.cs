@@ -102,7 +102,7 @@ namespace TXTextControl
             {
                 for (int i = part.Length - 1; i >= 0; i--)
                 {
-                    if (part.Text[i] == TextControl.PageNumberChar)
+                    if (part.Str[i] == TextControl.PageNumberChar)
                     {
                         part.Delete(i, 1);
                     }
@@ -556,15 +556,7 @@ namespace TXTextControl
         }
 
         /// <summary>The section at the input position.</summary>
-        public Section GetItem()
-        {
-            int pi = c.Main.ParaIndexAt(c.Selection.Start);
-            while (c.Main.Paras[pi].Section == null)
-            {
-                pi--;
-            }
-            return new Section(c, c.Main.Paras[pi].Section);
-        }
+        public Section GetItem() => new Section(c, GetItemData());
 
         /// <summary>Ends the paragraph at the input position and starts a new section there.</summary>
         public bool Add(SectionBreakKind kind)

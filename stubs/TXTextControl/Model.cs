@@ -282,9 +282,10 @@ namespace TXTextControl
                 if (starts == null)
                 {
                     List<int> l = new List<int> { 0 };
-                    for (int i = 0; i < Text.Length; i++)
+                    string t = Str;
+                    for (int i = 0; i < t.Length; i++)
                     {
-                        if (Text[i] == '\n')
+                        if (t[i] == '\n')
                         {
                             l.Add(i + 1);
                         }
@@ -384,7 +385,7 @@ namespace TXTextControl
             int nl = 0;
             for (int i = pos; i < pos + len; i++)
             {
-                if (Text[i] == '\n')
+                if (Str[i] == '\n')
                 {
                     nl++;
                 }
@@ -526,7 +527,7 @@ namespace TXTextControl
             int pi = ParaIndexAt(pos);
             for (int i = pos; i < pos + len; i++)
             {
-                if (Text[i] == '\n')
+                if (Str[i] == '\n')
                 {
                     fr.Paras.Add(Paras[++pi].Clone(false));
                 }
