@@ -158,6 +158,7 @@ namespace TELVONIA.ContractSoft {
                 currentNode = ClickTreeView.GetNodeAt(ClickPoint);
 
                 if (currentNode != null) {
+                    ptm = new TemplateManager(Application.StartupPath) { moBan = new MoBan { chapterInfoList = TXBuilder.charterInfo }, textControl = TXBuilder.textControl };
                     for (int i = 0; i < contextMenuStrip1.Items.Count; i++) {
                         contextMenuStrip1.Items[i].Visible = true;
                     }
