@@ -596,7 +596,7 @@ namespace TELVONIA.Common
                 {
                     LogHelper.Log(LogTypeEnum.ERROR, "QJBL-GetMoBanZipPath", "", "1", "", "ToolSet.TemplatePath变量指向的" + templateGuid + "文件不存在");
                 }
-                XmlNode xmlNode = moBanStoreConfig.SelectSingleNode(string.Format("Templates/Template[@TemplateGuid='{0}']", templateGuid));
+                XmlNode xmlNode = moBanStoreConfig.SelectSingleNode(string.Format("Templates/Template[@guid='{0}']", templateGuid));
                 if (xmlNode == null)
                 {
                     return result;

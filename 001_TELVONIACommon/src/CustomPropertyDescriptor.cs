@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 
 namespace TELVONIA.Common
 {
@@ -10,8 +11,12 @@ namespace TELVONIA.Common
     {
         private Property _property;
 
+        /// <summary>
+        /// Property.Visible becomes the BrowsableAttribute that a PropertyGrid filters by.
+        /// </summary>
         public CustomPropertyDescriptor(ref Property property, Attribute[] attributes)
-            : base(property.Name, attributes)
+            : base(property.Name, (attributes ?? new Attribute[0]).Where(a => !(a is BrowsableAttribute))
+                .Concat(new Attribute[] { new BrowsableAttribute(property.Visible) }).ToArray())
         {
             _property = property;
         }

@@ -357,6 +357,7 @@ namespace TELVONIA.ContractSoft
                 currentProgramState = ProgramState.Open;
                 currentRichTextControl = new RichTextCommon(TXBuilder.templateCompressPath);
                 currentRichTextControl.changeFieldValue += Reassign;
+                currentRichTextControl.showInsertPicture = DelegateShowInsertP;
 
                 treeView1.Nodes.Clear();
                 tv_tools.Nodes.Clear();

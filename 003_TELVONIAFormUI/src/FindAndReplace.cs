@@ -39,24 +39,6 @@ namespace TELVONIA.FormUI
         }
 
         /// <summary>
-        /// 查找内容
-        /// </summary>
-        public string FindText
-        {
-            get { return txtFind.Text; }
-            set { txtFind.Text = value; }
-        }
-
-        /// <summary>
-        /// 替换为
-        /// </summary>
-        public string ReplaceText
-        {
-            get { return txtReplace.Text; }
-            set { txtReplace.Text = value; }
-        }
-
-        /// <summary>
         /// 切换查找/替换模式
         /// </summary>
         /// <param name="type">"查找" 或 "替换"</param>

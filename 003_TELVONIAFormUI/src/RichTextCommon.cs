@@ -24,7 +24,7 @@ using _SoltaNo.Base.Help;
 using System.Drawing.Imaging;
 using DevExpress.XtraBars;
 using TELVONIA.Common.Security;
-using System.Web;
+using System.Net;
 using System.Text;
 
 namespace TELVONIA.FormUI
@@ -981,7 +981,7 @@ namespace TELVONIA.FormUI
                     var checkTime = currentTime.ToString("yyyy/MM/dd HH:mm:ss");
                     string time = HelperZEncypt.AESEncrypt(checkTime, TXBuilder.QRKey);
 
-                    Bitmap bitmapCode = CreateQRCode(ApiHelper.QRConnections() + "?key=" + HttpUtility.UrlEncode(HelperZEncypt.AESEncrypt(TXBuilder.bidGuid, checkTime + TXBuilder.QRKey)) + "&time=" + HttpUtility.UrlEncode(time), 70, 0);
+                    Bitmap bitmapCode = CreateQRCode(ApiHelper.QRConnections() + "?key=" + WebUtility.UrlEncode(HelperZEncypt.AESEncrypt(TXBuilder.bidGuid, checkTime + TXBuilder.QRKey)) + "&time=" + WebUtility.UrlEncode(time), 70, 0);
                     bitmapCode.Save(sm1, ImageFormat.Jpeg);
                     // One image object, built from the 70×70 code, is placed on every page.
                     TXTextControl.Image imageCode = new TXTextControl.Image(bitmapCode);
@@ -1975,7 +1975,7 @@ namespace TELVONIA.FormUI
             // directory. CreateDirectory also creates missing parent folders.
             string guid = Guid.NewGuid().ToString();
 
-            string directroy = GetRootDirectory() + "\\ETU\\" + guid + "\\";
+            string directroy = Path.Combine(GetRootDirectory(), "ETU", guid) + Path.DirectorySeparatorChar;
 
             System.IO.Directory.CreateDirectory(directroy);
 

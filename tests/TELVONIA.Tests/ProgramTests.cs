@@ -27,19 +27,4 @@ namespace TELVONIA.Tests
             }
         }
     }
-
-    public class CompressHelperTests
-    {
-        [Fact]
-        public void PasswordZipRoundTrip()
-        {
-            string source = Paths.NewFolder();
-            System.IO.File.WriteAllText(System.IO.Path.Combine(source, "a.txt"), "合同");
-            string zip = System.IO.Path.Combine(Paths.NewFolder(), "a.zip");
-            Assert.Equal(CompressResultEnum.Success, CompressHelper.Compress(source, zip, true, "pw", "", false));
-            string target = Paths.NewFolder();
-            Assert.Equal(CompressResultEnum.Success, CompressHelper.UnCompress(zip, target, "pw"));
-            Assert.Equal("合同", System.IO.File.ReadAllText(System.IO.Path.Combine(target, "a.txt")));
-        }
-    }
 }

@@ -9,8 +9,35 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
 namespace TELVONIA.Tests
 {
+    internal static class TestDomain
+    {
+        /// <summary>
+        /// Under Mono, xunit gives the test domain a base folder without the trailing separator that
+        /// the program's own domain has and that BaseDirectory + "settings.json" (ToolSets.xml,
+        /// ContractSoft.Config) relies on: it is added before any test runs.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Prepare()
+        {
+            PropertyInfo setupInfo = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance);
+            AppDomainSetup setup = setupInfo != null ? (AppDomainSetup)setupInfo.GetValue(AppDomain.CurrentDomain) : null;
+            if (setup != null && !setup.ApplicationBase.EndsWith(Path.DirectorySeparatorChar.ToString()))
+            {
+                setup.ApplicationBase += Path.DirectorySeparatorChar;
+            }
+        }
+    }
+
     /// <summary>
     /// Paths of the build: the test output folder is the program's startup folder (run.sh runs the
     /// xunit console from there), beside Template\, Content\ and settings.json.

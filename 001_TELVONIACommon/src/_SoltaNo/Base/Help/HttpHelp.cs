@@ -367,7 +367,7 @@ namespace _SoltaNo.Base.Help
 
         /// <summary>
         /// Example with encode "utf8": {name:"a b", note:""} gives name=a+b, because
-        /// HttpUtility.UrlEncode writes spaces as + and the empty note is skipped. Names are never
+        /// WebUtility.UrlEncode writes spaces as + and the empty note is skipped. Names are never
         /// encoded. Any encode value other than "gb2312" or "utf8" appends values raw.
         /// </summary>
         private static string BuildQuery(IDictionary<string, string> parameters, string encode)
@@ -396,7 +396,7 @@ namespace _SoltaNo.Base.Help
                     }
                     else if (encode == "utf8")
                     {
-                        postData.Append(System.Web.HttpUtility.UrlEncode(value, System.Text.Encoding.UTF8));
+                        postData.Append(System.Net.WebUtility.UrlEncode(value));
                     }
                     else
                     {
