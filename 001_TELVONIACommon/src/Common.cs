@@ -691,6 +691,7 @@ namespace TELVONIA.Common
             projectXmlDocument.Load(xmlPath);
             xmlFields.Clear();
             txFields.Clear();
+            charterInfo.Clear();
             TXBuilder.project.templateGuid = projectXmlDocument.DocumentElement.Attributes["TemplateGuid"].Value;
             TXBuilder.bidGuid = projectXmlDocument.DocumentElement.Attributes["BidGuid"].Value;
             #region 文本域信息提取

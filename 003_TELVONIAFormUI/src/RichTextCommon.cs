@@ -255,7 +255,7 @@ namespace TELVONIA.FormUI
                             }
                             else if (row.chartFormat == "2020年01月01日 00:00:00")
                             {
-                                value = string.IsNullOrWhiteSpace(domainName) || !DateTime.TryParse(domainName, out date) ? DateTime.Now.ToLongDateString().ToString() + DateTime.Now.ToLongTimeString().ToString() : domainName;
+                                value = string.IsNullOrWhiteSpace(domainName) || !DateTime.TryParse(domainName, out date) ? DateTime.Now.ToLongDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() : domainName;
                                 format = "yyyy年MM月dd日 HH:mm:ss";
                             }
                             else if (row.chartFormat == "2020-01-01")
