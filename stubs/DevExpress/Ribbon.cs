@@ -210,11 +210,11 @@ namespace DevExpress.XtraBars.Ribbon
         readonly List<Control> pageViews = new List<Control>();
         RibbonPage selected;
         Form form;
-        int initCount;
-        bool built;
+        readonly BuildGate gate;
 
         public RibbonControl()
         {
+            gate = new BuildGate(Build);
             Dock = DockStyle.Top;
             Height = 150;
             Controls.Add(content);
@@ -249,16 +249,12 @@ namespace DevExpress.XtraBars.Ribbon
 
         public void BeginInit()
         {
-            initCount++;
+            gate.BeginInit();
         }
 
         public void EndInit()
         {
-            if (--initCount <= 0)
-            {
-                initCount = 0;
-                Build();
-            }
+            gate.EndInit();
         }
 
         void IBarItemOwner.RaiseItemClick(ItemClickEventArgs e)
@@ -273,19 +269,13 @@ namespace DevExpress.XtraBars.Ribbon
 
         internal void StructureChanged()
         {
-            if (built && initCount == 0)
-            {
-                Build();
-            }
+            gate.Changed();
         }
 
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            if (!built)
-            {
-                Build();
-            }
+            gate.FirstBuild();
         }
 
         protected override void OnParentChanged(EventArgs e)
@@ -310,7 +300,6 @@ namespace DevExpress.XtraBars.Ribbon
 
         void Build()
         {
-            built = true;
             SuspendLayout();
             foreach (ToolStripItem old in header.Items.Cast<ToolStripItem>().ToList())
             {

@@ -157,6 +157,58 @@ namespace DevExpress.XtraBars
         }
     }
 
+    /// <summary>
+    /// Builds the view of a ribbon or bar manager when its initialisation ends or its form's handle
+    /// is made, and again when its structure changes after that.
+    /// </summary>
+    internal sealed class BuildGate
+    {
+        readonly Action build;
+        int initCount;
+        bool built;
+
+        public BuildGate(Action build)
+        {
+            this.build = build;
+        }
+
+        public void BeginInit()
+        {
+            initCount++;
+        }
+
+        public void EndInit()
+        {
+            if (--initCount <= 0)
+            {
+                initCount = 0;
+                Build();
+            }
+        }
+
+        public void Changed()
+        {
+            if (built && initCount == 0)
+            {
+                Build();
+            }
+        }
+
+        public void FirstBuild()
+        {
+            if (!built)
+            {
+                Build();
+            }
+        }
+
+        void Build()
+        {
+            built = true;
+            build();
+        }
+    }
+
     /// <summary>What items learn from the ribbon or bar manager that lists them.</summary>
     internal interface IBarItemOwner
     {
@@ -688,11 +740,11 @@ namespace DevExpress.XtraBars
     public class BarManager : Component, ISupportInitialize, IBarItemOwner
     {
         Control form;
-        int initCount;
-        bool built;
+        readonly BuildGate gate;
 
         public BarManager()
         {
+            gate = new BuildGate(Build);
             Items.Added = item => item.Owner = this;
             Bars.Added = bar => bar.Manager = this;
             Bars.Changed += Changed;
@@ -725,29 +777,19 @@ namespace DevExpress.XtraBars
                 form = value;
                 if (form != null)
                 {
-                    form.HandleCreated += (s, e) =>
-                    {
-                        if (!built)
-                        {
-                            Build();
-                        }
-                    };
+                    form.HandleCreated += (s, e) => gate.FirstBuild();
                 }
             }
         }
 
         public void BeginInit()
         {
-            initCount++;
+            gate.BeginInit();
         }
 
         public void EndInit()
         {
-            if (--initCount <= 0)
-            {
-                initCount = 0;
-                Build();
-            }
+            gate.EndInit();
         }
 
         void IBarItemOwner.RaiseItemClick(ItemClickEventArgs e)
@@ -762,15 +804,11 @@ namespace DevExpress.XtraBars
 
         internal void Changed()
         {
-            if (built && initCount == 0)
-            {
-                Build();
-            }
+            gate.Changed();
         }
 
         void Build()
         {
-            built = true;
             var sides = new[] { BarDockStyle.Top, BarDockStyle.Bottom, BarDockStyle.Left, BarDockStyle.Right };
             var docks = new[] { DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right };
             for (int i = 0; i < sides.Length; i++)
