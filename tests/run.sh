@@ -10,7 +10,10 @@ export MONO_IOMAP=all
 out=tests/TELVONIA.Tests/bin/Release/net48
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/* "$out"/
 log=$(mktemp)
-(cd "$out" && xvfb-run -a mono xunit.console.exe TELVONIA.Tests.dll -noshadow -parallel none "$@") 2>&1 | tee "$log"
+# A home of its own: Mono's file dialogs remember their last folder there, and a remembered folder
+# that no longer exists makes the dialog refuse the file names the tests type.
+home=$(mktemp -d)
+(cd "$out" && HOME="$home" xvfb-run -a mono xunit.console.exe TELVONIA.Tests.dll -noshadow -parallel none "$@") 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 total=$(grep -oE "Total: [0-9]+" "$log" | tail -1 | grep -oE "[0-9]+")
 failed=$(grep -oE "Failed: [0-9]+" "$log" | tail -1 | grep -oE "[0-9]+")
