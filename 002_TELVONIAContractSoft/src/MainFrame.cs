@@ -183,8 +183,7 @@ namespace TELVONIA.ContractSoft {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void tsmi_InsertChapterBelow_Click(object sender, EventArgs e) {
-
-
+            InsertChapter(true);
         }
 
         /// <summary>
@@ -193,6 +192,87 @@ namespace TELVONIA.ContractSoft {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void tsmi_InsertChapter_Click(object sender, EventArgs e) {
+            InsertChapter(false);
+        }
+
+        /// <summary>
+        /// 在选中章节的上方或下方插入新章节（标题格式同选中章节，权限同选中章节）
+        /// </summary>
+        /// <param name="above">true:上方 false:下方</param>
+        private void InsertChapter(bool above) {
+            try {
+                TextAreaForm textAreaForm = new TextAreaForm(string.Empty);
+                if (textAreaForm.ShowDialog() != DialogResult.OK || string.IsNullOrWhiteSpace(textAreaForm.content)) {
+                    return;
+                }
+                ChapterInfo currentZj = JsonConvert.DeserializeObject<ChapterInfo>(currentNode.Tag.ToString());
+                //章节编号不能与其他章节、域重复
+                int number = ptm.moBan.chapterInfoList.Max(x => x.number) + 1;
+                while (ptm.textControl.ApplicationFields.GetItem(number) != null || TXBuilder.xmlFields.Any(x => x.number == number)) {
+                    number++;
+                }
+                ChapterInfo chapter = new ChapterInfo() { id = Guid.NewGuid().ToString(), number = number, chapterName = textAreaForm.content, operationAuthority = currentZj.operationAuthority };
+
+                //文档：新章节标题另起一节
+                int start, end;
+                GetChapterRange(currentZj, out start, out end);
+                int position = above ? start : end;
+                bool atEnd = position == ptm.textControl.Text.Length;
+                string style = ptm.textControl.Paragraphs.GetItem(start).FormattingStyle;
+                ptm.textControl.Select(position, 0);
+                ptm.textControl.Sections.Add(SectionBreakKind.BeginAtNewPage);
+                if (!atEnd) {
+                    ptm.textControl.Select(position, 0);
+                }
+                ptm.textControl.Selection.FormattingStyle = style;
+                TXTextControl.DocumentServer.Fields.MergeField field = new TXTextControl.DocumentServer.Fields.MergeField();
+                field.ApplicationField.DoubledInputPosition = true;
+                field.ApplicationField.Editable = false;
+                field.ApplicationField.Deleteable = false;
+                field.Name = "chapter_" + chapter.chapterName;
+                field.Text = chapter.chapterName;
+                field.ID = chapter.number;
+                ptm.textControl.ApplicationFields.Add(field.ApplicationField);
+
+                //章节列表、章节树
+                int index = ptm.moBan.chapterInfoList.FindIndex(x => x.id == currentZj.id) + (above ? 0 : 1);
+                ptm.moBan.chapterInfoList.Insert(index, chapter);
+                treeView1.Nodes.Insert(currentNode.Index + (above ? 0 : 1), new TreeNode() { Text = chapter.chapterName, Tag = JsonConvert.SerializeObject(chapter) });
+
+                //项目配置文件
+                XmlDocument config = new XmlDocument();
+                config.Load(TXBuilder.project.path + "\\config.xml");
+                XmlElement chapterNode = (XmlElement)config.SelectSingleNode(string.Format("//Chapters/Chapter[@NodeGuid='{0}']", currentZj.id));
+                XmlElement newNode = (XmlElement)chapterNode.CloneNode(false);
+                newNode.SetAttribute("name", chapter.chapterName);
+                newNode.SetAttribute("NodeNumber", chapter.number.ToString());
+                newNode.SetAttribute("NodeGuid", chapter.id);
+                if (above) {
+                    chapterNode.ParentNode.InsertBefore(newNode, chapterNode);
+                } else {
+                    chapterNode.ParentNode.InsertAfter(newNode, chapterNode);
+                }
+                config.Save(TXBuilder.project.path + "\\config.xml");
+                TXBuilder.project.isSaved = false;
+            } catch (Exception ex) {
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.Error, "MainFrame-InsertChapter", "", "", "", "", ex);
+            }
+        }
+
+        /// <summary>
+        /// 章节在文档中的范围：章节标题所在段落开始，到下一章节标题所在段落之前（最后一章到文档末尾）
+        /// </summary>
+        private void GetChapterRange(ChapterInfo chapter, out int start, out int end) {
+            ApplicationField heading = ptm.textControl.ApplicationFields.GetItem(chapter.number);
+            start = ptm.textControl.Paragraphs.GetItem(heading.Start).Start - 1;
+            end = ptm.textControl.Text.Length;
+            foreach (ChapterInfo item in ptm.moBan.chapterInfoList) {
+                ApplicationField next = ptm.textControl.ApplicationFields.GetItem(item.number);
+                if (next != null && next.Start > heading.Start) {
+                    end = Math.Min(end, ptm.textControl.Paragraphs.GetItem(next.Start).Start - 1);
+                }
+            }
         }
         /// <summary>
         /// 删除章节
@@ -200,7 +280,30 @@ namespace TELVONIA.ContractSoft {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void tsmi_DeleteChapter_Click(object sender, EventArgs e) {
-            ptm.textControl.Sections[2].Select();
+            try {
+                ChapterInfo currentZj = JsonConvert.DeserializeObject<ChapterInfo>(currentNode.Tag.ToString());
+                int start, end;
+                GetChapterRange(currentZj, out start, out end);
+                //最后一章连同前面的段落结束符一起删除
+                if (end == ptm.textControl.Text.Length && start > 0) {
+                    start--;
+                }
+                ptm.textControl.Select(start, end - start);
+                ptm.textControl.Selection.Text = string.Empty;
+
+                ptm.moBan.chapterInfoList.RemoveAll(x => x.id == currentZj.id);
+                treeView1.Nodes.Remove(currentNode);
+
+                XmlDocument config = new XmlDocument();
+                config.Load(TXBuilder.project.path + "\\config.xml");
+                XmlNode chapterNode = config.SelectSingleNode(string.Format("//Chapters/Chapter[@NodeGuid='{0}']", currentZj.id));
+                chapterNode.ParentNode.RemoveChild(chapterNode);
+                config.Save(TXBuilder.project.path + "\\config.xml");
+                TXBuilder.project.isSaved = false;
+            } catch (Exception ex) {
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.Error, "MainFrame-tsmi_DeleteChapter_Click", "", "", "", "", ex);
+            }
         }
         /// <summary>
         /// 新建项目

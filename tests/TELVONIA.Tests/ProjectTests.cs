@@ -10,6 +10,7 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using TELVONIA.Common;
 using TELVONIA.ContractSoft;
+using TELVONIA.FormUI;
 using TXTextControl;
 using Xunit;
 
@@ -236,13 +237,110 @@ namespace TELVONIA.Tests
                 Assert.Equal("在上方插入章节,在下方插入章节,删除章节", offered["专用合同条款"]);
                 Assert.Equal("在上方插入章节,在下方插入章节", offered["附件"]);
 
-                Private.Call(frame, "tsmi_DeleteChapter_Click", null, EventArgs.Empty);
-                Assert.StartsWith("通用合同条款", TXBuilder.textControl.Selection.Text);
 
                 ApplicationField heading = Project.Field(2);
                 Private.Call(frame, "treeView1_NodeMouseDoubleClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes[1], MouseButtons.Left, 2, 0, 0));
                 int top = TXBuilder.textControl.ScrollLocation.Y;
                 Assert.InRange(heading.Bounds.Y - top, 1, 1440);
+            }
+        }
+
+        /// <summary>
+        /// Right-clicks the chapter in 章节目录 and runs a menu item, naming a new chapter in TextAreaForm.
+        /// </summary>
+        static List<string> ChapterMenu(MainFrame frame, string chapter, string item, string name = null)
+        {
+            Private.Get<DockPanel>(frame, "dp_ml").Visibility = DockVisibility.Visible;
+            Dialogs.Pump();
+            TreeView tree = Private.Get<TreeView>(frame, "treeView1");
+            Rectangle b = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == chapter).Bounds;
+            Private.Call(frame, "treeView1_MouseDown", tree, new MouseEventArgs(MouseButtons.Right, 1, b.X + 2, b.Y + 2, 0));
+            return Dialogs.Run(() => Private.Call(frame, item, null, EventArgs.Empty), f =>
+            {
+                if (f is TextAreaForm && name != null)
+                {
+                    f.Controls.OfType<TextBox>().Single().Text = name;
+                    f.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single(x => x.Text == "确定").PerformClick();
+                    return DialogResult.None;
+                }
+                return f is TextAreaForm ? DialogResult.Cancel : DialogResult.OK;
+            });
+        }
+
+        /// <summary>The chapter headings of the document, in order, each with the text up to the next.</summary>
+        static string[] Headings()
+        {
+            TextControl tc = TXBuilder.textControl;
+            return tc.ApplicationFields.Cast<ApplicationField>().Where(f => f.Name.StartsWith("chapter_")).OrderBy(f => f.Start).Select(f => f.Text).ToArray();
+        }
+
+        /// <summary>Saves, closes and opens the .htproj again: the tree shows the document's chapters.</summary>
+        static void SaveAndReopen(MainFrame frame, string work, string[] chapters)
+        {
+            Assert.Equal(new[] { "保存成功！" }, Dialogs.Run(() => Private.Call(frame, "barbtn_Save_ItemClick", null, null)));
+            Assert.Empty(Dialogs.Run(() => Private.Call(frame, "bartn_CloseProj_ItemClick", null, null)));
+            Project.Open(frame, Directory.GetFiles(work, "*.htproj").Single());
+            Assert.Equal(chapters, Headings());
+            Assert.Equal(chapters, Project.Nodes(frame, "treeView1"));
+            Assert.Equal(chapters, TXBuilder.charterInfo.Select(c => c.chapterName));
+        }
+
+        [Fact]
+        public void InsertChapterAboveAddsANamedLockedHeadingBeforeTheClickedChapter()
+        {
+            string work = Paths.NewFolder();
+            using (MainFrame frame = Project.Import(server, work))
+            {
+                Assert.Equal(new[] { "编辑内容" }, ChapterMenu(frame, "专用合同条款", "tsmi_InsertChapterBelow_Click"));
+                Assert.Equal(Project.Chapters, Headings());
+
+                Assert.Empty(ChapterMenu(frame, "专用合同条款", "tsmi_InsertChapterBelow_Click", "补充条款"));
+                string[] chapters = { "合同协议书", "通用合同条款", "补充条款", "专用合同条款", "附件" };
+                Assert.Equal(chapters, Headings());
+                Assert.Equal(chapters, Project.Nodes(frame, "treeView1"));
+                ChapterInfo added = TXBuilder.charterInfo[2];
+                ApplicationField heading = Project.Field(added.number);
+                Assert.Equal(5, added.number);
+                Assert.Equal(TXBuilder.charterInfo[3].operationAuthority, added.operationAuthority);
+                Assert.False(heading.Editable || heading.Deleteable);
+                Assert.Equal("标题1", TXBuilder.textControl.Paragraphs.GetItem(heading.Start).FormattingStyle);
+                Assert.Contains("\n补充条款\n专用合同条款\n1. 预付款", TXBuilder.textControl.Text);
+
+                Assert.Empty(ChapterMenu(frame, "附件", "tsmi_InsertChapterBelow_Click", "附件一"));
+                SaveAndReopen(frame, work, new[] { "合同协议书", "通用合同条款", "补充条款", "专用合同条款", "附件一", "附件" });
+            }
+        }
+
+        [Fact]
+        public void InsertChapterBelowAddsTheHeadingAfterTheClickedChaptersText()
+        {
+            string work = Paths.NewFolder();
+            using (MainFrame frame = Project.Import(server, work))
+            {
+                Assert.Empty(ChapterMenu(frame, "专用合同条款", "tsmi_InsertChapter_Click", "补充条款"));
+                Assert.Contains("3. 其他约定：\n补充条款\n附件", TXBuilder.textControl.Text);
+                Assert.Empty(ChapterMenu(frame, "附件", "tsmi_InsertChapter_Click", "附录"));
+                Assert.EndsWith("附件2：发包人供应材料设备一览表\n附录", TXBuilder.textControl.Text);
+                Assert.Equal(6, TXBuilder.charterInfo.Last().number);
+                SaveAndReopen(frame, work, new[] { "合同协议书", "通用合同条款", "专用合同条款", "补充条款", "附件", "附录" });
+            }
+        }
+
+        [Fact]
+        public void DeleteChapterRemovesTheClickedChapterWithItsText()
+        {
+            string work = Paths.NewFolder();
+            using (MainFrame frame = Project.Import(server, work))
+            {
+                TXBuilder.project.isSaved = true;
+                Assert.Empty(ChapterMenu(frame, "专用合同条款", "tsmi_DeleteChapter_Click"));
+                Assert.False(TXBuilder.project.isSaved);
+                Assert.Null(Project.Field(3));
+                Assert.Null(Project.Field(20006));
+                Assert.Contains("3.1 承包人", TXBuilder.textControl.Text);
+                Assert.Contains("承担保修义务。\n附件\n附件1", TXBuilder.textControl.Text);
+                Assert.Equal(new[] { "合同协议书", "通用合同条款", "附件" }, Project.Nodes(frame, "treeView1"));
+                SaveAndReopen(frame, work, new[] { "合同协议书", "通用合同条款", "附件" });
             }
         }
     }
