@@ -217,13 +217,14 @@ namespace TELVONIA.ContractSoft
                 return true;
             }
 
-            if (System.Windows.Forms.MessageBox.Show("文档未保存是否现在保存？", "警告", System.Windows.Forms.MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
+            DialogResult result = System.Windows.Forms.MessageBox.Show("文档未保存是否现在保存？", "警告", System.Windows.Forms.MessageBoxButtons.YesNoCancel);
+            if (result == DialogResult.Yes)
             {
                 barbtn_Save_ItemClick(null,null);
                 ClearProjectObject();
 
             }
-            return true;
+            return result != DialogResult.Cancel;
         }
 
         private bool AlertSaveBeforeCloseProjectother()
@@ -233,12 +234,13 @@ namespace TELVONIA.ContractSoft
                 return true;
             }
 
-            if (System.Windows.Forms.MessageBox.Show("文档未保存是否现在保存？", "警告", System.Windows.Forms.MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
+            DialogResult result = System.Windows.Forms.MessageBox.Show("文档未保存是否现在保存？", "警告", System.Windows.Forms.MessageBoxButtons.YesNoCancel);
+            if (result == DialogResult.Yes)
             {
                 barbtn_Save_ItemClick(null, null);
 
             }
-            return true;
+            return result != DialogResult.Cancel;
         }
 
         private void ClearProjectObject()

@@ -216,6 +216,27 @@ namespace TELVONIA.Tests
         }
 
         [Fact]
+        public void CancelOnTheSaveQuestionKeepsTheProjectOpenAndOpensNothing()
+        {
+            string work = Paths.NewFolder();
+            using (MainFrame frame = Project.Import(server, work))
+            {
+                Project.Field(20004).Text = "500";
+                TXBuilder.project.isSaved = false;
+                Func<Form, DialogResult> cancel = f => f.Text == "警告" ? DialogResult.Cancel : DialogResult.OK;
+                Assert.Equal(new[] { "文档未保存是否现在保存？" }, Dialogs.Run(() => Private.Call(frame, "bartn_CloseProj_ItemClick", null, null), cancel));
+                Assert.Equal(new[] { "文档未保存是否现在保存？" }, Dialogs.Run(() => Private.Call(frame, "barbtn_Open_ItemClick", null, null), cancel));
+                Assert.Equal(new[] { "文档未保存是否现在保存？" }, Dialogs.Run(() => Private.Call(frame, "barbtn_New_ItemClick", null, null), cancel));
+
+                Assert.Equal("500", Project.Field(20004).Text);
+                Assert.Equal(Project.Chapters, Project.Nodes(frame, "treeView1"));
+                Assert.Single(Private.Get<TabbedView>(frame, "tabbedView1").Documents);
+                Assert.True(Project.Enabled(frame, Project.ProjectItems));
+                Assert.DoesNotContain(">500</field>", Project.SavedText(Directory.GetFiles(work, "*.htproj").Single()));
+            }
+        }
+
+        [Fact]
         public void ChapterTreeScrollsToHeadingAndOffersMenuItemsPerAuthority()
         {
             using (MainFrame frame = Project.Import(server))
