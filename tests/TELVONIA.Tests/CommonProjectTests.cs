@@ -296,7 +296,7 @@ namespace TELVONIA.Tests
             LogHelper.Log(LogTypeEnum.Info, "打开", "", "", "ContractSoft", "info-" + id);
             LogHelper.Log(LogTypeEnum.Error, "打开", "", "1", "", "", new InvalidOperationException("error-" + id));
             string info = ReadLogs("Info"), error = ReadLogs("Error");
-            Assert.Contains("INFO", info.Split('\n').Single(l => l.Contains("info-" + id)));
+            Assert.Contains("INFO  打开   ContractSoft - info-" + id, info.Split('\n').Single(l => l.Contains("info-" + id)));
             Assert.Contains("System.InvalidOperationException: error-" + id, error);
             Assert.DoesNotContain("error-" + id, info);
             Assert.DoesNotContain("info-" + id, error);
