@@ -161,6 +161,10 @@ namespace TELVONIA.ContractSoft
                         {
                             (item as ComboBox).SelectedIndexChanged += Item_SelectedIndexChanged;
                         }
+                        else if (item is DateTimePicker)
+                        {
+                            (item as DateTimePicker).ValueChanged += Item_TextChanged;
+                        }
                         else
                         {
                             item.TextChanged += Item_TextChanged;
