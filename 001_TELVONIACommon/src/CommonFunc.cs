@@ -97,7 +97,8 @@ namespace TELVONIA.Common
             int towidth = 0;    //图片要压缩的宽 
             int toheight = 0;   //图片要压缩的高 
             // The method only shrinks. An image that already fits keeps its size and uses its own
-            // horizontal resolution, capped at 150, ignoring the dpi argument.
+            // horizontal resolution (96 when the file stores none), capped at 150, ignoring the dpi
+            // argument.
             if (image.Height > printHeight || image.Width > printWidth)
             {
                 if (WidthOrHeight(printWidth, printHeight, image.Width, image.Height) == 0) //按照宽度压缩
@@ -119,7 +120,7 @@ namespace TELVONIA.Common
             {
                 towidth = image.Width;
                 toheight = image.Height;
-                dpi = (int)image.HorizontalResolution;
+                dpi = image.HorizontalResolution > 0 ? (int)image.HorizontalResolution : 96;
                 if (dpi > 150) { dpi = 150; }
             }
             System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(towidth, toheight);//新建位图，包括宽和高

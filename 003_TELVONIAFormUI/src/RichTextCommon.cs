@@ -2030,8 +2030,9 @@ namespace TELVONIA.FormUI
                 // This local shadows the dpiX field; here it is the image's own horizontal
                 // resolution. Images at 150 dpi or more, or larger than the usable area, use 150;
                 // smaller low-resolution images keep their own value. For example, an 800×600
-                // image at 96 dpi that fits uses 96.
-                float dpiX = image.HorizontalResolution;
+                // image at 96 dpi that fits uses 96. A picture that stores no resolution reads 0
+                // under libgdiplus and is taken as 96, as Windows reads it.
+                float dpiX = image.HorizontalResolution > 0 ? image.HorizontalResolution : 96;
                 if (dpiX >= 150)
                 {
                     dpi = 150;
