@@ -170,6 +170,8 @@ namespace TELVONIA.Tests
             Assert.Equal(new[] { "乙方公司", "乙方公司", "乙方公司" }, Texts(20002));
             ((ComboBox)Input(20011)).SelectedIndex = 0;
             Assert.Equal(new[] { "合格" }, Texts(20011));
+            ((DateTimePicker)Input(20009)).Value = new DateTime(2025, 5, 6, 7, 8, 9);
+            Assert.Equal(new[] { "2025年05月06日 07:08:09" }, Texts(20009));
 
             tc.ScrollLocation = new Point(0, 30000);
             Private.Call(Input(20002), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
@@ -264,6 +266,28 @@ namespace TELVONIA.Tests
             Assert.Equal(text.Replace("约定", "商定"), tc.Text);
             Item("bartn_Undo").PerformClick();
             Assert.Equal(count - 1, (tc.Text.Length - tc.Text.Replace("约定", "").Length) / 2);
+            window.Close();
+        }
+
+        [Fact]
+        public void TextReplacedAtAFieldsStartStaysInTheField()
+        {
+            Item("bartn_Replace").PerformClick();
+            FindAndReplace window = Private.Get<FindAndReplace>(rtc, "findAndReplace");
+            Control Find(string name) => window.Controls.Find(name, true)[0];
+            Find("txtFind").Text = "BJL";
+            Find("txtReplace").Text = "XYZ";
+            tc.Select(0, 0);
+            ((Button)Find("btnReplace")).PerformClick();
+            Assert.Equal(new[] { "找不到“BJL”。" }, Dialogs.Run(() => ((Button)Find("btnReplace")).PerformClick()));
+            Assert.Equal(new[] { "XYZ-SG-2024-001" }, Texts(20003));
+
+            Find("txtFind").Text = "2024";
+            Find("txtReplace").Text = "2030";
+            Dialogs.Run(() => ((Button)Find("btnReplaceAll")).PerformClick());
+            Assert.Equal(new[] { "XYZ-SG-2030-001" }, Texts(20003));
+            Assert.Equal(new[] { "2030-03-01" }, Texts(20007));
+            Assert.Equal(new[] { "2030年02月20日 10:30:00" }, Texts(20009));
             window.Close();
         }
 
