@@ -30,6 +30,7 @@ namespace TXTextControl
     public enum FrameStyle { Single, Double }
     public enum Direction { LeftToRight, RightToLeft, Context }
     public enum SectionBreakKind { BeginAtNewLine, BeginAtNewPage }
+    public enum TableAddPosition { Before, After }
     public enum TextFieldPosition { InsideTextField, InsertAfter }
     [Flags]
     public enum ImageInsertionMode { AsCharacter = 0, DisplaceCompleteLines = 1, FixedOnPage = 2, BelowTheText = 4, AboveTheText = 8 }
@@ -588,12 +589,154 @@ namespace TXTextControl
     /// <summary>A table: consecutive paragraphs with one table ID, a row each, cells split by tabs.</summary>
     public class Table
     {
-        internal Table(int id)
+        internal Table(TextControl c, int id)
         {
             ID = id;
+            Rows = new TableRowCollection(c, id);
+            Columns = new TableColumnCollection(c, id);
         }
 
         public int ID { get; private set; }
+        public TableRowCollection Rows { get; private set; }
+        public TableColumnCollection Columns { get; private set; }
+    }
+
+    /// <summary>The rows or the columns of a table.</summary>
+    public abstract class TablePartCollection
+    {
+        internal readonly TextControl c;
+        internal readonly int id;
+
+        internal TablePartCollection(TextControl c, int id)
+        {
+            this.c = c;
+            this.id = id;
+        }
+
+        /// <summary>The paragraph at the input position when it is a row of this table, else -1.</summary>
+        internal int Row()
+        {
+            int pi = c.Main.ParaIndexAt(c.Selection.Start);
+            return c.Main.Paras[pi].TableId == id ? pi : -1;
+        }
+    }
+
+    /// <summary>The rows of a table; Add and Remove act at the row of the input position.</summary>
+    public class TableRowCollection : TablePartCollection
+    {
+        internal TableRowCollection(TextControl c, int id) : base(c, id)
+        {
+        }
+
+        /// <summary>Adds count empty rows, with as many cells as the current row, before or after it.</summary>
+        public bool Add(TableAddPosition position, int count)
+        {
+            int at = c.Selection.Start, pi = Row();
+            if (pi < 0 || count < 1)
+            {
+                return false;
+            }
+            c.Edit("Table.Rows.Add", () =>
+            {
+                int ps = c.Main.ParaStart(pi), pe = c.Main.ParaEnd(pi);
+                string cells = new string('\t', c.Main.Str.Substring(ps, pe - ps).Count(ch => ch == '\t'));
+                bool before = position == TableAddPosition.Before;
+                string s = string.Concat(Enumerable.Repeat(before ? cells + "\n" : "\n" + cells, count));
+                c.Main.Insert(before ? ps : pe, s, Enumerable.Repeat(c.Main.FormatAt(ps), s.Length).ToList());
+                c.SetSel(before ? at + s.Length : at, before ? at + s.Length : at);
+            });
+            return true;
+        }
+
+        /// <summary>Removes the row at the input position.</summary>
+        public bool Remove()
+        {
+            int pi = Row();
+            if (pi < 0)
+            {
+                return false;
+            }
+            c.Edit("Table.Rows.Remove", () =>
+            {
+                int from = c.Main.ParaStart(pi);
+                c.Main.DeleteParas(pi, pi);
+                c.SetSel(from, from);
+            });
+            return true;
+        }
+    }
+
+    /// <summary>The columns of a table: in each row the cell of one index (a shorter row's last
+    /// cell); Add and Remove act at the column of the input position.</summary>
+    public class TableColumnCollection : TablePartCollection
+    {
+        internal TableColumnCollection(TextControl c, int id) : base(c, id)
+        {
+        }
+
+        /// <summary>Adds count empty cells to each row, before or after its cell in the current column.</summary>
+        public bool Add(TableAddPosition position, int count)
+        {
+            bool before = position == TableAddPosition.Before;
+            return count >= 1 && EachCell("Table.Columns.Add", before ? count : 0, (row, cell) =>
+            {
+                int at = before ? cell[0] : cell[1];
+                c.Main.Insert(at, new string('\t', count), Enumerable.Repeat(c.Main.FormatAt(at), count).ToList());
+            });
+        }
+
+        /// <summary>Removes the current column; the table, when it is its only column.</summary>
+        public bool Remove()
+        {
+            int pi = Row();
+            if (pi >= 0 && c.Main.Str.IndexOf('\t', c.Main.ParaStart(pi), c.Main.ParaEnd(pi) - c.Main.ParaStart(pi)) < 0)
+            {
+                return c.Tables.Remove();
+            }
+            return EachCell("Table.Columns.Remove", 0, (row, cell) =>
+            {
+                // The cell goes with the tab before it, or after it when it is the row's first.
+                int from = cell[0] > c.Main.ParaStart(row) ? cell[0] - 1 : cell[0];
+                int to = from == cell[0] && cell[1] < c.Main.ParaEnd(row) ? cell[1] + 1 : cell[1];
+                c.Main.Delete(from, to - from);
+            });
+        }
+
+        /// <summary>Runs change on the cell of the current column in each row, as one edit; the
+        /// input position then goes to the column shift cells on, at the same place in its cell.</summary>
+        bool EachCell(string name, int shift, Action<int, int[]> change)
+        {
+            int at = c.Selection.Start, pi = Row();
+            if (pi < 0)
+            {
+                return false;
+            }
+            int col = c.Main.Str.Substring(c.Main.ParaStart(pi), at - c.Main.ParaStart(pi)).Count(ch => ch == '\t');
+            int offset = at - Cell(pi, col)[0];
+            c.Edit(name, () =>
+            {
+                for (int i = c.Main.Paras.FindIndex(p => p.TableId == id); i < c.Main.Paras.Count && c.Main.Paras[i].TableId == id; i++)
+                {
+                    change(i, Cell(i, col));
+                }
+                int[] cell = Cell(pi, col + shift);
+                at = cell[0] + Math.Min(offset, cell[1] - cell[0]);
+                c.SetSel(at, at);
+            });
+            return true;
+        }
+
+        /// <summary>Start and end of the cell at index col of a row, or of its last cell.</summary>
+        int[] Cell(int row, int col)
+        {
+            int s = c.Main.ParaStart(row), e = c.Main.ParaEnd(row);
+            for (int tab; col > 0 && (tab = c.Main.Str.IndexOf('\t', s, e - s)) >= 0; col--)
+            {
+                s = tab + 1;
+            }
+            int end = c.Main.Str.IndexOf('\t', s, e - s);
+            return new[] { s, end < 0 ? e : end };
+        }
     }
 
     public class TableCollection
@@ -609,7 +752,7 @@ namespace TXTextControl
         public Table GetItem()
         {
             int id = c.Main.Paras[c.Main.ParaIndexAt(c.Selection.Start)].TableId;
-            return id != 0 ? new Table(id) : null;
+            return id != 0 ? new Table(c, id) : null;
         }
 
         /// <summary>Removes the table at the input position.</summary>
@@ -626,12 +769,7 @@ namespace TXTextControl
             c.Edit("Tables.Remove", () =>
             {
                 int from = c.Main.ParaStart(first);
-                int to = Math.Min(c.Main.ParaEnd(last) + 1, c.Main.Length);
-                c.Main.Delete(from, to - from);
-                foreach (ParaData p in c.Main.Paras.Where(p => p.TableId == t.ID))
-                {
-                    p.TableId = 0;
-                }
+                c.Main.DeleteParas(first, last);
                 c.SetSel(from, from);
             });
             return true;

@@ -437,6 +437,29 @@ namespace TXTextControl
             str = null;
         }
 
+        /// <summary>Deletes paragraphs first to last whole. The paragraph after them keeps its own
+        /// record (and takes a section that began at first); with none after, the one before ends the text.</summary>
+        internal void DeleteParas(int first, int last)
+        {
+            int from = ParaStart(first);
+            if (last + 1 < Paras.Count)
+            {
+                ParaData next = Paras[last + 1];
+                next.Section = next.Section ?? Paras[first].Section;
+                Delete(from, ParaStart(last + 1) - from);
+                Paras[first] = next;
+            }
+            else if (first > 0)
+            {
+                Delete(from - 1, Length - from + 1);
+            }
+            else
+            {
+                Delete(0, Length);
+                Paras[0].TableId = 0;
+            }
+        }
+
         /// <summary>Replaces a field's text; the field keeps the format of its first character.</summary>
         internal void SetFieldText(ApplicationField f, string value)
         {
