@@ -1017,57 +1017,143 @@ namespace TELVONIA.FormUI
 
         #region 右键及工具栏里的功能按钮
 
+        /// <summary>
+        /// 对光标所在的表格执行操作（作为一步撤销），不在表格中时不做任何事
+        /// </summary>
+        private void SetTable(string name, Action<Table> action)
+        {
+            BeginUndo(name);
+            Table table = textControl1.Tables.GetItem();
+            if (table != null)
+            {
+                action(table);
+            }
+            EndUndo();
+        }
+
         #region 删除列
         private void barbtn_DeleteCol_ItemClick(object sender, ItemClickEventArgs e)
         {
+            try
+            {
+                SetTable("deleteTableColumn", t => t.Columns.Remove());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_DeleteCol_ItemClick", "", "1", "", "", ex);
+            }
         }
         #endregion
 
         #region 插入列
         private void barbtn_InsertColRight_ItemClick(object sender, ItemClickEventArgs e)
         {
+            try
+            {
+                SetTable("insertTableColumn", t => t.Columns.Add(TableAddPosition.After, 1));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_InsertColRight_ItemClick", "", "1", "", "", ex);
+            }
         }
 
         private void barbtn_InsertColLeft_ItemClick(object sender, ItemClickEventArgs e)
         {
+            try
+            {
+                SetTable("insertTableColumn", t => t.Columns.Add(TableAddPosition.Before, 1));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_InsertColLeft_ItemClick", "", "1", "", "", ex);
+            }
         }
         #endregion
 
         #region 删除表格
         private void barbtn_DeleteTable_ItemClick(object sender, ItemClickEventArgs e)
         {
+            try
+            {
+                SetTable("deleteTable", t => textControl1.Tables.Remove());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_DeleteTable_ItemClick", "", "1", "", "", ex);
+            }
         }
         #endregion
 
         #region 删除行
         private void barbtn_DeleteRow_ItemClick(object sender, ItemClickEventArgs e)
         {
+            try
+            {
+                SetTable("deleteTableRow", t => t.Rows.Remove());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_DeleteRow_ItemClick", "", "1", "", "", ex);
+            }
         }
         #endregion
 
         #region 表格下拉菜单
         private void barsub_DeleteTable_Popup(object sender, EventArgs e)
         {
-
+            // 光标在表格中时才可用
+            bool inTable = textControl1.Tables.GetItem() != null;
+            barbtn_DeleteRow.Enabled = inTable;
+            barbtn_DeleteCol.Enabled = inTable;
+            barbtn_DeleteTable.Enabled = inTable;
         }
         #endregion
 
         #region 插入下面行
         private void barbtn_InsertRowBelow_ItemClick(object sender, ItemClickEventArgs e)
         {
+            try
+            {
+                SetTable("insertTableRow", t => t.Rows.Add(TableAddPosition.After, 1));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_InsertRowBelow_ItemClick", "", "1", "", "", ex);
+            }
         }
         #endregion
 
         #region 插入上面行
         private void barbtn_InsertRowAbove_ItemClick(object sender, ItemClickEventArgs e)
         {
+            try
+            {
+                SetTable("insertTableRow", t => t.Rows.Add(TableAddPosition.Before, 1));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_InsertRowAbove_ItemClick", "", "1", "", "", ex);
+            }
         }
         #endregion
 
         #region 插入表格菜单下拉
         private void barsub_Insert_Popup(object sender, EventArgs e)
         {
-
+            // 光标在表格中时才可用
+            bool inTable = textControl1.Tables.GetItem() != null;
+            barbtn_InsertRowAbove.Enabled = inTable;
+            barbtn_InsertRowBelow.Enabled = inTable;
+            barbtn_InsertColLeft.Enabled = inTable;
+            barbtn_InsertColRight.Enabled = inTable;
         }
         #endregion
 

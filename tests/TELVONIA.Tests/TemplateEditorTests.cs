@@ -81,6 +81,31 @@ namespace TELVONIA.Tests
             tc.Select(tc.Text.IndexOf(text), text.Length);
         }
 
+        /// <summary>The rows of the sample's table (two cells each) as text.</summary>
+        string[] Rows()
+        {
+            return tc.Text.Split('\n').Where(l => l.Contains("\t")).ToArray();
+        }
+
+        /// <summary>Opens the toolbar drop-down as a click does and clicks its item of that caption;
+        /// the captions of its enabled items.</summary>
+        string[] Pick(string sub, string caption)
+        {
+            BarSubItem item = Private.Get<BarSubItem>(editor, sub);
+            ToolStripDropDownItem view = editor.Controls.OfType<BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>())
+                .SelectMany(t => t.Items.OfType<ToolStripDropDownItem>()).Single(v => v.Tag == item);
+            string[] enabled = null;
+            Assert.Empty(Dialogs.Run(() =>
+            {
+                view.ShowDropDown();
+                List<ToolStripItem> items = view.DropDownItems.Cast<ToolStripItem>().ToList();
+                enabled = items.Where(i => i.Enabled).Select(i => i.Text).ToArray();
+                items.Single(i => i.Text == caption).PerformClick();
+                view.HideDropDown();
+            }));
+            return enabled;
+        }
+
         [Fact]
         public void LoadSavesTheVersionedCopyAndAddsEachMissingHeadingOnce()
         {
@@ -203,6 +228,63 @@ namespace TELVONIA.Tests
             menu.Close();
             menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "删除").PerformClick();
             Assert.Equal(2, Ids().Count(id => id == 20001));
+        }
+
+        [Fact]
+        public void TableRowsAreAddedAndRemovedAtTheInputPositionInATableOnly()
+        {
+            Host(Sample());
+            string[] rows = Rows();
+            tc.Select(tc.Text.IndexOf("合同编号"), 0);
+            Assert.Empty(Pick("barsub_Insert", "在上方插入行"));
+            Assert.Equal(rows, Rows());
+
+            tc.Select(tc.Text.IndexOf(rows[1]), 0);
+            Assert.Equal(new[] { "在上方插入行", "在下方插入行", "在左侧插入列", "在右侧插入列" }, Pick("barsub_Insert", "在上方插入行"));
+            Assert.Equal("insertTableRow", tc.UndoActionName);
+            Pick("barsub_Insert", "在下方插入行");
+            Assert.Equal(new[] { rows[0], "\t", rows[1], "\t" }, Rows());
+            Pick("barsub_DeleteTable", "删除行");
+            Assert.Equal(new[] { rows[0], "\t", "\t" }, Rows());
+            Assert.Equal("deleteTableRow", tc.UndoActionName);
+            tc.Undo();
+            Assert.Equal(new[] { rows[0], "\t", rows[1], "\t" }, Rows());
+        }
+
+        [Fact]
+        public void TableColumnsAreAddedAndRemovedAtTheInputPosition()
+        {
+            Host(Sample());
+            string[] rows = Rows();
+            tc.Select(tc.Text.IndexOf("承包人（盖章）"), 0);
+            Pick("barsub_Insert", "在左侧插入列");
+            Assert.Equal("insertTableColumn", tc.UndoActionName);
+            Pick("barsub_Insert", "在右侧插入列");
+            Assert.Equal(rows.Select(r => r.Replace("\t", "\t\t") + "\t"), Rows());
+            Assert.Equal(3, Pick("barsub_DeleteTable", "删除列").Length);
+            Assert.Equal(rows.Select(r => r.Split('\t')[0] + "\t\t"), Rows());
+            Assert.Equal("deleteTableColumn", tc.UndoActionName);
+            tc.Undo();
+            Assert.Equal(rows.Select(r => r.Replace("\t", "\t\t") + "\t"), Rows());
+        }
+
+        [Fact]
+        public void DeleteTableRemovesTheTableAtTheInputPositionOnly()
+        {
+            Host(Sample());
+            string text = tc.Text;
+            tc.Select(tc.Text.IndexOf("合同编号"), 0);
+            Assert.Empty(Pick("barsub_DeleteTable", "删除表格"));
+            Assert.Equal(text, tc.Text);
+
+            tc.Select(tc.Text.IndexOf(Rows()[1]), 0);
+            Pick("barsub_DeleteTable", "删除表格");
+            Assert.Empty(Rows());
+            Assert.Null(tc.Tables.GetItem());
+            Assert.Equal("标题1", tc.Paragraphs.GetItem(tc.ApplicationFields.GetItem(2).Start).FormattingStyle);
+            Assert.Equal("deleteTable", tc.UndoActionName);
+            tc.Undo();
+            Assert.Equal(text, tc.Text);
         }
     }
 }
