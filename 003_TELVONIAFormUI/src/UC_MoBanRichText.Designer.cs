@@ -5,13 +5,10 @@ namespace TELVONIA.FormUI
         #region Component Designer generated code
 
         /// <summary>
-        /// Builds the editor, the two toolbars and the context menus. The toolbar items that
-        /// SetEventToBar wires on load (combos, font, alignment and list buttons) get no handler
-        /// here, so each click runs its handler once.
+        /// 编辑器与两个工具栏
         /// </summary>
         private void InitializeComponent()
         {
-            components = new System.ComponentModel.Container();
             textControl1 = new TXTextControl.TextControl();
             barManager1 = new DevExpress.XtraBars.BarManager();
             bar1 = new DevExpress.XtraBars.Bar();
@@ -50,40 +47,6 @@ namespace TELVONIA.FormUI
             barbtn_DeleteCol = new DevExpress.XtraBars.BarButtonItem();
             barbtn_DeleteTable = new DevExpress.XtraBars.BarButtonItem();
             barbtn_GenXH = new DevExpress.XtraBars.BarButtonItem();
-            contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(components);
-            tsmi_Cut = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_copy = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_Paste = new System.Windows.Forms.ToolStripMenuItem();
-            无格式文本ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            带格式黏贴ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            tsmi_Font = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_Paragraph = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_List = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_Style = new System.Windows.Forms.ToolStripMenuItem();
-            toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            tsmi_ChangePDF = new System.Windows.Forms.ToolStripMenuItem();
-            contextMenuStrip2 = new System.Windows.Forms.ContextMenuStrip(components);
-            tsmi_Select = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_SelectCell = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_SelectRow = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_SelectColumn = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_SelectTable = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_Insert = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_InsertTable = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_InsertColumnLeft = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_InsertColumnRight = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_InsertRowTop = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_InsertRowBottom = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_Delete = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_DeleteTable = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_DeleteRow = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_DeleteColumn = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_TableProperty = new System.Windows.Forms.ToolStripMenuItem();
-            contextMenuStrip3 = new System.Windows.Forms.ContextMenuStrip(components);
-            tsmi_EditField = new System.Windows.Forms.ToolStripMenuItem();
-            tsmi_DeleteField = new System.Windows.Forms.ToolStripMenuItem();
-            toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             SuspendLayout();
             // 
             // barManager1
@@ -237,84 +200,6 @@ namespace TELVONIA.FormUI
             textControl1.MouseUp += textControl1_MouseUp;
             textControl1.TextContextMenuOpening += textControl1_TextContextMenuOpening;
             textControl1.TextFieldClicked += textControl1_TextFieldClicked;
-            // 
-            // contextMenuStrip1
-            // 
-            contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { tsmi_Cut, tsmi_copy, tsmi_Paste, toolStripSeparator1, tsmi_Font, tsmi_Paragraph, tsmi_List, tsmi_Style, toolStripSeparator2, tsmi_ChangePDF });
-            contextMenuStrip1.Name = "contextMenuStrip1";
-            tsmi_Cut.Name = "tsmi_Cut";
-            tsmi_Cut.Text = "剪切";
-            tsmi_copy.Name = "tsmi_copy";
-            tsmi_copy.Text = "复制";
-            tsmi_Paste.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { 无格式文本ToolStripMenuItem, 带格式黏贴ToolStripMenuItem });
-            tsmi_Paste.Name = "tsmi_Paste";
-            tsmi_Paste.Text = "粘贴";
-            无格式文本ToolStripMenuItem.Name = "无格式文本ToolStripMenuItem";
-            无格式文本ToolStripMenuItem.Text = "无格式文本";
-            带格式黏贴ToolStripMenuItem.Name = "带格式黏贴ToolStripMenuItem";
-            带格式黏贴ToolStripMenuItem.Text = "带格式黏贴";
-            tsmi_Font.Name = "tsmi_Font";
-            tsmi_Font.Text = "字体";
-            tsmi_Paragraph.Name = "tsmi_Paragraph";
-            tsmi_Paragraph.Text = "段落";
-            tsmi_List.Name = "tsmi_List";
-            tsmi_List.Text = "项目符号和编号";
-            tsmi_Style.Name = "tsmi_Style";
-            tsmi_Style.Text = "样式";
-            tsmi_ChangePDF.Name = "tsmi_ChangePDF";
-            tsmi_ChangePDF.Text = "转换PDF";
-            // 
-            // contextMenuStrip2
-            // 
-            contextMenuStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { tsmi_Select, tsmi_Insert, tsmi_Delete, tsmi_TableProperty });
-            contextMenuStrip2.Name = "contextMenuStrip2";
-            tsmi_Select.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { tsmi_SelectCell, tsmi_SelectRow, tsmi_SelectColumn, tsmi_SelectTable });
-            tsmi_Select.Name = "tsmi_Select";
-            tsmi_Select.Text = "选择";
-            tsmi_SelectCell.Name = "tsmi_SelectCell";
-            tsmi_SelectCell.Text = "单元格";
-            tsmi_SelectRow.Name = "tsmi_SelectRow";
-            tsmi_SelectRow.Text = "行";
-            tsmi_SelectColumn.Name = "tsmi_SelectColumn";
-            tsmi_SelectColumn.Text = "列";
-            tsmi_SelectTable.Name = "tsmi_SelectTable";
-            tsmi_SelectTable.Text = "表格";
-            tsmi_Insert.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { tsmi_InsertTable, tsmi_InsertColumnLeft, tsmi_InsertColumnRight, tsmi_InsertRowTop, tsmi_InsertRowBottom });
-            tsmi_Insert.Name = "tsmi_Insert";
-            tsmi_Insert.Text = "插入";
-            tsmi_InsertTable.Name = "tsmi_InsertTable";
-            tsmi_InsertTable.Text = "表格";
-            tsmi_InsertColumnLeft.Name = "tsmi_InsertColumnLeft";
-            tsmi_InsertColumnLeft.Text = "在左侧插入列";
-            tsmi_InsertColumnRight.Name = "tsmi_InsertColumnRight";
-            tsmi_InsertColumnRight.Text = "在右侧插入列";
-            tsmi_InsertRowTop.Name = "tsmi_InsertRowTop";
-            tsmi_InsertRowTop.Text = "在上方插入行";
-            tsmi_InsertRowBottom.Name = "tsmi_InsertRowBottom";
-            tsmi_InsertRowBottom.Text = "在下方插入行";
-            tsmi_Delete.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { tsmi_DeleteTable, tsmi_DeleteRow, tsmi_DeleteColumn });
-            tsmi_Delete.Name = "tsmi_Delete";
-            tsmi_Delete.Text = "删除";
-            tsmi_DeleteTable.Name = "tsmi_DeleteTable";
-            tsmi_DeleteTable.Text = "删除表格";
-            tsmi_DeleteRow.Name = "tsmi_DeleteRow";
-            tsmi_DeleteRow.Text = "删除行";
-            tsmi_DeleteColumn.Name = "tsmi_DeleteColumn";
-            tsmi_DeleteColumn.Text = "删除列";
-            tsmi_TableProperty.Name = "tsmi_TableProperty";
-            tsmi_TableProperty.Text = "表格属性";
-            // 
-            // contextMenuStrip3
-            // 
-            contextMenuStrip3.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { tsmi_EditField, tsmi_DeleteField, toolStripMenuItem1 });
-            contextMenuStrip3.Name = "contextMenuStrip3";
-            tsmi_EditField.Name = "tsmi_EditField";
-            tsmi_EditField.Text = "编辑域";
-            tsmi_DeleteField.Name = "tsmi_DeleteField";
-            tsmi_DeleteField.Text = "删除域";
-            toolStripMenuItem1.Name = "toolStripMenuItem1";
-            toolStripMenuItem1.Text = "域属性";
-            toolStripMenuItem1.Click += toolStripMenuItem1_Click;
             // 
             // UC_MoBanRichText
             // 
