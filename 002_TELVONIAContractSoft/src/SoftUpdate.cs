@@ -1,19 +1,15 @@
-/*
- * The update check Program.checkUpdateLoad runs at start: it reads the update manifest from the
- * service at appSettings CheckUpdateNode ({"Programs":[{"Name":..,"Version":..}]}) and tells
- * whether it lists a newer version of one program than the exe's assembly version.
- */
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
-using System.Text;
 using Newtonsoft.Json.Linq;
+using _SoltaNo.Base.Help;
 using TELVONIA.Common;
 
 namespace TELVONIA.ContractSoft.Service
 {
+    /// <summary>
+    /// 检查更新：读取更新服务（appSettings 的 CheckUpdateNode）的版本清单 {"Programs":[{"Name":..,"Version":..}]}
+    /// </summary>
     public class SoftUpdate
     {
         private readonly string exePath;
@@ -26,9 +22,7 @@ namespace TELVONIA.ContractSoft.Service
         }
 
         /// <summary>
-        /// True when the manifest lists programName with a newer version than the exe. No
-        /// CheckUpdateNode, or the program not listed, gives false; an unreachable service or a
-        /// broken manifest throws.
+        /// 清单中该程序的版本高于程序集版本时为 true；未配置更新服务或清单中没有该程序时为 false
         /// </summary>
         public bool IsUpdate
         {
@@ -38,22 +32,7 @@ namespace TELVONIA.ContractSoft.Service
                 {
                     return false;
                 }
-                string manifest;
-                try
-                {
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create(AutoUpdateCommon.Nodes);
-                    request.Timeout = 5000;
-                    using (WebResponse response = request.GetResponse())
-                    using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-                    {
-                        manifest = reader.ReadToEnd();
-                    }
-                }
-                catch (WebException ex)
-                {
-                    throw new Exception("检查更新失败：" + ex.Message, ex);
-                }
-                JToken program = (JObject.Parse(manifest)["Programs"] ?? new JArray())
+                JToken program = (JObject.Parse(HttpHelp.Get(AutoUpdateCommon.Nodes))["Programs"] ?? new JArray())
                     .FirstOrDefault(x => (string)x["Name"] == programName);
                 if (program == null)
                 {
@@ -64,10 +43,9 @@ namespace TELVONIA.ContractSoft.Service
         }
 
         /// <summary>
-        /// Missing parts count as 0, so "1.2" equals 1.2.0.0; a version that does not parse is
-        /// never newer.
+        /// 缺少的版本号部分按 0 计（"1.2" 即 1.2.0.0）；无法解析的版本不算新版本
         /// </summary>
-        public static bool IsNewer(string listedVersion, Version runningVersion)
+        private static bool IsNewer(string listedVersion, Version runningVersion)
         {
             Version listed;
             if (!Version.TryParse(listedVersion, out listed))
