@@ -7,7 +7,6 @@ namespace TELVONIA.Common.Security
         /// </summary>
         public static string GetSubString(string str, int length, string tail)
         {
-            str = str ?? string.Empty;
             if (str.Length > length)
             {
                 return str.Substring(0, length) + tail;
