@@ -118,10 +118,6 @@ namespace TELVONIA.Tests
     {
         private const string Item = "7c6a59a8-2e56-402e-8d3f-8987676f398c";
 
-        public TXBuilderTests()
-        {
-        }
-
         /// <summary>
         /// A project made from the sample template as 合同策划包导入 makes it, saved into its .htproj.
         /// </summary>
@@ -271,10 +267,6 @@ namespace TELVONIA.Tests
         public class Message
         {
             public string Name { get; set; }
-        }
-
-        public LogHelperTests()
-        {
         }
 
         private static string ReadLogs(string folder)

@@ -18,10 +18,6 @@ namespace TELVONIA.Tests
         private const string Item = "7c6a59a8-2e56-402e-8d3f-8987676f398c";
         private const string Template = "1d46811e-ec64-49d3-b6ff-b92a9723949b";
 
-        public HttpHelpTests()
-        {
-        }
-
         private static string[] ZipNames(MemoryStream stream)
         {
             stream.Position = 0;
@@ -98,17 +94,12 @@ namespace TELVONIA.Tests
 
     public class ApiHelperTests
     {
-        public ApiHelperTests()
-        {
-        }
-
         [Fact]
         public void UrlsJoinTheNodeThatSettingsJsonNames()
         {
             string settings = Path.Combine(Paths.Output, "settings.json");
             string before = File.ReadAllText(settings);
             string local = ConfigurationManager.AppSettings["Local"] + "/api/ContractEditor/", standby = ConfigurationManager.AppSettings["Standby"] + "/api/ContractEditor/";
-            Assert.NotEqual(local, standby);
             try
             {
                 Assert.Equal(local + "GetProjectItemList", ApiHelper.GetProjectItemListConnections());

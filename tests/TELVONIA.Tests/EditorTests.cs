@@ -254,6 +254,7 @@ namespace TELVONIA.Tests
 
             Item("bartn_Replace").PerformClick();
             Assert.Same(window, Private.Get<FindAndReplace>(rtc, "findAndReplace"));
+            Assert.Equal("替换", window.Text);
             Assert.True(Find("btnReplace").Visible);
             Find("txtFind").Text = "约定";
             Find("txtReplace").Text = "商定";

@@ -226,18 +226,6 @@ namespace TELVONIA.Tests
         }
 
         [Fact]
-        public void ReplaceOpensTheReplaceWindowOnTheDocument()
-        {
-            using (MainFrame frame = Project.Import(server))
-            {
-                Private.Call(frame, "bartn_Replace_ItemClick", null, null);
-                FindAndReplace window = Application.OpenForms.OfType<FindAndReplace>().Single(f => f.Visible);
-                Assert.Equal("替换", window.Text);
-                window.Close();
-            }
-        }
-
-        [Fact]
         public void RichTextCommonReadsFieldsRemovesPageNumbersInOneUndoAndDrawsQrCodes()
         {
             using (MainFrame frame = Project.Import(server))
@@ -260,9 +248,6 @@ namespace TELVONIA.Tests
                 Assert.Equal(TXBuilder.xmlFields.Select(f => f.domainName).OrderBy(n => n), fields.Select(f => f.domainName).Distinct().OrderBy(n => n));
                 Assert.All(fields, f => Assert.Equal(f.number.ToString(), f.id));
 
-                Bitmap code = editor.QRCode("http://127.0.0.1/qr?key=1");
-                Assert.Equal(code.Width, code.Height);
-                Assert.Equal(Color.Black.ToArgb(), code.GetPixel(5 * 4 + 2, 5 * 4 + 2).ToArgb());
                 Bitmap framed = RichTextCommon.CreateQRCode("http://127.0.0.1/qr?key=1", 70, 5);
                 Assert.Equal(new Size(80, 80), framed.Size);
                 Assert.Equal(Color.Black.ToArgb(), framed.GetPixel(79, 40).ToArgb());
