@@ -1,10 +1,3 @@
-/*
- * Find and replace window for one TextControl, opened by RichTextCommon.Find and Replace in the
- * mode "查找" or "替换" (ChangeType switches it; the replace row and buttons show only in "替换").
- * Searching is an ordinal match in the document text, starting after the current selection and
- * wrapping once to the top; a match is selected. Replace writes the replacement over the selection
- * when it is the match and then finds the next one; replace all runs from the top as one undo step.
- */
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -13,18 +6,21 @@ using TXTextControl;
 
 namespace TELVONIA.FormUI
 {
+    /// <summary>
+    /// 查找和替换窗口（"查找" 或 "替换" 模式）
+    /// </summary>
     public class FindAndReplace : Form
     {
         private TextControl textControl;
 
-        private Label lblFind;
-        private TextBox txtFind;
-        private Label lblReplace;
-        private TextBox txtReplace;
-        private Button btnFindNext;
-        private Button btnReplace;
-        private Button btnReplaceAll;
-        private Button btnClose;
+        private Label lbl_Find;
+        private TextBox txt_Find;
+        private Label lbl_Replace;
+        private TextBox txt_Replace;
+        private Button btn_FindNext;
+        private Button btn_Replace;
+        private Button btn_ReplaceAll;
+        private Button btn_Close;
 
         /// <summary>
         /// 构造函数
@@ -46,19 +42,19 @@ namespace TELVONIA.FormUI
         {
             bool replace = type == "替换";
             Text = replace ? "替换" : "查找";
-            lblReplace.Visible = replace;
-            txtReplace.Visible = replace;
-            btnReplace.Visible = replace;
-            btnReplaceAll.Visible = replace;
+            lbl_Replace.Visible = replace;
+            txt_Replace.Visible = replace;
+            btn_Replace.Visible = replace;
+            btn_ReplaceAll.Visible = replace;
         }
 
         /// <summary>
         /// 从当前选中内容之后查找下一处（到末尾后从头再找一次），找到则选中
         /// </summary>
         /// <returns>是否找到</returns>
-        public bool FindNext()
+        private bool FindNext()
         {
-            string find = txtFind.Text;
+            string find = txt_Find.Text;
             if (find.Length == 0)
             {
                 return false;
@@ -82,16 +78,16 @@ namespace TELVONIA.FormUI
         /// <summary>
         /// 替换当前选中的匹配内容，再查找下一处
         /// </summary>
-        public void ReplaceOne()
+        private void ReplaceOne()
         {
-            string find = txtFind.Text;
+            string find = txt_Find.Text;
             if (find.Length == 0)
             {
                 return;
             }
             if (textControl.Selection.Length == find.Length && textControl.Selection.Text == find)
             {
-                textControl.Selection.Text = txtReplace.Text;
+                textControl.Selection.Text = txt_Replace.Text;
             }
             FindNext();
         }
@@ -100,10 +96,10 @@ namespace TELVONIA.FormUI
         /// 全部替换（一次撤销）
         /// </summary>
         /// <returns>替换的处数</returns>
-        public int ReplaceAll()
+        private int ReplaceAll()
         {
-            string find = txtFind.Text;
-            string replace = txtReplace.Text;
+            string find = txt_Find.Text;
+            string replace = txt_Replace.Text;
             int count = 0;
             if (find.Length == 0)
             {
@@ -125,7 +121,7 @@ namespace TELVONIA.FormUI
                     textControl.Selection.Text = replace;
                     if (textControl.Text == text)
                     {
-                        // Not replaced (a locked field, for example): skip this occurrence.
+                        // 未能替换（如锁定的域）则跳过
                         from = index + find.Length;
                     }
                     else
@@ -142,7 +138,7 @@ namespace TELVONIA.FormUI
             return count;
         }
 
-        private void btnFindNext_Click(object sender, EventArgs e)
+        private void btn_FindNext_Click(object sender, EventArgs e)
         {
             try
             {
@@ -151,11 +147,11 @@ namespace TELVONIA.FormUI
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                LogHelper.Log(LogTypeEnum.ERROR, "FindAndReplace-FindNext", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "FindAndReplace-btn_FindNext_Click", "", "1", "", "", ex);
             }
         }
 
-        private void btnReplace_Click(object sender, EventArgs e)
+        private void btn_Replace_Click(object sender, EventArgs e)
         {
             try
             {
@@ -164,11 +160,11 @@ namespace TELVONIA.FormUI
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                LogHelper.Log(LogTypeEnum.ERROR, "FindAndReplace-Replace", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "FindAndReplace-btn_Replace_Click", "", "1", "", "", ex);
             }
         }
 
-        private void btnReplaceAll_Click(object sender, EventArgs e)
+        private void btn_ReplaceAll_Click(object sender, EventArgs e)
         {
             try
             {
@@ -178,66 +174,66 @@ namespace TELVONIA.FormUI
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                LogHelper.Log(LogTypeEnum.ERROR, "FindAndReplace-ReplaceAll", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "FindAndReplace-btn_ReplaceAll_Click", "", "1", "", "", ex);
             }
         }
 
         private void InitializeComponent()
         {
-            lblFind = new Label();
-            txtFind = new TextBox();
-            lblReplace = new Label();
-            txtReplace = new TextBox();
-            btnFindNext = new Button();
-            btnReplace = new Button();
-            btnReplaceAll = new Button();
-            btnClose = new Button();
+            lbl_Find = new Label();
+            txt_Find = new TextBox();
+            lbl_Replace = new Label();
+            txt_Replace = new TextBox();
+            btn_FindNext = new Button();
+            btn_Replace = new Button();
+            btn_ReplaceAll = new Button();
+            btn_Close = new Button();
 
-            lblFind.Text = "查找内容:";
-            lblFind.Location = new Point(12, 15);
-            lblFind.AutoSize = true;
-            txtFind.Name = "txtFind";
-            txtFind.Location = new Point(80, 12);
-            txtFind.Width = 200;
+            lbl_Find.Text = "查找内容:";
+            lbl_Find.Location = new Point(12, 15);
+            lbl_Find.AutoSize = true;
+            txt_Find.Name = "txt_Find";
+            txt_Find.Location = new Point(80, 12);
+            txt_Find.Width = 200;
 
-            lblReplace.Text = "替换为:";
-            lblReplace.Location = new Point(12, 45);
-            lblReplace.AutoSize = true;
-            txtReplace.Name = "txtReplace";
-            txtReplace.Location = new Point(80, 42);
-            txtReplace.Width = 200;
+            lbl_Replace.Text = "替换为:";
+            lbl_Replace.Location = new Point(12, 45);
+            lbl_Replace.AutoSize = true;
+            txt_Replace.Name = "txt_Replace";
+            txt_Replace.Location = new Point(80, 42);
+            txt_Replace.Width = 200;
 
-            btnFindNext.Text = "查找下一个";
-            btnFindNext.Name = "btnFindNext";
-            btnFindNext.Location = new Point(295, 10);
-            btnFindNext.Size = new Size(85, 25);
-            btnFindNext.Click += btnFindNext_Click;
+            btn_FindNext.Text = "查找下一个";
+            btn_FindNext.Name = "btn_FindNext";
+            btn_FindNext.Location = new Point(295, 10);
+            btn_FindNext.Size = new Size(85, 25);
+            btn_FindNext.Click += btn_FindNext_Click;
 
-            btnReplace.Text = "替换";
-            btnReplace.Name = "btnReplace";
-            btnReplace.Location = new Point(295, 40);
-            btnReplace.Size = new Size(85, 25);
-            btnReplace.Click += btnReplace_Click;
+            btn_Replace.Text = "替换";
+            btn_Replace.Name = "btn_Replace";
+            btn_Replace.Location = new Point(295, 40);
+            btn_Replace.Size = new Size(85, 25);
+            btn_Replace.Click += btn_Replace_Click;
 
-            btnReplaceAll.Text = "全部替换";
-            btnReplaceAll.Name = "btnReplaceAll";
-            btnReplaceAll.Location = new Point(295, 70);
-            btnReplaceAll.Size = new Size(85, 25);
-            btnReplaceAll.Click += btnReplaceAll_Click;
+            btn_ReplaceAll.Text = "全部替换";
+            btn_ReplaceAll.Name = "btn_ReplaceAll";
+            btn_ReplaceAll.Location = new Point(295, 70);
+            btn_ReplaceAll.Size = new Size(85, 25);
+            btn_ReplaceAll.Click += btn_ReplaceAll_Click;
 
-            btnClose.Text = "关闭";
-            btnClose.Name = "btnClose";
-            btnClose.Location = new Point(295, 100);
-            btnClose.Size = new Size(85, 25);
-            btnClose.Click += (s, e) => Close();
+            btn_Close.Text = "关闭";
+            btn_Close.Name = "btn_Close";
+            btn_Close.Location = new Point(295, 100);
+            btn_Close.Size = new Size(85, 25);
+            btn_Close.Click += (s, e) => Close();
 
             ClientSize = new Size(392, 135);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = false;
-            AcceptButton = btnFindNext;
-            CancelButton = btnClose;
-            Controls.AddRange(new Control[] { lblFind, txtFind, lblReplace, txtReplace, btnFindNext, btnReplace, btnReplaceAll, btnClose });
+            AcceptButton = btn_FindNext;
+            CancelButton = btn_Close;
+            Controls.AddRange(new Control[] { lbl_Find, txt_Find, lbl_Replace, txt_Replace, btn_FindNext, btn_Replace, btn_ReplaceAll, btn_Close });
         }
     }
 }

@@ -1,15 +1,12 @@
-/*
- * Dialog that edits the text of one application field. It opens with the field's current text;
- * OK copies the box into content and closes with DialogResult.OK, Cancel closes with
- * DialogResult.Cancel and leaves content as it was. The caller may rewrite content after OK (the
- * decimal rules pad it) before writing it into the document.
- */
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace TELVONIA.FormUI
 {
+    /// <summary>
+    /// 编辑域内容：确定时把输入写入 content
+    /// </summary>
     public class TextAreaForm : Form
     {
         /// <summary>
@@ -17,49 +14,49 @@ namespace TELVONIA.FormUI
         /// </summary>
         public string content;
 
-        private TextBox txtContent;
-        private Button btnOK;
-        private Button btnCancel;
+        private TextBox txt_Content;
+        private Button btn_OK;
+        private Button btn_Cancel;
 
         public TextAreaForm(string content)
         {
             this.content = content;
             InitializeComponent();
-            txtContent.Text = content;
+            txt_Content.Text = content;
         }
 
         private void InitializeComponent()
         {
-            txtContent = new TextBox();
-            btnOK = new Button();
-            btnCancel = new Button();
+            txt_Content = new TextBox();
+            btn_OK = new Button();
+            btn_Cancel = new Button();
             Panel panelButtons = new Panel();
 
-            txtContent.Multiline = true;
-            txtContent.AcceptsReturn = true;
-            txtContent.ScrollBars = ScrollBars.Vertical;
-            txtContent.Dock = DockStyle.Fill;
-            txtContent.Name = "txtContent";
+            txt_Content.Multiline = true;
+            txt_Content.AcceptsReturn = true;
+            txt_Content.ScrollBars = ScrollBars.Vertical;
+            txt_Content.Dock = DockStyle.Fill;
+            txt_Content.Name = "txt_Content";
 
-            btnOK.Text = "确定";
-            btnOK.Name = "btnOK";
-            btnOK.Size = new Size(75, 25);
-            btnOK.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            btnOK.Location = new Point(220, 8);
-            btnOK.Click += btnOK_Click;
+            btn_OK.Text = "确定";
+            btn_OK.Name = "btn_OK";
+            btn_OK.Size = new Size(75, 25);
+            btn_OK.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            btn_OK.Location = new Point(220, 8);
+            btn_OK.Click += btn_OK_Click;
 
-            btnCancel.Text = "取消";
-            btnCancel.Name = "btnCancel";
-            btnCancel.Size = new Size(75, 25);
-            btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            btnCancel.Location = new Point(305, 8);
-            btnCancel.DialogResult = DialogResult.Cancel;
+            btn_Cancel.Text = "取消";
+            btn_Cancel.Name = "btn_Cancel";
+            btn_Cancel.Size = new Size(75, 25);
+            btn_Cancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            btn_Cancel.Location = new Point(305, 8);
+            btn_Cancel.DialogResult = DialogResult.Cancel;
 
             panelButtons.Dock = DockStyle.Bottom;
             panelButtons.Height = 40;
             panelButtons.Width = 390;
-            panelButtons.Controls.Add(btnOK);
-            panelButtons.Controls.Add(btnCancel);
+            panelButtons.Controls.Add(btn_OK);
+            panelButtons.Controls.Add(btn_Cancel);
 
             Text = "编辑内容";
             ClientSize = new Size(390, 200);
@@ -67,15 +64,15 @@ namespace TELVONIA.FormUI
             MinimizeBox = false;
             MaximizeBox = false;
             ShowInTaskbar = false;
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-            Controls.Add(txtContent);
+            AcceptButton = btn_OK;
+            CancelButton = btn_Cancel;
+            Controls.Add(txt_Content);
             Controls.Add(panelButtons);
         }
 
-        private void btnOK_Click(object sender, EventArgs e)
+        private void btn_OK_Click(object sender, EventArgs e)
         {
-            content = txtContent.Text;
+            content = txt_Content.Text;
             DialogResult = DialogResult.OK;
         }
     }

@@ -77,8 +77,8 @@ namespace TELVONIA.Tests
             {
                 if (form is TextAreaForm)
                 {
-                    form.Controls.Find("txtContent", true)[0].Text = text;
-                    ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+                    form.Controls.Find("txt_Content", true)[0].Text = text;
+                    ((Button)form.Controls.Find("btn_OK", true)[0]).PerformClick();
                 }
                 return DialogResult.OK;
             });
@@ -239,31 +239,31 @@ namespace TELVONIA.Tests
             FindAndReplace window = Private.Get<FindAndReplace>(rtc, "findAndReplace");
             Control Find(string name) => window.Controls.Find(name, true)[0];
             Assert.True(window.Visible);
-            Assert.False(Find("btnReplace").Visible);
+            Assert.False(Find("btn_Replace").Visible);
 
             string text = tc.Text;
             tc.Select(0, 0);
-            Find("txtFind").Text = "约定";
-            ((Button)Find("btnFindNext")).PerformClick();
+            Find("txt_Find").Text = "约定";
+            ((Button)Find("btn_FindNext")).PerformClick();
             Assert.Equal(text.IndexOf("约定"), tc.Selection.Start);
             Assert.Equal("约定", tc.Selection.Text);
-            ((Button)Find("btnFindNext")).PerformClick();
+            ((Button)Find("btn_FindNext")).PerformClick();
             Assert.Equal(text.IndexOf("约定", text.IndexOf("约定") + 1), tc.Selection.Start);
-            Find("txtFind").Text = "不存在的词";
-            Assert.Equal(new[] { "找不到“不存在的词”。" }, Dialogs.Run(() => ((Button)Find("btnFindNext")).PerformClick()));
+            Find("txt_Find").Text = "不存在的词";
+            Assert.Equal(new[] { "找不到“不存在的词”。" }, Dialogs.Run(() => ((Button)Find("btn_FindNext")).PerformClick()));
 
             Item("bartn_Replace").PerformClick();
             Assert.Same(window, Private.Get<FindAndReplace>(rtc, "findAndReplace"));
             Assert.Equal("替换", window.Text);
-            Assert.True(Find("btnReplace").Visible);
-            Find("txtFind").Text = "约定";
-            Find("txtReplace").Text = "商定";
+            Assert.True(Find("btn_Replace").Visible);
+            Find("txt_Find").Text = "约定";
+            Find("txt_Replace").Text = "商定";
             tc.Select(0, 0);
-            ((Button)Find("btnReplace")).PerformClick();
-            ((Button)Find("btnReplace")).PerformClick();
+            ((Button)Find("btn_Replace")).PerformClick();
+            ((Button)Find("btn_Replace")).PerformClick();
             int count = (text.Length - text.Replace("约定", "").Length) / 2;
             Assert.Equal(count - 1, (tc.Text.Length - tc.Text.Replace("约定", "").Length) / 2);
-            Assert.Equal(new[] { "已替换 " + (count - 1) + " 处。" }, Dialogs.Run(() => ((Button)Find("btnReplaceAll")).PerformClick()));
+            Assert.Equal(new[] { "已替换 " + (count - 1) + " 处。" }, Dialogs.Run(() => ((Button)Find("btn_ReplaceAll")).PerformClick()));
             Assert.Equal(text.Replace("约定", "商定"), tc.Text);
             Item("bartn_Undo").PerformClick();
             Assert.Equal(count - 1, (tc.Text.Length - tc.Text.Replace("约定", "").Length) / 2);
