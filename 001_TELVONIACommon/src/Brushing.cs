@@ -10,7 +10,7 @@ namespace TELVONIA.Common
         /// </summary>
         public bool inBrushing { get; set; }
         /// <summary>
-        /// 刷子类型，取值见 TELVONIA.Common.BrushingType（调用处与 0、1 比较，故为 int）
+        /// 刷子类型，取值见 BrushingType
         /// </summary>
         public int BrushingType { get; set; }
         /// <summary>
@@ -32,8 +32,7 @@ namespace TELVONIA.Common
     }
 
     /// <summary>
-    /// 刷子类型。常量而非 enum：Brushing.BrushingType 既被赋以 BrushingType.FormatPainter，
-    /// 又被直接与 0、1 比较，只有 int 两者都能编译。
+    /// 刷子类型
     /// </summary>
     public static class BrushingType
     {

@@ -1,9 +1,8 @@
-/*
- * One entry of a toolbar combo: Key is the value the code works with (for the style combo the full
- * paragraph style name) and Text is what the combo shows (the name shortened for display).
- */
 namespace TELVONIA.FormUI
 {
+    /// <summary>
+    /// 工具栏下拉框的一项（样式下拉框中 Key 为完整样式名，Text 为显示的简称）
+    /// </summary>
     public class ExComboBox
     {
         /// <summary>
