@@ -22,7 +22,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views;
-using DevExpress.XtraBars.Ribbon;
 
 namespace DevExpress.XtraBars.Docking
 {
@@ -47,17 +46,10 @@ namespace DevExpress.XtraBars.Docking
 
     public class DockPanelCancelEventArgs : CancelEventArgs
     {
-        public DockPanelCancelEventArgs(DockPanel panel)
-        {
-            Panel = panel;
-        }
-
-        public DockPanel Panel { get; }
     }
 
     public class CustomHeaderButtonImageOptions
     {
-        public Image Image { get; set; }
     }
 
     public class CustomHeaderButton : IButton, IButtonProperties
@@ -70,12 +62,8 @@ namespace DevExpress.XtraBars.Docking
             SerializableAppearanceObject appearance, object tag, int visibleIndex)
         {
             this.caption = caption;
-            ImageOptions = imageOptions;
-            Style = style;
-            ToolTip = toolTip;
             Enabled = enabled;
             Visible = visible;
-            Tag = tag;
         }
 
         public IButtonProperties Properties
@@ -84,12 +72,8 @@ namespace DevExpress.XtraBars.Docking
         }
 
         public string Caption { get { return caption; } set { caption = value; Changed?.Invoke(); } }
-        public CustomHeaderButtonImageOptions ImageOptions { get; set; }
-        public ButtonStyle Style { get; set; }
-        public string ToolTip { get; set; }
-        public bool Enabled { get; set; }
-        public bool Visible { get; set; }
-        public object Tag { get; set; }
+        public bool Enabled { get; }
+        public bool Visible { get; }
     }
 
     public class DockPanelOptions
@@ -330,7 +314,7 @@ namespace DevExpress.XtraBars.Docking
 
         void Close()
         {
-            var e = new DockPanelCancelEventArgs(this);
+            var e = new DockPanelCancelEventArgs();
             ClosingPanel?.Invoke(this, e);
             if (!e.Cancel)
             {
@@ -426,16 +410,9 @@ namespace DevExpress.XtraBars.Docking
         }
     }
 
-    /// <summary>
-    /// Places its RootPanels on its Form at EndInit, docked inside the ribbon and bars (the
-    /// TopZIndexControls).
-    /// </summary>
+    /// <summary>The designer's settings of the dock panels: plain properties.</summary>
     public class DockManager : Component, ISupportInitialize
     {
-        public DockManager()
-        {
-        }
-
         public DockManager(IContainer container)
         {
             container?.Add(this);
@@ -443,7 +420,6 @@ namespace DevExpress.XtraBars.Docking
 
         public ContainerControl Form { get; set; }
         public ItemCollection<AutoHideContainer> AutoHideContainers { get; } = new ItemCollection<AutoHideContainer>();
-        public ItemCollection<DockPanel> RootPanels { get; } = new ItemCollection<DockPanel>();
         public StringCollection TopZIndexControls { get; } = new StringCollection();
 
         public void BeginInit()
@@ -452,22 +428,6 @@ namespace DevExpress.XtraBars.Docking
 
         public void EndInit()
         {
-            if (Form == null)
-            {
-                return;
-            }
-            foreach (DockPanel panel in RootPanels.Where(p => p.Parent == null))
-            {
-                Form.Controls.Add(panel);
-                int top = Form.Controls.Cast<Control>()
-                    .Where(c => c != panel && (c is RibbonControl || c is BarDockControl || TopZIndexControls.Contains(c.GetType().FullName)))
-                    .Select(c => Form.Controls.GetChildIndex(c)).DefaultIfEmpty(-1).Min();
-                if (top >= 0)
-                {
-                    Form.Controls.SetChildIndex(panel, top);
-                }
-                panel.Apply();
-            }
         }
     }
 }
@@ -476,8 +436,7 @@ namespace DevExpress.XtraBars.Docking2010
 {
     public enum ButtonStyle
     {
-        PushButton,
-        CheckButton
+        PushButton
     }
 
     public interface IButtonProperties
@@ -507,10 +466,6 @@ namespace DevExpress.XtraBars.Docking2010
     {
         ContainerControl containerControl;
         BaseView view;
-
-        public DocumentManager()
-        {
-        }
 
         public DocumentManager(IContainer container)
         {
@@ -695,10 +650,6 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 {
     public class TabbedView : BaseView
     {
-        public TabbedView()
-        {
-        }
-
         public TabbedView(IContainer container)
         {
             container?.Add(this);

@@ -4,7 +4,7 @@
  * from the project's calls (MainFrame.Designer.cs, MainFrame*.cs).
  * The ribbon is a plain control docked at the top of its form: a caption line with the form's
  * text; a tab line with a 文件 drop-down button for the ApplicationMenu's links and one tab per
- * visible RibbonPage; and the selected page's groups. Each visible group shows its item links
+ * RibbonPage; and the selected page's groups. Each visible group shows its item links
  * (large items one a column, small ones up to three a column) above its Text. Items whose
  * Visibility is Never take no place; Enabled, Caption and Appearance.BackColor follow the item.
  * RibbonForm runs an item's ItemShortcut key.
@@ -27,15 +27,12 @@ namespace DevExpress.XtraBars.Ribbon
         Default = 0,
         Large = 1,
         SmallWithText = 2,
-        SmallWithoutText = 4,
-        All = 7
+        SmallWithoutText = 4
     }
 
     public enum RibbonControlStyle
     {
         Default,
-        Office2007,
-        Office2010,
         Office2013
     }
 
@@ -65,7 +62,6 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonPage
     {
         string text;
-        bool visible = true;
         internal RibbonControl Ribbon;
         internal ToolStripButton Tab;
 
@@ -78,7 +74,6 @@ namespace DevExpress.XtraBars.Ribbon
         public string Name { get; set; }
         public ItemCollection<RibbonPageGroup> Groups { get; } = new ItemCollection<RibbonPageGroup>();
         public string Text { get { return text; } set { text = value; if (Tab != null) Tab.Text = value; } }
-        public bool Visible { get { return visible; } set { visible = value; Ribbon?.StructureChanged(); } }
     }
 
     public class RibbonPageGroup
@@ -124,7 +119,7 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 bool edit = link.Item is BarEditItem;
                 bool large = !edit && ((link.Item.RibbonStyle & RibbonItemStyles.Large) != 0 || link.Item.RibbonStyle == RibbonItemStyles.Default);
-                if (large || edit || column == null || column.Items.Count == 3 || link.BeginGroup)
+                if (large || edit || column == null || column.Items.Count == 3)
                 {
                     column = new ToolStrip
                     {
@@ -139,7 +134,7 @@ namespace DevExpress.XtraBars.Ribbon
                     };
                     columns.Add(column);
                 }
-                ToolStripItem view = link.Item.CreateView(link, false, large);
+                ToolStripItem view = link.Item.CreateView(false, large);
                 if (!large)
                 {
                     // three small items fit one above the other
@@ -176,10 +171,6 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class ApplicationMenu : Component, ISupportInitialize
     {
-        public ApplicationMenu()
-        {
-        }
-
         public ApplicationMenu(IContainer container)
         {
             container?.Add(this);
@@ -227,8 +218,6 @@ namespace DevExpress.XtraBars.Ribbon
             SearchEditItem.Owner = this;
         }
 
-        public event ItemClickEventHandler ItemClick;
-
         public ItemCollection<BarItem> Items { get; } = new ItemCollection<BarItem>();
         public ItemCollection<RibbonPage> Pages { get; } = new ItemCollection<RibbonPage>();
         public ItemCollection<RepositoryItem> RepositoryItems { get; } = new ItemCollection<RepositoryItem>();
@@ -255,11 +244,6 @@ namespace DevExpress.XtraBars.Ribbon
         public void EndInit()
         {
             gate.EndInit();
-        }
-
-        void IBarItemOwner.RaiseItemClick(ItemClickEventArgs e)
-        {
-            ItemClick?.Invoke(this, e);
         }
 
         void IBarItemOwner.StructureChanged()
@@ -329,7 +313,7 @@ namespace DevExpress.XtraBars.Ribbon
             }
             foreach (RibbonPage page in Pages)
             {
-                var tab = new ToolStripButton(page.Text) { Available = page.Visible, AutoToolTip = false, Padding = new Padding(8, 0, 8, 0) };
+                var tab = new ToolStripButton(page.Text) { AutoToolTip = false, Padding = new Padding(8, 0, 8, 0) };
                 tab.Click += (s, e) => SelectPage(page);
                 header.Items.Add(tab);
                 page.Tab = tab;
@@ -341,7 +325,7 @@ namespace DevExpress.XtraBars.Ribbon
                 content.Controls.Add(view);
                 pageViews.Add(view);
             }
-            SelectPage(Pages.Contains(selected) && selected.Visible ? selected : Pages.FirstOrDefault(p => p.Visible));
+            SelectPage(Pages.Contains(selected) ? selected : Pages.FirstOrDefault());
             ResumeLayout(true);
         }
 
@@ -392,8 +376,6 @@ namespace DevExpress.XtraBars.Ribbon.Gallery
     public enum ItemCheckMode
     {
         None,
-        SingleCheck,
-        SingleRadio,
-        Multiple
+        SingleRadio
     }
 }

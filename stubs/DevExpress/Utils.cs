@@ -27,16 +27,13 @@ namespace DevExpress.Utils
     public enum HorzAlignment
     {
         Default,
-        Near,
         Center,
         Far
     }
 
     public enum ToolTipAnchor
     {
-        Default,
-        Object,
-        Cursor
+        Default
     }
 
     /// <summary>
@@ -230,10 +227,6 @@ namespace DevExpress.Utils
 
     public class ToolTipController : Component
     {
-        public ToolTipController()
-        {
-        }
-
         public ToolTipController(IContainer container)
         {
             container?.Add(this);
@@ -244,10 +237,7 @@ namespace DevExpress.Utils
     {
         public KeyShortcut(Keys key)
         {
-            Key = key;
         }
-
-        public Keys Key { get; }
     }
 
     /// <summary>
@@ -301,10 +291,6 @@ namespace DevExpress.Utils
     {
         readonly List<Image> images = new List<Image>();
 
-        public ImageCollection()
-        {
-        }
-
         public ImageCollection(IContainer container)
         {
             container?.Add(this);
@@ -346,10 +332,6 @@ namespace DevExpress.Utils.Svg
     [Serializable]
     public class SvgImage : ISerializable
     {
-        public SvgImage()
-        {
-        }
-
         protected SvgImage(SerializationInfo info, StreamingContext context)
         {
         }
@@ -369,10 +351,6 @@ namespace DevExpress.LookAndFeel
 
     public class DefaultLookAndFeel : Component
     {
-        public DefaultLookAndFeel()
-        {
-        }
-
         public DefaultLookAndFeel(IContainer container)
         {
             container?.Add(this);

@@ -5,7 +5,7 @@
  * A bar item is shown by plain ToolStrip items: one view per place that links it (a ribbon group,
  * a bar, a menu). Caption, Enabled, Visibility (Never hides), Hint/SuperTip and
  * Appearance.BackColor (while Appearance.Options.UseBackColor) follow the item at run time. A click
- * on an enabled view raises the item's ItemClick and then its ribbon's or bar manager's ItemClick.
+ * on an enabled view raises the item's ItemClick.
  * BarSubItem opens its links as a drop-down; BarEditItem is a combo box of its
  * RepositoryItemComboBox items (EditValue, EditValueChanged). BarManager puts its bars, as tool
  * strips, into the BarDockControl of their side, one strip per DockRow.
@@ -35,16 +35,13 @@ namespace DevExpress.XtraBars
     public enum BarButtonStyle
     {
         Default,
-        Check,
-        DropDown
+        Check
     }
 
     public enum BarItemPaintStyle
     {
         Standard,
-        Caption,
-        CaptionInMenu,
-        CaptionGlyph
+        Caption
     }
 
     public enum BarDockStyle
@@ -53,22 +50,13 @@ namespace DevExpress.XtraBars
         Left,
         Top,
         Right,
-        Bottom,
-        Standalone
+        Bottom
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link)
-        {
-            Item = item;
-            Link = link;
-        }
-
-        public BarItem Item { get; }
-        public BarItemLink Link { get; }
     }
 
     public class BarShortcut
@@ -92,26 +80,19 @@ namespace DevExpress.XtraBars
 
     public class BarItemLink
     {
-        internal BarItemLink(BarItem item, bool beginGroup)
+        internal BarItemLink(BarItem item)
         {
             Item = item;
-            BeginGroup = beginGroup;
         }
 
         public BarItem Item { get; }
-        public bool BeginGroup { get; set; }
     }
 
     public class BarItemLinkCollection : ItemCollection<BarItemLink>
     {
         public BarItemLink Add(BarItem item)
         {
-            return Add(item, false);
-        }
-
-        public BarItemLink Add(BarItem item, bool beginGroup)
-        {
-            var link = new BarItemLink(item, beginGroup);
+            var link = new BarItemLink(item);
             Add(link);
             return link;
         }
@@ -120,18 +101,12 @@ namespace DevExpress.XtraBars
     /// <summary>A link as the designer writes it; LinksPersistInfo turns it into an item link.</summary>
     public class LinkPersistInfo
     {
-        public LinkPersistInfo(BarItem item) : this(item, false)
-        {
-        }
-
-        public LinkPersistInfo(BarItem item, bool beginGroup)
+        public LinkPersistInfo(BarItem item)
         {
             Item = item;
-            BeginGroup = beginGroup;
         }
 
         public BarItem Item { get; }
-        public bool BeginGroup { get; }
     }
 
     public class LinksInfo
@@ -143,16 +118,11 @@ namespace DevExpress.XtraBars
             this.links = links;
         }
 
-        public void Add(LinkPersistInfo info)
-        {
-            links.Add(info.Item, info.BeginGroup);
-        }
-
         public void AddRange(LinkPersistInfo[] infos)
         {
             foreach (LinkPersistInfo info in infos)
             {
-                Add(info);
+                links.Add(info.Item);
             }
         }
     }
@@ -214,7 +184,6 @@ namespace DevExpress.XtraBars
     {
         object Images { get; }
         object LargeImages { get; }
-        void RaiseItemClick(ItemClickEventArgs e);
         void StructureChanged();
     }
 
@@ -247,7 +216,7 @@ namespace DevExpress.XtraBars
         public string ShortcutKeyDisplayString { get; set; }
         public DefaultBoolean ShowItemShortcut { get; set; } = DefaultBoolean.Default;
         public BarItemPaintStyle PaintStyle { get; set; }
-        public RibbonItemStyles RibbonStyle { get; set; } = RibbonItemStyles.All;
+        public RibbonItemStyles RibbonStyle { get; set; }
 
         public BarItemVisibility Visibility
         {
@@ -268,24 +237,16 @@ namespace DevExpress.XtraBars
         /// <summary>Raises ItemClick as a click on the item does; nothing while it is disabled.</summary>
         public void PerformClick()
         {
-            PerformClick(null);
-        }
-
-        internal void PerformClick(BarItemLink link)
-        {
-            if (!Enabled)
+            if (Enabled)
             {
-                return;
+                ItemClick?.Invoke(this, new ItemClickEventArgs());
             }
-            var e = new ItemClickEventArgs(this, link);
-            ItemClick?.Invoke(this, e);
-            Owner?.RaiseItemClick(e);
         }
 
-        internal virtual ToolStripItem CreateView(BarItemLink link, bool inMenu, bool large)
+        internal virtual ToolStripItem CreateView(bool inMenu, bool large)
         {
             ToolStripItem view = inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
-            view.Click += (s, e) => PerformClick(link);
+            view.Click += (s, e) => PerformClick();
             return Register(view, inMenu, large);
         }
 
@@ -359,11 +320,7 @@ namespace DevExpress.XtraBars
             }
             foreach (BarItemLink link in links)
             {
-                if (link.BeginGroup && menu.DropDownItems.Count > 0)
-                {
-                    menu.DropDownItems.Add(new ToolStripSeparator());
-                }
-                menu.DropDownItems.Add(link.Item.CreateView(link, true, false));
+                menu.DropDownItems.Add(link.Item.CreateView(true, false));
             }
         }
     }
@@ -387,20 +344,7 @@ namespace DevExpress.XtraBars
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public LinksInfo LinksPersistInfo { get; }
 
-        public BarItemLink AddItem(BarItem item)
-        {
-            return ItemLinks.Add(item);
-        }
-
-        public void AddItems(BarItem[] items)
-        {
-            foreach (BarItem item in items)
-            {
-                AddItem(item);
-            }
-        }
-
-        internal override ToolStripItem CreateView(BarItemLink link, bool inMenu, bool large)
+        internal override ToolStripItem CreateView(bool inMenu, bool large)
         {
             ToolStripDropDownItem view = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
             FillMenu(view, ItemLinks);
@@ -465,7 +409,7 @@ namespace DevExpress.XtraBars
             }
         }
 
-        internal override ToolStripItem CreateView(BarItemLink link, bool inMenu, bool large)
+        internal override ToolStripItem CreateView(bool inMenu, bool large)
         {
             var combo = new ToolStripComboBox { AutoSize = false, Width = EditWidth, DropDownHeight = 300 };
             combo.SelectedIndexChanged += (s, e) =>
@@ -631,15 +575,6 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarOptions
-    {
-        public bool AllowQuickCustomization { get; set; } = true;
-        public bool DrawDragBorder { get; set; } = true;
-        public bool UseWholeRow { get; set; }
-        public bool MultiLine { get; set; }
-        public bool DrawSizeGrip { get; set; }
-    }
-
     /// <summary>A toolbar: its links shown in the BarDockControl of its DockStyle.</summary>
     public class Bar
     {
@@ -649,38 +584,13 @@ namespace DevExpress.XtraBars
             ItemLinks.Changed += () => Manager?.Changed();
         }
 
-        public Bar(BarManager manager, string name) : this()
-        {
-            BarName = name;
-            Text = name;
-            manager?.Bars.Add(this);
-        }
-
         public BarManager Manager { get; internal set; }
         public string BarName { get; set; }
         public string Text { get; set; }
-        public int DockCol { get; set; }
         public int DockRow { get; set; }
         public BarDockStyle DockStyle { get; set; } = BarDockStyle.Top;
-        public Point FloatLocation { get; set; }
-        public int Offset { get; set; }
-        public bool Visible { get; set; } = true;
-        public BarOptions OptionsBar { get; } = new BarOptions();
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public LinksInfo LinksPersistInfo { get; }
-
-        public BarItemLink AddItem(BarItem item)
-        {
-            return ItemLinks.Add(item);
-        }
-
-        public void AddItems(BarItem[] items)
-        {
-            foreach (BarItem item in items)
-            {
-                AddItem(item);
-            }
-        }
     }
 
     /// <summary>The strip along one side of the form that holds the bars docked there.</summary>
@@ -706,15 +616,15 @@ namespace DevExpress.XtraBars
                     LayoutStyle = vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : ToolStripLayoutStyle.HorizontalStackWithOverflow,
                     Renderer = new BarRenderer(false)
                 };
-                foreach (Bar bar in row.OrderBy(b => b.DockCol))
+                foreach (Bar bar in row)
                 {
                     foreach (BarItemLink link in bar.ItemLinks)
                     {
-                        if (strip.Items.Count > 0 && (link.BeginGroup || link == bar.ItemLinks[0]))
+                        if (strip.Items.Count > 0 && link == bar.ItemLinks[0])
                         {
                             strip.Items.Add(new ToolStripSeparator());
                         }
-                        strip.Items.Add(link.Item.CreateView(link, false, false));
+                        strip.Items.Add(link.Item.CreateView(false, false));
                     }
                 }
                 Controls.Add(strip);
@@ -751,23 +661,10 @@ namespace DevExpress.XtraBars
             DockControls.Added = dock => dock.Manager = this;
         }
 
-        public BarManager(IContainer container) : this()
-        {
-            container?.Add(this);
-        }
-
-        public event ItemClickEventHandler ItemClick;
-
         public ItemCollection<Bar> Bars { get; } = new ItemCollection<Bar>();
         public ItemCollection<BarDockControl> DockControls { get; } = new ItemCollection<BarDockControl>();
         public ItemCollection<BarItem> Items { get; } = new ItemCollection<BarItem>();
         public ItemCollection<RepositoryItem> RepositoryItems { get; } = new ItemCollection<RepositoryItem>();
-        public int MaxItemId { get; set; }
-        public object Images { get; set; }
-        public object LargeImages { get; set; }
-        public bool AllowCustomization { get; set; } = true;
-        public bool AllowQuickCustomization { get; set; } = true;
-        public bool AllowShowToolbarsPopup { get; set; } = true;
 
         public Control Form
         {
@@ -792,10 +689,8 @@ namespace DevExpress.XtraBars
             gate.EndInit();
         }
 
-        void IBarItemOwner.RaiseItemClick(ItemClickEventArgs e)
-        {
-            ItemClick?.Invoke(this, e);
-        }
+        object IBarItemOwner.Images => null;
+        object IBarItemOwner.LargeImages => null;
 
         void IBarItemOwner.StructureChanged()
         {
@@ -813,7 +708,7 @@ namespace DevExpress.XtraBars
             var docks = new[] { DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right };
             for (int i = 0; i < sides.Length; i++)
             {
-                List<Bar> bars = Bars.Where(b => b.DockStyle == sides[i] && b.Visible).ToList();
+                List<Bar> bars = Bars.Where(b => b.DockStyle == sides[i]).ToList();
                 BarDockControl dock = DockControls.FirstOrDefault(d => d.Dock == docks[i]);
                 if (dock == null)
                 {
@@ -833,10 +728,6 @@ namespace DevExpress.XtraBars
     /// <summary>A panel a ribbon's application menu can show at its right.</summary>
     public class PopupControlContainer : PanelControl
     {
-        public PopupControlContainer()
-        {
-        }
-
         public PopupControlContainer(IContainer container)
         {
             container?.Add(this);

@@ -19,19 +19,13 @@ namespace DevExpress.XtraEditors
     public enum LabelAutoSizeMode
     {
         Default,
-        None,
-        Horizontal,
         Vertical
     }
 
     public enum LineLocation
     {
         Default,
-        Top,
-        Bottom,
-        Left,
-        Right,
-        Center
+        Bottom
     }
 
     public class PanelControl : Panel, ISupportInitialize
@@ -170,8 +164,7 @@ namespace DevExpress.XtraEditors.Controls
     public enum BorderStyles
     {
         Default,
-        NoBorder,
-        Simple
+        NoBorder
     }
 
     public enum ButtonPredefines
@@ -183,7 +176,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButtonImageOptions
     {
-        public Image Image { get; set; }
     }
 
     public class EditorButton
@@ -201,30 +193,16 @@ namespace DevExpress.XtraEditors.Controls
         {
             Kind = kind;
             Caption = caption;
-            Width = width;
             Enabled = enabled;
             Visible = visible;
             IsLeft = isLeft;
-            ImageOptions = imageOptions;
-            Shortcut = shortcut;
-            Appearance = appearance;
-            ToolTip = toolTip;
-            Tag = tag;
-            SuperTip = superTip;
         }
 
-        public ButtonPredefines Kind { get; set; }
-        public string Caption { get; set; }
-        public int Width { get; set; } = -1;
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
-        public bool IsLeft { get; set; }
-        public EditorButtonImageOptions ImageOptions { get; set; }
-        public KeyShortcut Shortcut { get; set; }
-        public SerializableAppearanceObject Appearance { get; set; }
-        public string ToolTip { get; set; }
-        public object Tag { get; set; }
-        public SuperToolTip SuperTip { get; set; }
+        public ButtonPredefines Kind { get; }
+        public string Caption { get; }
+        public bool Enabled { get; } = true;
+        public bool Visible { get; } = true;
+        public bool IsLeft { get; }
     }
 }
 
