@@ -475,40 +475,26 @@ namespace TXTextControl
         }
 
         /// <summary>Margins in 1/100 inch.</summary>
-        public double Left { get; set; }
-        public double Top { get; set; }
-        public double Right { get; set; }
-        public double Bottom { get; set; }
+        public double Left { get; }
+        public double Top { get; }
+        public double Right { get; }
+        public double Bottom { get; }
     }
 
     public class SectionFormat
     {
-        readonly TextControl c;
         readonly SectionData d;
 
-        internal SectionFormat(TextControl c, SectionData d)
+        internal SectionFormat(SectionData d)
         {
-            this.c = c;
             this.d = d;
         }
 
-        public bool Landscape
-        {
-            get { return d.Landscape; }
-            set { c.Edit("SectionFormat", () => d.Landscape = value); }
-        }
+        public bool Landscape => d.Landscape;
 
-        public int Columns
-        {
-            get { return d.Columns; }
-            set { c.Edit("SectionFormat", () => d.Columns = Math.Max(1, value)); }
-        }
+        public int Columns => d.Columns;
 
-        public PageMargins PageMargins
-        {
-            get { return new PageMargins(d.Margins[0], d.Margins[2], d.Margins[1], d.Margins[3]); }
-            set { c.Edit("SectionFormat", () => d.Margins = new[] { value.Left, value.Right, value.Top, value.Bottom }); }
-        }
+        public PageMargins PageMargins => new PageMargins(d.Margins[0], d.Margins[2], d.Margins[1], d.Margins[3]);
     }
 
     public class Section
@@ -522,15 +508,13 @@ namespace TXTextControl
             this.d = d;
         }
 
-        public int Number => c.SectionStarts().FindIndex(i => c.Main.Paras[i].Section == d) + 1;
-
-        public SectionFormat Format => new SectionFormat(c, d);
+        public SectionFormat Format => new SectionFormat(d);
 
         /// <summary>Selects the section's text.</summary>
         public void Select()
         {
             List<int> s = c.SectionStarts();
-            int n = Number - 1;
+            int n = s.FindIndex(i => c.Main.Paras[i].Section == d);
             int from = c.Main.ParaStart(s[n]);
             int to = n + 1 < s.Count ? c.Main.ParaStart(s[n + 1]) - 1 : c.Main.Length;
             c.SetSel(from, to);
@@ -1048,6 +1032,6 @@ namespace TXTextControl.DocumentServer.Fields
         public ApplicationField ApplicationField { get; private set; }
         public string Text { get { return ApplicationField.Text; } set { ApplicationField.Text = value; } }
         /// <summary>Date format, e.g. "yyyy年MM月dd日".</summary>
-        public string Format { get; set; } = "";
+        public string Format { get; } = "";
     }
 }
