@@ -16,12 +16,9 @@ namespace TXTextControl
     public enum StreamType { InternalUnicodeFormat, MSWord, AdobePDF }
     public enum EditMode { Edit, ReadAndSelect, ReadOnly }
     public enum ClipboardFormat { InternalFormat, RichTextFormat, Html, OwnerLink }
-    /// <summary>The editor writes 16912 (and reads 4672) to show an underline and 20992 to hide it.</summary>
     public enum FontUnderlineStyle { None = 0, Single = 16912, Doubled = 4672, Wave = 1, NoUnderline = 20992 }
     public enum HorizontalAlignment { Left, Center, Right, Justify }
-    /// <summary>BulletsFormat keeps 1 for no list, 2 for bullets and 4 for numbers.</summary>
     public enum ListType { None = 1, Bulleted = 2, Numbered = 4, Structured = 8 }
-    /// <summary>The editor sets 9 to drop the character after the number.</summary>
     public enum ListFormatCharacter { Point = 0, Parenthesis = 1, None = 9 }
     public enum NumberFormat { ArabicNumbers = 0, Letters = 1, CapitalLetters = 2, RomanNumbers = 3, CapitalRomanNumbers = 4 }
     public enum Justification { Default, Distributed }
