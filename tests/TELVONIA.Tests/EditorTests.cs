@@ -276,16 +276,16 @@ namespace TELVONIA.Tests
             Item("bartn_Replace").PerformClick();
             FindAndReplace window = Private.Get<FindAndReplace>(rtc, "findAndReplace");
             Control Find(string name) => window.Controls.Find(name, true)[0];
-            Find("txtFind").Text = "BJL";
-            Find("txtReplace").Text = "XYZ";
+            Find("txt_Find").Text = "BJL";
+            Find("txt_Replace").Text = "XYZ";
             tc.Select(0, 0);
-            ((Button)Find("btnReplace")).PerformClick();
-            Assert.Equal(new[] { "找不到“BJL”。" }, Dialogs.Run(() => ((Button)Find("btnReplace")).PerformClick()));
+            ((Button)Find("btn_Replace")).PerformClick();
+            Assert.Equal(new[] { "找不到“BJL”。" }, Dialogs.Run(() => ((Button)Find("btn_Replace")).PerformClick()));
             Assert.Equal(new[] { "XYZ-SG-2024-001" }, Texts(20003));
 
-            Find("txtFind").Text = "2024";
-            Find("txtReplace").Text = "2030";
-            Dialogs.Run(() => ((Button)Find("btnReplaceAll")).PerformClick());
+            Find("txt_Find").Text = "2024";
+            Find("txt_Replace").Text = "2030";
+            Dialogs.Run(() => ((Button)Find("btn_ReplaceAll")).PerformClick());
             Assert.Equal(new[] { "XYZ-SG-2030-001" }, Texts(20003));
             Assert.Equal(new[] { "2030-03-01" }, Texts(20007));
             Assert.Equal(new[] { "2030年02月20日 10:30:00" }, Texts(20009));
