@@ -16,16 +16,16 @@ namespace TXTextControl
     public enum StreamType { InternalUnicodeFormat, MSWord, AdobePDF }
     public enum EditMode { Edit, ReadAndSelect, ReadOnly }
     public enum ClipboardFormat { InternalFormat, RichTextFormat, Html, OwnerLink }
-    public enum FontUnderlineStyle { None = 0, Single = 16912, Doubled = 4672, Wave = 1, NoUnderline = 20992 }
+    public enum FontUnderlineStyle { None = 0, Single = 16912, Doubled = 4672, Wave = 1 }
     public enum HorizontalAlignment { Left, Center, Right, Justify }
     public enum ListType { None = 1, Bulleted = 2, Numbered = 4, Structured = 8 }
-    public enum ListFormatCharacter { Point = 0, Parenthesis = 1, None = 9 }
-    public enum NumberFormat { ArabicNumbers = 0, Letters = 1, CapitalLetters = 2, RomanNumbers = 3, CapitalRomanNumbers = 4 }
-    public enum Justification { Default, Distributed }
+    public enum ListFormatCharacter { Point = 0, Parenthesis = 1 }
+    public enum NumberFormat { ArabicNumbers = 0 }
+    public enum Justification { Default }
     public enum TabType { LeftTab, RightTab, CenterTab, DecimalTab }
-    public enum Frame { None = 0, LeftLine = 1, RightLine = 2, TopLine = 4, BottomLine = 8, BoxFrame = 15 }
-    public enum FrameStyle { Single, Double }
-    public enum Direction { LeftToRight, RightToLeft, Context }
+    public enum Frame { None = 0 }
+    public enum FrameStyle { Single }
+    public enum Direction { LeftToRight }
     public enum SectionBreakKind { BeginAtNewLine, BeginAtNewPage }
     public enum TableAddPosition { Before, After }
     public enum TextFieldPosition { InsideTextField, InsertAfter }
@@ -496,26 +496,14 @@ namespace TXTextControl
 
     public class Section
     {
-        readonly TextControl c;
         readonly SectionData d;
 
-        internal Section(TextControl c, SectionData d)
+        internal Section(SectionData d)
         {
-            this.c = c;
             this.d = d;
         }
 
         public SectionFormat Format => new SectionFormat(d);
-
-        /// <summary>Selects the section's text.</summary>
-        public void Select()
-        {
-            List<int> s = c.SectionStarts();
-            int n = s.FindIndex(i => c.Main.Paras[i].Section == d);
-            int from = c.Main.ParaStart(s[n]);
-            int to = n + 1 < s.Count ? c.Main.ParaStart(s[n + 1]) - 1 : c.Main.Length;
-            c.SetSel(from, to);
-        }
     }
 
     public class SectionCollection
@@ -527,18 +515,8 @@ namespace TXTextControl
             this.c = c;
         }
 
-        /// <summary>The section with this 1-based number, or null.</summary>
-        public Section this[int number]
-        {
-            get
-            {
-                List<int> s = c.SectionStarts();
-                return number >= 1 && number <= s.Count ? new Section(c, c.Main.Paras[s[number - 1]].Section) : null;
-            }
-        }
-
         /// <summary>The section at the input position.</summary>
-        public Section GetItem() => new Section(c, GetItemData());
+        public Section GetItem() => new Section(GetItemData());
 
         /// <summary>Ends the paragraph at the input position and starts a new section there.</summary>
         public bool Add(SectionBreakKind kind)
