@@ -1,15 +1,7 @@
 /*
  * Stand-in for the DevExpress WinForms suite (commercial, not served): DevExpress.XtraBars.Docking
  * (DockManager, DockPanel, AutoHideContainer, ControlContainer) and DevExpress.XtraBars.Docking2010
- * (DocumentManager, TabbedView, documents, header buttons), written from the project's calls
- * (MainFrame.Designer.cs, MainFrame*.cs, UC_MoBanRichText.cs).
- * A DockPanel is a panel with a caption bar (its Text, its CustomHeaderButtons, a close button
- * while Options.ShowCloseButton). Visibility Visible docks it at its side of the form, AutoHide
- * collapses it into its AutoHideContainer as a vertical caption tab (a click on the tab slides the
- * panel out until the tab is clicked again or focus leaves the panel), Hidden shows nothing. A
- * header button click raises CustomButtonClick with that button; the close button raises
- * ClosingPanel and hides the panel unless Cancel is set.
- * A DocumentManager's view shows its documents as tabs filling the rest of its ContainerControl.
+ * (DocumentManager, TabbedView, documents, header buttons).
  */
 using System;
 using System.Collections;
@@ -173,7 +165,7 @@ namespace DevExpress.XtraBars.Docking
             }
         }
 
-        /// <summary>Shows the panel as its Visibility says (see the file's comment).</summary>
+        /// <summary>Shows the panel as its Visibility says: docked, as a tab of its AutoHideContainer, or not at all.</summary>
         internal void Apply()
         {
             moving = true;

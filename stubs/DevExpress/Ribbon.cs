@@ -1,13 +1,6 @@
 /*
  * Stand-in for the DevExpress WinForms suite (commercial, not served): DevExpress.XtraBars.Ribbon
- * (RibbonForm, RibbonControl, pages, groups, ApplicationMenu) and the gallery settings, written
- * from the project's calls (MainFrame.Designer.cs, MainFrame*.cs).
- * The ribbon is a plain control docked at the top of its form: a caption line with the form's
- * text; a tab line with a 文件 drop-down button for the ApplicationMenu's links and one tab per
- * RibbonPage; and the selected page's groups. Each visible group shows its item links
- * (large items one a column, small ones up to three a column) above its Text. Items whose
- * Visibility is Never take no place; Enabled, Caption and Appearance.BackColor follow the item.
- * RibbonForm runs an item's ItemShortcut key.
+ * (RibbonForm, RibbonControl, pages, groups, ApplicationMenu) and the gallery settings.
  */
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,6 @@
 /*
  * Stand-in for the DevExpress WinForms suite (commercial, not served): DevExpress.Utils and
- * DevExpress.LookAndFeel, written from the project's calls (MainFrame.Designer.cs). Appearance,
- * tooltip, image and skin settings are plain properties; an appearance tells its owner when it
- * changes so the owner can show BackColor, ForeColor and Font while their Use* option is on.
- * Resource-read values (ImageStream, SvgImage) accept null and deserialize whatever they are given
- * without throwing.
+ * DevExpress.LookAndFeel.
  */
 using System;
 using System.Collections.Generic;

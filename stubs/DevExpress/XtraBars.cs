@@ -1,14 +1,7 @@
 /*
  * Stand-in for the DevExpress WinForms suite (commercial, not served): DevExpress.XtraBars bar
- * items, links, BarManager, Bar and BarDockControl, written from the project's calls
- * (MainFrame.Designer.cs, MainFrame*.cs, RichTextCommon.cs, UC_MoBanRichText.cs).
- * A bar item is shown by plain ToolStrip items: one view per place that links it (a ribbon group,
- * a bar, a menu). Caption, Enabled, Visibility (Never hides), Hint/SuperTip and
- * Appearance.BackColor (while Appearance.Options.UseBackColor) follow the item at run time. A click
- * on an enabled view raises the item's ItemClick.
- * BarSubItem opens its links as a drop-down; BarEditItem is a combo box of its
- * RepositoryItemComboBox items (EditValue, EditValueChanged). BarManager puts its bars, as tool
- * strips, into the BarDockControl of their side, one strip per DockRow.
+ * items, links, BarManager, Bar and BarDockControl. A bar item is shown by a plain ToolStrip item in
+ * each place that links it (a ribbon group, a bar, a menu).
  */
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,6 @@
 /*
  * Stand-in for the DevExpress WinForms suite (commercial, not served): DevExpress.XtraEditors and
- * its Controls and Repository namespaces, written from the project's calls (MainFrame.Designer.cs,
- * UC_MoBanRichText.cs). PanelControl, LabelControl and SimpleButton are the plain WinForms Panel,
- * Label and Button; ButtonEdit is a text box with its editor buttons at the right. Repository
- * items hold the settings of the editors that bar items show (RepositoryItemComboBox: the combo
- * list of a BarEditItem).
+ * its Controls and Repository namespaces.
  */
 using System;
 using System.ComponentModel;

@@ -1,8 +1,6 @@
-// Stand-in for the TX Text Control word processor (commercial, not served), written from the
-// project's calls. This file holds the public types the project uses besides TextControl itself:
-// enumerations, fields, the selection, paragraphs, sections, tables, images, pages, styles and the
-// bars. Positions: Selection.Start and text positions are 0-based; field and paragraph Start are
-// 1-based; lengths, indents and distances are twips (1/1440 inch).
+// Stand-in for the TX Text Control word processor (commercial, not served): the public types the
+// project uses besides TextControl itself. Positions: Selection.Start and text positions are
+// 0-based; field and paragraph Start are 1-based; lengths, indents and distances are twips.
 using System;
 using System.Collections;
 using System.Collections.Generic;

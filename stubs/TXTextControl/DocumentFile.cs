@@ -1,7 +1,6 @@
-// Stand-in for the TX Text Control word processor (commercial, not served), written from the
-// project's calls. This file reads and writes StreamType.InternalUnicodeFormat: the stand-in's own
-// plain UTF-8 XML file (not TX's format). Whitespace between elements is ignored; text inside
-// <p>, <r>, <field> and <td> is literal.
+// Stand-in for the TX Text Control word processor (commercial, not served): reads and writes
+// StreamType.InternalUnicodeFormat, the stand-in's own plain UTF-8 XML file (not TX's format).
+// Whitespace between elements is ignored; text inside <p>, <r>, <field> and <td> is literal.
 //
 //   <txdoc version="1">
 //     <style name="标题1" FontName="SimHei" FontSize="320" Bold="true" TopDistance="240"/>

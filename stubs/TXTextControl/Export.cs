@@ -1,9 +1,6 @@
-// Stand-in for the TX Text Control word processor (commercial, not served), written from the
-// project's calls. This file writes StreamType.MSWord as an RTF document (Word and LibreOffice
-// open it; non-ASCII text as \uN with the fallback \'3f) and StreamType.AdobePDF as a PDF of the laid-out pages with
-// their text, headers, footers and images, through PDFsharp. PDF fonts are TrueType files:
-// Latin text in DejaVu Sans (Debian fonts-dejavu-core) or Liberation Sans/Arial, Chinese text in
-// Droid Sans Fallback (Debian fonts-droid-fallback) or SimHei.
+// Stand-in for the TX Text Control word processor (commercial, not served): writes StreamType.MSWord
+// as RTF and StreamType.AdobePDF as a PDF of the laid-out pages through PDFsharp, with the TrueType
+// fonts of Debian's fonts-dejavu-core and fonts-droid-fallback.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,9 +1,6 @@
-// Stand-in for the TX Text Control word processor (commercial, not served), written from the
-// project's calls. This file is its plain layout engine: A4 pages per section (portrait or
-// landscape, margins), paragraphs broken into lines by measured character widths (CJK text breaks
-// anywhere, other text at spaces), list numbers, table rows, images anchored in the text (whole
-// lines) or fixed on a page, and headers and footers with page numbers. Everything is in twips;
-// pages are stacked top to bottom with a gap, which gives the "document" coordinates of Bounds.
+// Stand-in for the TX Text Control word processor (commercial, not served): its plain layout
+// engine. Everything is in twips; pages are stacked top to bottom with a gap, which gives the
+// "document" coordinates of Bounds.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

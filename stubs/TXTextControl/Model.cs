@@ -1,9 +1,8 @@
-// Stand-in for the TX Text Control word processor (commercial, not served), written from the
-// project's calls. This file holds the document model behind TextControl: a text part is one flat
-// string (paragraphs end in '\n', '\v' is a line break inside a paragraph, '\uE000' a page number),
-// a character format per character, a record per paragraph (paragraph and list format, style,
-// section start, table), application fields as ranges over the text and images anchored at a
-// position or fixed on a page. Formats are property bags keyed by the public property names.
+// Stand-in for the TX Text Control word processor (commercial, not served): the document model
+// behind TextControl. A text part is one flat string (paragraphs end in '\n', '\v' is a line break
+// inside a paragraph, '\uE000' a page number), a character format per character, a record per
+// paragraph, fields as ranges over the text and images. Formats are property bags keyed by the
+// public property names.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
