@@ -3,9 +3,7 @@
  * be had here: an HttpListener on 127.0.0.1 (also named localhost) answering from the files of a Store.
  *   mono ContractServer.exe [port] [storeDir]                      serve (port 18080, store ./store beside the exe)
  *   mono ContractServer.exe package <itemGuid> <out.zip> [storeDir]  write an item's planning package
- * Parameters are read alike from the query string, a form body or a JSON object body, so every
- * HttpHelp call (Get, both Posts, PostXForm, PostFile, GetFile, HttpDownloadFile) can reach each
- * endpoint. /api/ContractEditor/* needs the token HttpHelp sends (appSettings Token).
+ * /api/ContractEditor/* needs the token HttpHelp sends (appSettings Token).
  *   GET|POST /api/ContractEditor/GetProjectItemList    ProjectName, ItemName (part of), Page, Limit
  *            -> ApiResult<PageData<ContractDTO>> {success, message, data:{Total, CurrentPage, PageSize, Data}}
  *   GET|POST /api/ContractEditor/ContractTemplateStream tempalteAguid -> zip (password PackageKey)
@@ -213,29 +211,11 @@ namespace ContractServer
 
         static JObject UpdateContractContent(Dictionary<string, string> p)
         {
-            JObject content;
-            try
-            {
-                content = JObject.Parse(Param(p, "ContractContent"));
-            }
-            catch (JsonException)
-            {
-                return Error("ContractContent不是有效的JSON");
-            }
+            JObject content = JObject.Parse(Param(p, "ContractContent"));
             string itemGuid = (string)content["ProjectPackageItemguid"];
-            JObject item = store.FindItem(itemGuid);
-            if (item == null)
+            if (store.FindItem(itemGuid) == null)
             {
                 return Error("合同项不存在：" + itemGuid);
-            }
-            string templateGuid = (string)content["ContractTemplateAguid"];
-            if (!string.IsNullOrEmpty(templateGuid) && !string.Equals(templateGuid, (string)item["ContractTemplateAguid"], StringComparison.OrdinalIgnoreCase))
-            {
-                return Error("合同模板与合同项不一致：" + templateGuid);
-            }
-            if (!(content["contractKeyContent"] is JObject))
-            {
-                return Error("缺少contractKeyContent");
             }
             store.SaveContent(itemGuid, content);
             return new JObject { ["Status"] = "Success", ["Message"] = "保存成功" };

@@ -47,7 +47,7 @@ namespace ContractServer
         {
             this.root = Path.GetFullPath(root);
             Directory.CreateDirectory(this.root);
-            if (Directory.Exists(sampleDir) && Path.GetFullPath(sampleDir).TrimEnd('/', '\\') != this.root.TrimEnd('/', '\\'))
+            if (Directory.Exists(sampleDir))
             {
                 foreach (string file in Directory.GetFiles(sampleDir, "*", SearchOption.AllDirectories))
                 {
@@ -69,12 +69,7 @@ namespace ContractServer
 
         public List<JObject> Items()
         {
-            string path = Path.Combine(root, "items.json");
-            if (!File.Exists(path))
-            {
-                return new List<JObject>();
-            }
-            return JArray.Parse(File.ReadAllText(path, Encoding.UTF8)).OfType<JObject>().ToList();
+            return JArray.Parse(File.ReadAllText(Path.Combine(root, "items.json"), Encoding.UTF8)).OfType<JObject>().ToList();
         }
 
         public JObject FindItem(string itemGuid)
@@ -84,12 +79,7 @@ namespace ContractServer
 
         public TemplateFiles FindTemplate(string templateGuid)
         {
-            string dir = Path.Combine(root, "templates");
-            if (string.IsNullOrWhiteSpace(templateGuid) || !Directory.Exists(dir))
-            {
-                return null;
-            }
-            foreach (string xmlPath in Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories))
+            foreach (string xmlPath in Directory.GetFiles(Path.Combine(root, "templates"), "*.xml", SearchOption.AllDirectories))
             {
                 XmlDocument xml = new XmlDocument();
                 xml.Load(xmlPath);
@@ -126,9 +116,7 @@ namespace ContractServer
 
         public string UpdateManifest()
         {
-            string path = Path.Combine(root, "update.json");
-            // Parsed so that a broken manifest fails here rather than in the program.
-            return File.Exists(path) ? JObject.Parse(File.ReadAllText(path, Encoding.UTF8)).ToString(Formatting.None) : "{\"Programs\":[]}";
+            return File.ReadAllText(Path.Combine(root, "update.json"), Encoding.UTF8);
         }
 
         /// <summary>
