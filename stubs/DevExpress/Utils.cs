@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
-using System.IO;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 
@@ -236,81 +235,21 @@ namespace DevExpress.Utils
         }
     }
 
-    /// <summary>
-    /// Images from a resource stream. Deserializing keeps every entry that is an image, or bytes
-    /// that decode to one, and skips anything else.
-    /// </summary>
+    /// <summary>The images of an image collection in the resources (MainFrame.resx holds none).</summary>
     [Serializable]
-    public class ImageCollectionStreamer : ISerializable
+    public class ImageCollectionStreamer
     {
-        public ImageCollectionStreamer(IEnumerable<Image> images)
-        {
-            Images.AddRange(images);
-        }
-
-        protected ImageCollectionStreamer(SerializationInfo info, StreamingContext context)
-        {
-            foreach (SerializationEntry entry in info)
-            {
-                try
-                {
-                    if (entry.Value is Image image)
-                    {
-                        Images.Add(image);
-                    }
-                    else if (entry.Value is byte[] bytes)
-                    {
-                        Images.Add(Image.FromStream(new MemoryStream(bytes)));
-                    }
-                }
-                catch (Exception)
-                {
-                    // not an image: skipped
-                }
-            }
-        }
-
-        internal List<Image> Images { get; } = new List<Image>();
-
-        public void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            for (int i = 0; i < Images.Count; i++)
-            {
-                var stream = new MemoryStream();
-                Images[i].Save(stream, System.Drawing.Imaging.ImageFormat.Png);
-                info.AddValue("Image" + i, stream.ToArray());
-            }
-        }
     }
 
     public class ImageCollection : Component, ISupportInitialize
     {
-        readonly List<Image> images = new List<Image>();
-
         public ImageCollection(IContainer container)
         {
             container?.Add(this);
         }
 
         public Size ImageSize { get; set; } = new Size(16, 16);
-
-        public ImageCollectionStreamer ImageStream
-        {
-            get { return new ImageCollectionStreamer(images); }
-            set
-            {
-                images.Clear();
-                if (value != null)
-                {
-                    images.AddRange(value.Images);
-                }
-            }
-        }
-
-        internal Image GetImage(int index)
-        {
-            return index >= 0 && index < images.Count ? images[index] : null;
-        }
+        public ImageCollectionStreamer ImageStream { get; set; }
 
         public void BeginInit()
         {

@@ -175,8 +175,6 @@ namespace DevExpress.XtraBars
     /// <summary>What items learn from the ribbon or bar manager that lists them.</summary>
     internal interface IBarItemOwner
     {
-        object Images { get; }
-        object LargeImages { get; }
         void StructureChanged();
     }
 
@@ -250,8 +248,7 @@ namespace DevExpress.XtraBars
             view.Disposed += (s, e) => Views.Remove(view);
             if (!(view is ToolStripControlHost))
             {
-                Image image = large ? ImageOptions.LargeImage ?? (Owner?.LargeImages as ImageCollection)?.GetImage(ImageOptions.LargeImageIndex) : null;
-                image = image ?? ImageOptions.Image ?? (Owner?.Images as ImageCollection)?.GetImage(ImageOptions.ImageIndex);
+                Image image = (large ? ImageOptions.LargeImage : null) ?? ImageOptions.Image;
                 if (image != null)
                 {
                     view.Image = image;
@@ -681,9 +678,6 @@ namespace DevExpress.XtraBars
         {
             gate.EndInit();
         }
-
-        object IBarItemOwner.Images => null;
-        object IBarItemOwner.LargeImages => null;
 
         void IBarItemOwner.StructureChanged()
         {
