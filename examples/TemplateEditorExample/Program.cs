@@ -1,9 +1,6 @@
 /*
- * Hosts the template editor control UC_MoBanRichText on a form. The template "示例模板" version 1
- * has two chapters; on load the control opens Template\示例模板_1.tx beside the exe, or the base
- * Template\Template.tx, saves the versioned copy and adds a heading field per chapter. The 格式刷
- * button switches the control's format painter on for one use; it shows as pressed while the
- * painter is on.
+ * Hosts the template editor control UC_MoBanRichText on a form, over a template "示例模板" with two
+ * chapters; the 格式刷 button switches its format painter on for one use.
  */
 using System;
 using System.Collections.Generic;
