@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.Serialization;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -263,17 +262,10 @@ namespace DevExpress.Utils
 
 namespace DevExpress.Utils.Svg
 {
-    /// <summary>An SVG image read from resources: kept, not drawn.</summary>
+    /// <summary>An SVG image in the resources (MainFrame.resx holds none): not drawn.</summary>
     [Serializable]
-    public class SvgImage : ISerializable
+    public class SvgImage
     {
-        protected SvgImage(SerializationInfo info, StreamingContext context)
-        {
-        }
-
-        public void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-        }
     }
 }
 
