@@ -113,7 +113,7 @@ namespace TELVONIA.Common
                 throw new Exception("缺少配置文件或源文件");
             }
             //解析Config域
-            XmlHelper.loadingXML(xmlPath, projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
+            XmlHelper.loadingXML(xmlPath, ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
 
         }
 
@@ -138,7 +138,7 @@ namespace TELVONIA.Common
                 throw new Exception("缺少配置文件或源文件");
             }
             //解析Config域
-            XmlHelper.loadingXML(xmlPath, projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
+            XmlHelper.loadingXML(xmlPath, ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace TELVONIA.Common
         {
             bool result = true;
             string configFileName = "config";
-            projectXmlDocument.Save(project.path + configFileName + ".xml");
+            projectXmlDocument.Save(project.path.TrimEnd('\\') + @"\" + configFileName + ".xml");
             return result;
         }
 
@@ -239,7 +239,7 @@ namespace TELVONIA.Common
                 CreateProjectConfig("", templateGuid, project);
                 SaveProjectXml();
                 //解析Config域
-                XmlHelper.loadingXML(project.path + "config.xml", projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
+                XmlHelper.loadingXML(project.path + "config.xml", ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
                 #endregion
             }
             catch (Exception ex)
@@ -299,7 +299,7 @@ namespace TELVONIA.Common
                 CreateProjectConfig("", templateGuid, project);
                 SaveProjectXml();
                 //解析Config域
-                XmlHelper.loadingXML(project.path + "config.xml", projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
+                XmlHelper.loadingXML(project.path + "config.xml", ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
                 #endregion
             }
             catch (Exception ex)
@@ -376,7 +376,7 @@ namespace TELVONIA.Common
             {
                 string[] arr = TELVONIA.Common.FileHelper.GetFileInfo(path);
 
-                if (arr.Length < 2)
+                if (arr.Length < 3)
                 {
                     return result;
                 }
@@ -387,7 +387,7 @@ namespace TELVONIA.Common
                 path = TELVONIA.Common.FileHelper.ToLongPathName(path);
                 arr = TELVONIA.Common.FileHelper.GetFileInfo(path);
 
-                if (arr.Length >= 2 && acceptExs.Contains(arr[2].ToUpper()))
+                if (arr.Length >= 3 && acceptExs.Contains(arr[2].ToUpper()))
                 {
                     result = path;
                 }
@@ -684,7 +684,7 @@ namespace TELVONIA.Common
         /// 解析配置文件中的文本域与表域信息
         /// </summary>
         /// <param name="xmlPath">配置Xml文件路径</param>
-        public static void loadingXML(string xmlPath, XmlDocument projectXmlDocument, List<TELVONIA.Common.FieldInfo> txFields, List<TELVONIA.Common.FieldInfo> xmlFields, List<ChapterInfo> charterInfo, MoBan moBan)
+        public static void loadingXML(string xmlPath, ref XmlDocument projectXmlDocument, List<TELVONIA.Common.FieldInfo> txFields, List<TELVONIA.Common.FieldInfo> xmlFields, List<ChapterInfo> charterInfo, MoBan moBan)
         {
 
             projectXmlDocument = new XmlDocument();

@@ -104,16 +104,16 @@ namespace TELVONIA.Common
                 if (WidthOrHeight(printWidth, printHeight, image.Width, image.Height) == 0) //按照宽度压缩
                 {
                     towidth = printWidth;
-                    // Integer division truncates. Example: 800*900/1600 = 450, so 1600x900 becomes
-                    // 800x450.
-                    toheight = printWidth * image.Height / image.Width;
+                    // Integer division truncates, to no less than 1 pixel. Example: 800*900/1600 =
+                    // 450, so 1600x900 becomes 800x450.
+                    toheight = Math.Max(1, printWidth * image.Height / image.Width);
                 }
                 else
                 {
                     toheight = printHeight;
                     // Example: a 1000x1200 image in an 800x600 box gives height 600 and width
                     // 1000*600/1200 = 500.
-                    towidth = image.Width * printHeight / image.Height;
+                    towidth = Math.Max(1, image.Width * printHeight / image.Height);
                 }
             }
             else

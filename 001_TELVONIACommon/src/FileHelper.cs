@@ -82,7 +82,7 @@ namespace TELVONIA.Common
         public static string RemoveIllegalCHAR(string text)
         {
             string retResult = text;
-            string srtLillegal = "\\/:><*?";
+            string srtLillegal = "\\/:><*?\"|";
             for (int i = 0; i < srtLillegal.Length; i++)
             {
                 char cLillegal = srtLillegal[i];

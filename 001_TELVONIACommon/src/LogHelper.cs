@@ -41,15 +41,16 @@ namespace TELVONIA.Common
             //系统名称
             log4net.ThreadContext.Properties["SystemName"] = systemName == null ? "" : systemName;       
 
-            if (logInfo.IsInfoEnabled && exception == null && message != null)
+            bool isError = exception != null || logTypeEnum == LogTypeEnum.ERROR || logTypeEnum == LogTypeEnum.FATAL;
+            if (logInfo.IsInfoEnabled && !isError && message != null)
             {
                 logInfo.Info(message);
                 return;
             }
            
-            if (logInfo.IsInfoEnabled && exception != null)
+            if (logError.IsErrorEnabled && isError)
             {
-                logError.Error(exception.ToString());
+                logError.Error(message, exception);
             }
         }
 

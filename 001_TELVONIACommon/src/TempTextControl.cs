@@ -27,11 +27,8 @@ namespace TELVONIA.Common
             {
                 textControl.InputPosition = new InputPosition(field.Start + field.Length - 1, TextFieldPosition.InsertAfter);
             }
-            else
-            {
-                record.StartIndex = startIndex;
-                record.TempStartIndex = textControl.Selection.Start;
-            }
+            record.StartIndex = startIndex;
+            record.TempStartIndex = textControl.Selection.Start;
             record.EditType = EditTypeEnum.Delete;
             record.ContentType = contentType;
             

@@ -10,8 +10,8 @@
  *   GET|POST /api/ContractEditor/GetContractContent    packageItemAguid -> FieldDataDTO {Status, Data}
  *   POST     /api/ContractEditor/UpdateContractContent ContractContent (ExportJsonData) -> {Status, Message}
  *   GET      /update                                    the update manifest {"Programs":[{"Name","Version"}]}
- * JSON replies use status 200 with Status "Error" and the reason in Message (PostXForm throws on an
- * error status before MainFrame could read it); the template stream answers 404 for an unknown template.
+ * JSON replies use status 200 with Status "Error" and the reason in Message; the template stream
+ * answers 404 for an unknown template.
  */
 using System;
 using System.Collections.Generic;

@@ -8,6 +8,7 @@ using System.Xml;
 using log4net;
 using log4net.Config;
 using log4net.Core;
+using log4net.Repository.Hierarchy;
 using Newtonsoft.Json;
 using TELVONIA.Common;
 using TELVONIA.Common.DTO;
@@ -153,8 +154,14 @@ namespace TELVONIA.Tests
             Assert.Equal(new[] { EditAuthority.edit, EditAuthority.insertAbove, EditAuthority.insertBelow }, TXBuilder.charterInfo[3].operationAuthority.ToArray());
 
             List<FieldInfo> stale = new List<FieldInfo> { new FieldInfo() };
-            XmlHelper.loadingXML(TXBuilder.project.path + "\\config.xml", null, stale, new List<FieldInfo>(), new List<ChapterInfo>(), null);
+            XmlDocument loaded = null;
+            XmlHelper.loadingXML(TXBuilder.project.path + "\\config.xml", ref loaded, stale, new List<FieldInfo>(), new List<ChapterInfo>(), null);
             Assert.Equal(TXBuilder.xmlFields.Select(f => f.id), stale.Select(f => f.id));
+
+            TXBuilder.projectXmlDocument.DocumentElement.SetAttribute("name", "改名");
+            Assert.True(TXBuilder.SaveProjectXml());
+            loaded.Load(TXBuilder.project.path + "\\config.xml");
+            Assert.Equal("改名", loaded.DocumentElement.GetAttribute("name"));
         }
 
         [Fact]
@@ -286,10 +293,18 @@ namespace TELVONIA.Tests
             XmlConfigurator.Configure();
             string id = Guid.NewGuid().ToString("N");
             LogHelper.Log(LogTypeEnum.Info, "打开", "", "", "ContractSoft", "info-" + id);
-            LogHelper.Log(LogTypeEnum.Error, "打开", "", "1", "", "", new InvalidOperationException("error-" + id));
+            LogHelper.Log(LogTypeEnum.Error, "打开", "", "1", "", "message-" + id, new InvalidOperationException("error-" + id));
+            LogHelper.Log(LogTypeEnum.ERROR, "打开", "", "1", "", "missing-" + id);
+            Logger infoLogger = (Logger)LogHelper.logInfo.Logger;
+            infoLogger.Level = Level.Warn;
+            LogHelper.Log(LogTypeEnum.Fatal, "打开", "", "1", "", "", new InvalidOperationException("warn-" + id));
+            infoLogger.Level = Level.Info;
             string info = ReadLogs("Info"), error = ReadLogs("Error");
             Assert.Contains("INFO  打开   ContractSoft - info-" + id, info.Split('\n').Single(l => l.Contains("info-" + id)));
             Assert.Contains("System.InvalidOperationException: error-" + id, error);
+            Assert.Contains("message-" + id, error);
+            Assert.Contains("ERROR 打开  1  - missing-" + id, error);
+            Assert.Contains("System.InvalidOperationException: warn-" + id, error);
             Assert.DoesNotContain("error-" + id, info);
             Assert.DoesNotContain("info-" + id, error);
         }
@@ -332,6 +347,11 @@ namespace TELVONIA.Tests
                 TempTextControl.Delete(temp, field.Start - 1, ContentTypeEnum.Field);
                 Assert.Equal(field.Text, temp.Text);
                 Assert.Equal(20001, temp.ApplicationFields.Cast<ApplicationField>().Single().ID);
+                source.Copy();
+                TempTextControl.Delete(temp, field.Start - 1, ContentTypeEnum.Field);
+                Assert.Equal(field.Text + field.Text, temp.Text);
+                TempTextControl.Undo(temp);
+                Assert.Equal(field.Text, temp.Text);
                 TempTextControl.Add(40, 6, ContentTypeEnum.Table, "表格");
 
                 EditRecord added = TempTextControl.Undo(temp);

@@ -35,7 +35,10 @@ namespace TELVONIA.Tests
             JObject list = JObject.Parse(HttpHelp.Get(ApiHelper.GetProjectItemListConnections(), param));
             Assert.True((bool)list["success"]);
             Assert.Equal("施工合同二标段", (string)list["data"]["Data"].Single()["ItemName"]);
-            Assert.Equal(HttpHelp.token, param["token"]);
+            Assert.False(param.ContainsKey("token"));
+            Assert.Equal(list.ToString(), JObject.Parse(HttpHelp.Get(ApiHelper.GetProjectItemListConnections(), param)).ToString());
+            JObject both = JObject.Parse(HttpHelp.Get(ApiHelper.GetProjectItemListConnections(), new Dictionary<string, string> { { "ItemName", "一标段&二标段" } }));
+            Assert.Equal(0, (int)both["data"]["Total"]);
             JObject refused = JObject.Parse(HttpHelp.Get(ApiHelper.GetProjectItemListConnections()));
             Assert.False((bool)refused["success"]);
         }
@@ -66,6 +69,8 @@ namespace TELVONIA.Tests
             Assert.Equal("Success", (string)reply["Status"]);
             JObject read = JObject.Parse(HttpHelp.Get(ApiHelper.GetContractContentConnections(), new Dictionary<string, string> { { "packageItemAguid", "76a3a767-968a-495f-b891-e1c39ad8d9dd" } }));
             Assert.Equal("滨江 建设&公司+1", (string)read["Data"]["fbr"]);
+            string missing = HttpHelp.PostXForm(ApiHelper.GetContractTemplateStreamConnections(), new Dictionary<string, string> { { "token", HttpHelp.token }, { "tempalteAguid", "none" } });
+            Assert.Contains("模板不存在", missing);
         }
 
         [Fact]

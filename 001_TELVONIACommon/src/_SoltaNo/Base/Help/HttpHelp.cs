@@ -3,9 +3,9 @@
  * as a MemoryStream, or as a file on disk. Get puts its parameters and the shared static token
  * into the query string. The Post overloads send a JSON body, built either from a dictionary or
  * from a raw string. PostXForm sends URL-encoded form data built by BuildQuery. Every method
- * except HttpDownloadFile catches WebException and reads the error response's body, so HTTP error
- * pages come back as ordinary results. Nothing but token is shared between calls, and each request
- * gets its own cookie container.
+ * except HttpDownloadFile catches a WebException that carries a response and reads the error
+ * response's body, so HTTP error pages come back as ordinary results. Nothing but token is shared
+ * between calls, and each request gets its own cookie container.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -27,20 +27,20 @@ namespace _SoltaNo.Base.Help
         /// </summary>
         public static string token = "YOUR_API_TOKEN";
         /// <summary>
-        /// Builds the query from key=value pairs joined by &amp; without URL-encoding them, then
-        /// trims the trailing &amp;. Example: param {id:7} gives url?id=7&amp;token=&lt;token&gt;.
+        /// Builds the query from key=value pairs joined by &amp;, each value URL-encoded as UTF-8,
+        /// then trims the trailing &amp;. Example: param {id:7} gives url?id=7&amp;token=&lt;token&gt;.
         /// With a null param the url is used exactly as given and no token is added.
         /// </summary>
         public static string Get(string url, Dictionary<string, string> param = null, Dictionary<string, string> headers = null)
         {
             if (param != null)
             {           
-                // This adds to the caller's own dictionary, so the token stays in it afterwards.
-                // Dictionary.Add throws ArgumentException if the same dictionary, or any
-                // dictionary already holding "token", is passed in.
+                // The token is added to a copy, so the caller's dictionary stays as it was.
+                // Dictionary.Add throws ArgumentException if the dictionary already holds "token".
+                param = new Dictionary<string, string>(param);
                 param.Add("token", token);
                 url += "?";
-                url = param.Aggregate(url, (current, item) => current + item.Key + "=" + item.Value + "&");
+                url = param.Aggregate(url, (current, item) => current + item.Key + "=" + System.Net.WebUtility.UrlEncode(item.Value) + "&");
                 url = url.Substring(0, url.Length - 1);
             }
 
@@ -63,17 +63,21 @@ namespace _SoltaNo.Base.Help
             {
                 webResponse = (System.Net.HttpWebResponse)myRequest.GetResponse();
             }
-            catch (System.Net.WebException webExc)
+            catch (System.Net.WebException webExc) when (webExc.Response != null)
             {
                 // A WebException for an HTTP error status carries the server's response, so its
                 // body (for example a 500 page) is returned just like a success. Callers must
-                // inspect the text to tell the two apart.
+                // inspect the text to tell the two apart. A failure with no response (no
+                // connection, a timeout) is thrown on to the caller.
                 webResponse = (System.Net.HttpWebResponse)webExc.Response;
             }
             
-            var ss = webResponse.GetResponseStream();
-            // The body is always decoded as UTF-8, whatever charset the response declares.
-            return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+            using (webResponse)
+            {
+                var ss = webResponse.GetResponseStream();
+                // The body is always decoded as UTF-8, whatever charset the response declares.
+                return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+            }
         }
 
         /// <summary>
@@ -139,13 +143,16 @@ namespace _SoltaNo.Base.Help
             {
                 webResponse = (System.Net.HttpWebResponse)myRequest.GetResponse();
             }
-            catch (System.Net.WebException webExc)
+            catch (System.Net.WebException webExc) when (webExc.Response != null)
             {
                 webResponse = (System.Net.HttpWebResponse)webExc.Response;
             }
           
-            var ss = webResponse.GetResponseStream();
-            return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+            using (webResponse)
+            {
+                var ss = webResponse.GetResponseStream();
+                return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+            }
         }
 
         /// <summary>
@@ -156,7 +163,6 @@ namespace _SoltaNo.Base.Help
         public static string PostXForm(string url, Dictionary<string, string> param)
         {
             System.Net.HttpWebRequest request = null;
-            System.Net.HttpWebResponse wr = null;
             request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
 
             request.Method = "post";
@@ -165,19 +171,23 @@ namespace _SoltaNo.Base.Help
             request.KeepAlive = false;
             request.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
             byte[] data = System.Text.Encoding.UTF8.GetBytes(BuildQuery(param, "utf8"));
-            request.GetRequestStream().Write(data, 0, data.Length);
-            wr = (System.Net.HttpWebResponse)request.GetResponse();
+            System.IO.Stream stream = request.GetRequestStream();
+            stream.Write(data, 0, data.Length);
+            stream.Close();
             System.Net.HttpWebResponse webResponse;
             try
             {
                 webResponse = (System.Net.HttpWebResponse)request.GetResponse();
             }
-            catch (System.Net.WebException webExc)
+            catch (System.Net.WebException webExc) when (webExc.Response != null)
             {
                 webResponse = (System.Net.HttpWebResponse)webExc.Response;
             }
-            var ss = webResponse.GetResponseStream();
-            return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+            using (webResponse)
+            {
+                var ss = webResponse.GetResponseStream();
+                return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+            }
         }
         /// <summary>
         /// POST二进制数据的方法
@@ -226,7 +236,7 @@ namespace _SoltaNo.Base.Help
             {
                 webResponse = (System.Net.HttpWebResponse)myRequest.GetResponse();
             }
-            catch (System.Net.WebException webExc)
+            catch (System.Net.WebException webExc) when (webExc.Response != null)
             {
                 webResponse = (System.Net.HttpWebResponse)webExc.Response;
             }
@@ -242,6 +252,7 @@ namespace _SoltaNo.Base.Help
                 if (bytesCount == 0) break;
                 memStream.Write(buffer, 0, bytesCount);
             }
+            webResponse.Close();
 
             // The returned stream's Position is at its end after the writes, so callers must seek
             // to 0 before reading it.
@@ -268,7 +279,7 @@ namespace _SoltaNo.Base.Help
             {
                 webResponse = (System.Net.HttpWebResponse)myRequest.GetResponse();
             }
-            catch (System.Net.WebException webExc)
+            catch (System.Net.WebException webExc) when (webExc.Response != null)
             {
                 webResponse = (System.Net.HttpWebResponse)webExc.Response;
             }
@@ -281,6 +292,7 @@ namespace _SoltaNo.Base.Help
                 if (bytesCount == 0) break;
                 memStream.Write(buffer, 0, bytesCount);
             }
+            webResponse.Close();
 
             return memStream;
         }
@@ -325,13 +337,16 @@ namespace _SoltaNo.Base.Help
             {
                 webResponse = (System.Net.HttpWebResponse)myRequest.GetResponse();
             }
-            catch (System.Net.WebException webExc)
+            catch (System.Net.WebException webExc) when (webExc.Response != null)
             {
                 webResponse = (System.Net.HttpWebResponse)webExc.Response;
             }
            
-            var ss = webResponse.GetResponseStream();
-            return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+            using (webResponse)
+            {
+                var ss = webResponse.GetResponseStream();
+                return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+            }
         }
         #endregion
         /// <summary>
@@ -343,25 +358,25 @@ namespace _SoltaNo.Base.Help
         {
             // 设置参数
             System.Net.HttpWebRequest request = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
-            System.Net.HttpWebResponse response = request.GetResponse() as System.Net.HttpWebResponse;
-            Stream responseStream = response.GetResponseStream();
+            using (System.Net.HttpWebResponse response = request.GetResponse() as System.Net.HttpWebResponse)
+            using (Stream responseStream = response.GetResponseStream())
             //创建本地文件写入流
-            Stream stream = new FileStream(path, FileMode.Create);
-            long length = 0;
-            byte[] bArr = new byte[1024];
-            int size = responseStream.Read(bArr, 0, (int)bArr.Length);
-            while (size > 0)
+            using (Stream stream = new FileStream(path, FileMode.Create))
             {
-                length += size;
-                // DoEvents lets the Windows Forms message loop run between chunks so the UI stays
-                // responsive during a long download. It also means other UI handlers can run in
-                // the middle of this call.
-                System.Windows.Forms.Application.DoEvents();
-                stream.Write(bArr, 0, size);
-                size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                long length = 0;
+                byte[] bArr = new byte[1024];
+                int size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                while (size > 0)
+                {
+                    length += size;
+                    // DoEvents lets the Windows Forms message loop run between chunks so the UI
+                    // stays responsive during a long download. It also means other UI handlers can
+                    // run in the middle of this call.
+                    System.Windows.Forms.Application.DoEvents();
+                    stream.Write(bArr, 0, size);
+                    size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                }
             }
-            stream.Close();
-            responseStream.Close();
             return true;
         }
 
