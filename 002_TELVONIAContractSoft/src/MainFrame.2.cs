@@ -11,6 +11,7 @@ using TELVONIA.FormUI;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -221,6 +222,10 @@ namespace TELVONIA.ContractSoft
             if (result == DialogResult.Yes)
             {
                 barbtn_Save_ItemClick(null,null);
+                if (!TXBuilder.project.isSaved)
+                {
+                    return false;
+                }
                 ClearProjectObject();
 
             }
@@ -238,6 +243,10 @@ namespace TELVONIA.ContractSoft
             if (result == DialogResult.Yes)
             {
                 barbtn_Save_ItemClick(null, null);
+                if (!TXBuilder.project.isSaved)
+                {
+                    return false;
+                }
 
             }
             return result != DialogResult.Cancel;
@@ -299,42 +308,43 @@ namespace TELVONIA.ContractSoft
                     finalPath = saveFileDialog1.FileName;
                     string tempPath = CreateTempDirectory();
                     c.Save(tempPath + "txtodoc.tx");
-                    TXTextControl.TextControl t = new TXTextControl.TextControl();//实例化
-                    t.CreateControl();
-                    t.Load(tempPath + "txtodoc.tx", StreamType.InternalUnicodeFormat);
-                    t.SelectAll();
-                    t.TextBackColor = Color.White;
-
-                    List<ApplicationField> fieldList = new List<ApplicationField>();//申明对象表列
-                    foreach (var part in t.TextParts)
+                    using (TXTextControl.TextControl t = new TXTextControl.TextControl())//实例化
                     {
+                        t.CreateControl();
+                        t.Load(tempPath + "txtodoc.tx", StreamType.InternalUnicodeFormat);
+                        t.SelectAll();
+                        t.TextBackColor = Color.White;
 
-                        foreach (ApplicationField currentField in ((IFormattedText)part).ApplicationFields)
+                        List<ApplicationField> fieldList = new List<ApplicationField>();//申明对象表列
+                        foreach (var part in t.TextParts)
                         {
-                            fieldList.Add(currentField);
-                        }
 
-                    }
-                    string text = "";
-                    int pos = 0;
-                    foreach(var af in fieldList)
-                    {
-                        string fieldTypeName = GetApplicationFieldTypeName(af);
-                        if (fieldTypeName == "DATE" || fieldTypeName == "FORMCHECKBOX"
-                            || fieldTypeName == "FORMDROPDOWN" || fieldTypeName == "FORMTEXT")
+                            foreach (ApplicationField currentField in ((IFormattedText)part).ApplicationFields)
+                            {
+                                fieldList.Add(currentField);
+                            }
+
+                        }
+                        string text = "";
+                        int pos = 0;
+                        foreach(var af in fieldList)
                         {
-                            text = af.Text;
-                            pos = af.Start-1;
-                            t.Selection.Length = 0;
-                            t.Selection.Start = pos;
-                            t.TextBackColor = Color.White;
-                            t.ApplicationFields.Remove(af);
-                            t.Selection.Text = text;
-                        }
+                            string fieldTypeName = GetApplicationFieldTypeName(af);
+                            if (fieldTypeName == "DATE" || fieldTypeName == "FORMCHECKBOX"
+                                || fieldTypeName == "FORMDROPDOWN" || fieldTypeName == "FORMTEXT")
+                            {
+                                text = af.Text;
+                                pos = af.Start-1;
+                                t.Selection.Length = 0;
+                                t.Selection.Start = pos;
+                                t.TextBackColor = Color.White;
+                                t.ApplicationFields.Remove(af);
+                                t.Selection.Text = text;
+                            }
 
+                        }
+                        t.Save(finalPath, StreamType.MSWord);
                     }
-                    t.Save(finalPath, StreamType.MSWord);
-                    t.Dispose();
                 }
             }
             catch (Exception ex)
@@ -490,7 +500,8 @@ namespace TELVONIA.ContractSoft
             }
             catch (Exception ex)
             {
-                
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.Error, "MainFrame-barbtn_Print_ItemClick", "", "", "", "", ex);
             }
             finally
             {
@@ -534,6 +545,8 @@ namespace TELVONIA.ContractSoft
             }
             catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
+                LogHelper.Log(LogTypeEnum.Error, "MainFrame-barbtn_ProjectFolder_ItemClick", "", "", "", "", ex);
             }
             finally
             {
@@ -633,6 +646,10 @@ namespace TELVONIA.ContractSoft
         {
             //文档定位到对应位置
             TXTextControl.ApplicationField applicationField = TXBuilder.textControl.ApplicationFields.GetItem(JsonConvert.DeserializeObject<ChapterInfo>(e.Node.Tag.ToString()).number);
+            if (applicationField == null)
+            {
+                return;
+            }
             Paragraph p = TXBuilder.textControl.Paragraphs.GetItem(applicationField.Start);
             Point pot = new Point(0, applicationField.Bounds.Y - applicationField.Bounds.Height - p.Format.LineSpacing);
 
@@ -654,7 +671,7 @@ namespace TELVONIA.ContractSoft
                     ClearProjectObject();
                     if (tabbedView1.Documents.Count > 0)
                     {
-                        foreach (var item in tabbedView1.Documents)
+                        foreach (var item in tabbedView1.Documents.ToList())
                         {
                             tabbedView1.RemoveDocument(item.Control);
                             if (tabbedView1.Documents.Count == 0)

@@ -255,8 +255,11 @@ namespace TELVONIA.ContractSoft
                 {
                     var oldData = this.GetCurrent();
                     //先保存工程
-                    this.SaveCurrent(oldData);
-                    foreach (BaseDocument item in tabbedView1.Documents)
+                    if (!this.SaveCurrent(oldData))
+                    {
+                        return;
+                    }
+                    foreach (BaseDocument item in tabbedView1.Documents.ToList())
                     {
                         tabbedView1.RemoveDocument(item.Control);
                         if (tabbedView1.Documents.Count == 0)
@@ -376,7 +379,7 @@ namespace TELVONIA.ContractSoft
 
                 if (tabbedView1.Documents.Count > 0)
                 {
-                    foreach (BaseDocument item in tabbedView1.Documents)
+                    foreach (BaseDocument item in tabbedView1.Documents.ToList())
                     {
                         tabbedView1.RemoveDocument(item.Control);
                         if (tabbedView1.Documents.Count == 0)
@@ -480,7 +483,7 @@ namespace TELVONIA.ContractSoft
                 {
                     foreach (var item in TXBuilder.textControl.ApplicationFields)
                     {
-                        if (xmlField.number == (item as TXTextControl.ApplicationField).ID)
+                        if (xmlField.number == (item as TXTextControl.ApplicationField).ID && contractKeyValueCottent.Keys.Contains(xmlField.domainName) == false)
                         {
                             contractKeyValueCottent.Add(xmlField.domainName, (item as TXTextControl.ApplicationField).Text);
                             break;

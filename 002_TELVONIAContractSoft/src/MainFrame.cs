@@ -105,10 +105,6 @@ namespace TELVONIA.ContractSoft {
             foreach (var item in ptm.moBan.customDomainList) {
                 tv_tools.Nodes.Add(new TreeNode() { Text = item.displayName, Tag = JsonConvert.SerializeObject(item) });
             }
-
-            foreach (var item in ptm.moBan.customDomainList) {
-                tv_tools.Nodes.Add(new TreeNode() { Text = item.displayName, Tag = JsonConvert.SerializeObject(item) });
-            }
         }
 
 
@@ -137,8 +133,9 @@ namespace TELVONIA.ContractSoft {
                 if (this.tabbedView1.ActiveDocument != null) {
 
                     object currentTC = GetCurrent();
-                    SaveCurrent(currentTC);
-                    System.Windows.Forms.MessageBox.Show("保存成功！");
+                    if (SaveCurrent(currentTC)) {
+                        System.Windows.Forms.MessageBox.Show("保存成功！");
+                    }
                 }
 
             } catch (Exception ex) {
@@ -335,7 +332,7 @@ namespace TELVONIA.ContractSoft {
                     }
                     //专注设计文稿 初始化界面 
                     if (tabbedView1.Documents.Count > 0) {
-                        foreach (var tabdocument in tabbedView1.Documents) {
+                        foreach (var tabdocument in tabbedView1.Documents.ToList()) {
                             this.tabbedView1.RemoveDocument(tabdocument.Control);
                             if (tabbedView1.Documents.Count == 0) {
                                 break;
@@ -425,7 +422,7 @@ namespace TELVONIA.ContractSoft {
                 RichTextCommon rtc = new RichTextCommon(TXBuilder.project.path + "\\" + TXBuilder.project.fileAsName + ".tx");
                 rtc.changeFieldValue += Reassign;
                 if (tabbedView1.Documents.Count > 0) {
-                    foreach (var tabdocument in tabbedView1.Documents) {
+                    foreach (var tabdocument in tabbedView1.Documents.ToList()) {
                         this.tabbedView1.RemoveDocument(tabdocument.Control);
                         if (tabbedView1.Documents.Count == 0) {
                             break;
@@ -468,7 +465,9 @@ namespace TELVONIA.ContractSoft {
                 if (txControl is RichTextCommon) {
                      (txControl as RichTextCommon).Save(TXBuilder.project.path + "\\" + TXBuilder.project.fileAsName + ".tx");
                     //生成ZIP
-                    TXBuilder.SaveToZip(TXBuilder.project.path, TXBuilder.project.realPath);
+                    if (!TXBuilder.SaveToZip(TXBuilder.project.path, TXBuilder.project.realPath)) {
+                        throw new Exception("保存失败：" + CompressHelper.GetLastError());
+                    }
                     TXBuilder.project.isSaved = true;
                     blAns = true;
 

@@ -528,7 +528,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
         }
     }
 
-    /// <summary>The documents of a view; looping over it walks a copy, so documents may be removed meanwhile.</summary>
+    /// <summary>The documents of a view; a document removed while a loop walks them ends that loop with an error.</summary>
     public class DocumentCollection : IEnumerable<BaseDocument>
     {
         internal readonly List<BaseDocument> List = new List<BaseDocument>();
@@ -538,7 +538,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
         public IEnumerator<BaseDocument> GetEnumerator()
         {
-            return List.ToList().GetEnumerator();
+            return List.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using _SoltaNo.Base.Help;
+using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using Newtonsoft.Json;
 using TELVONIA.Common;
 using TELVONIA.Common.DTO;
@@ -87,6 +88,8 @@ namespace TELVONIA.Tests
             using (MainFrame frame = Project.Import(server))
             {
                 Project.Field(20004).Text = "400";
+                TELVONIA.Common.FieldInfo gq = TXBuilder.xmlFields.Single(f => f.number == 20004);
+                TXBuilder.xmlFields.Add(new TELVONIA.Common.FieldInfo { domainName = gq.domainName, number = 20005 });
                 string folder = Paths.NewFolder();
                 Private.Get<FolderBrowserDialog>(frame, "folderBrowserDialog1").SelectedPath = folder;
                 List<string> shown = Dialogs.Run(() => Private.Call(frame, "barbtn_HistoryData_ItemClick", null, null));
@@ -143,7 +146,9 @@ namespace TELVONIA.Tests
             using (MainFrame frame = Project.Import(server, work))
             {
                 Project.Field(20001).Text = "本地改动";
+                Private.Get<TabbedView>(frame, "tabbedView1").AddDocument(new Panel());
                 Assert.Empty(Dialogs.Run(() => Private.Call(frame, "barbtn_SaveAll_ItemClick", null, null)));
+                Assert.Single(Private.Get<TabbedView>(frame, "tabbedView1").Documents);
                 Dialogs.Pump();
                 Assert.Contains(">本地改动</field>", Project.SavedText(Directory.GetFiles(work, "*.htproj").Single()));
                 Assert.Equal("Create", TXBuilder.openType);
@@ -191,6 +196,7 @@ namespace TELVONIA.Tests
                     Assert.False(File.Exists(zip));
 
                     string work = Paths.NewFolder();
+                    Private.Get<TabbedView>(frame, "tabbedView1").AddDocument(new Panel());
                     int listed = 0;
                     Dialogs.Run(() => Private.Call(frame, "barbtn_New_ItemClick", null, null), f =>
                     {
@@ -211,6 +217,7 @@ namespace TELVONIA.Tests
                     Assert.Contains("guid=\"" + Project.Template + "\"", File.ReadAllText(toolSets));
                     Assert.Equal("滨江路道路改造工程_施工合同一标段", TXBuilder.project.fileAsName);
                     Assert.Equal("Create", TXBuilder.openType);
+                    Assert.Single(Private.Get<TabbedView>(frame, "tabbedView1").Documents);
                     Assert.Equal("滨江市城市建设投资有限公司", Project.Field(20001).Text);
                     Assert.Equal(Project.Chapters, Project.Nodes(frame, "treeView1"));
                     Assert.True(Project.Enabled(frame, Project.ProjectItems));

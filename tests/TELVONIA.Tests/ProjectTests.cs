@@ -140,6 +140,12 @@ namespace TELVONIA.Tests
                 Assert.Equal(12, Project.Nodes(frame, "tv_tools").Length);
                 Assert.Equal("发包人", Project.Nodes(frame, "tv_tools")[0]);
                 Assert.True(Project.Enabled(frame, Project.ProjectItems));
+
+                TabbedView tabs = Private.Get<TabbedView>(frame, "tabbedView1");
+                tabs.AddDocument(new Panel());
+                TXBuilder.project = null;
+                Assert.Empty(Dialogs.Run(() => Private.Call(frame, "Form_OpenObjectEvent", server.PlanningPackage(Project.Item), Paths.NewFolder())));
+                Assert.IsType<RichTextCommon>(tabs.Documents.Single().Control);
             }
         }
 
@@ -182,7 +188,10 @@ namespace TELVONIA.Tests
                 Assert.Equal(new[] { "保存成功！" }, Dialogs.Run(() => Private.Call(frame, "barbtn_Save_ItemClick", null, null)));
                 Assert.Empty(Dialogs.Run(() => Private.Call(frame, "bartn_CloseProj_ItemClick", null, null)));
 
+                Private.Get<TabbedView>(frame, "tabbedView1").AddDocument(new Panel());
+                Private.Get<TabbedView>(frame, "tabbedView1").AddDocument(new Panel());
                 Project.Open(frame, Directory.GetFiles(work, "*.htproj").Single());
+                Assert.Single(Private.Get<TabbedView>(frame, "tabbedView1").Documents);
                 Assert.Equal("改过的承包人", Project.Field(20002).Text);
                 Assert.Equal("BJL-SG-2024-001", Project.Field(20003).Text);
                 Assert.Equal(Project.Chapters, Project.Nodes(frame, "treeView1"));
@@ -201,6 +210,17 @@ namespace TELVONIA.Tests
             {
                 Project.Field(20004).Text = "500";
                 TXBuilder.project.isSaved = false;
+                string realPath = TXBuilder.project.realPath;
+                TXBuilder.project.realPath = Path.Combine(Paths.NewFolder(), "none", "a.htproj");
+                List<string> failed = Dialogs.Run(() => Private.Call(frame, "bartn_CloseProj_ItemClick", null, null),
+                    f => f.Text == "警告" ? DialogResult.Yes : DialogResult.OK);
+                Assert.Equal("文档未保存是否现在保存？", failed[0]);
+                Assert.Contains("保存失败", failed.Single(m => m != failed[0]));
+                Assert.False(TXBuilder.project.isSaved);
+                Assert.Equal(Project.Chapters, Project.Nodes(frame, "treeView1"));
+                TXBuilder.project.realPath = realPath;
+
+                Private.Get<TabbedView>(frame, "tabbedView1").AddDocument(new Panel());
                 List<string> shown = Dialogs.Run(() => Private.Call(frame, "bartn_CloseProj_ItemClick", null, null),
                     f => f.Text == "警告" ? DialogResult.Yes : DialogResult.OK);
                 Assert.Equal(new[] { "文档未保存是否现在保存？", "保存成功！" }, shown);
@@ -263,6 +283,10 @@ namespace TELVONIA.Tests
                 Private.Call(frame, "treeView1_NodeMouseDoubleClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes[1], MouseButtons.Left, 2, 0, 0));
                 int top = TXBuilder.textControl.ScrollLocation.Y;
                 Assert.InRange(heading.Bounds.Y - top, 1, 1440);
+
+                TXBuilder.textControl.ApplicationFields.Remove(Project.Field(3));
+                Private.Call(frame, "treeView1_NodeMouseDoubleClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes[2], MouseButtons.Left, 2, 0, 0));
+                Assert.Equal(top, TXBuilder.textControl.ScrollLocation.Y);
             }
         }
 
