@@ -159,7 +159,10 @@ namespace TELVONIA.FormUI
             InitializeComponent();
             // 1440 twips per inch divided by the screen DPI, truncated to an int. 96 DPI gives 15,
             // 120 DPI gives 12, and 144 DPI gives 10.
-            dpiX = (int)(1440f / textControl1.CreateGraphics().DpiX);
+            using (Graphics graphics = textControl1.CreateGraphics())
+            {
+                dpiX = (int)(1440f / graphics.DpiX);
+            }
         }
         /// <summary>
         /// Holds the brush state: whether brushing is on, the brush type, how many uses remain, and
@@ -251,7 +254,7 @@ namespace TELVONIA.FormUI
                             if (row.chartFormat == "2020年01月01日")
                             {
                                 value = string.IsNullOrWhiteSpace(domainName) || !DateTime.TryParse(domainName, out date) ? DateTime.Now.ToLongDateString().ToString() : domainName;
-                                format = "yyyy-MM-dd";
+                                format = "yyyy年MM月dd日";
                             }
                             else if (row.chartFormat == "2020年01月01日 00:00:00")
                             {
@@ -478,17 +481,17 @@ namespace TELVONIA.FormUI
                     {
                         datetimes.Add(m.Value);
                     }
-                    if (dateField.Format == "yyyy年MM月dd日 HH:mm:ss")
+                    if (datetimes.Count > 0 && dateField.Format == "yyyy年MM月dd日 HH:mm:ss")
                     {
-                        dateField.Text = string.Format("{0:yyyy年MM月dd日 HH:mm:ss}", DateTime.Parse(datetimes[1]));
+                        dateField.Text = string.Format("{0:yyyy年MM月dd日 HH:mm:ss}", DateTime.Parse(datetimes[0]));
                     }
-                    else if (dateField.Format == "yyyy年MM月dd日 HH:mm")
+                    else if (datetimes.Count > 0 && dateField.Format == "yyyy年MM月dd日 HH:mm")
                     {
-                        dateField.Text = string.Format("{0:yyyy年MM月dd日 HH:mm}", DateTime.Parse(datetimes[1]));
+                        dateField.Text = string.Format("{0:yyyy年MM月dd日 HH:mm}", DateTime.Parse(datetimes[0]));
                     }
-                    else
+                    else if (datetimes.Count > 0)
                     {
-                        dateField.Text = string.Format("{0:yyyy年MM月dd日}", DateTime.Parse(datetimes[1]));
+                        dateField.Text = string.Format("{0:yyyy年MM月dd日}", DateTime.Parse(datetimes[0]));
                     }
                     textControl1.IsTrackChangesEnabled = true;//重新打开所选修订监控
                 }
@@ -558,7 +561,8 @@ namespace TELVONIA.FormUI
 
         /// <summary>
         /// Overlays a drop-down-only ComboBox on the clicked field, filled from the definition's
-        /// item list. Like the date picker, it writes the chosen text back when it loses focus.
+        /// item list, with the field's own text chosen (the first item when its text is not
+        /// listed). Like the date picker, it writes the chosen text back when it loses focus.
         /// </summary>
         private void SelectComboBox(ApplicationField applicationField, List<string> items)
         {
@@ -570,7 +574,7 @@ namespace TELVONIA.FormUI
             {
                 cbo.Items.Add(item);
             }
-            cbo.SelectedIndex = 0;
+            cbo.SelectedIndex = Math.Max(0, cbo.Items.IndexOf(applicationField.Text));
             // Same twips-to-pixel conversion as in SelectDateTime, using the field bounds minus
             // the scroll position, divided by dpiX.
             var point = new Point((applicationField.Bounds.Location.X - textControl1.ScrollLocation.X) / dpiX, (applicationField.Bounds.Location.Y - textControl1.ScrollLocation.Y) / dpiX);
@@ -594,8 +598,8 @@ namespace TELVONIA.FormUI
 
         /// <summary>
         /// Commits the combo box text to every field with the remembered ID, clears all overlay
-        /// controls from textControl1, then raises changeFieldValue. It runs on any focus loss, so
-        /// closing without a change writes back the preselected item.
+        /// controls from textControl1 and disposes this one, then raises changeFieldValue. It runs
+        /// on any focus loss, so closing without a change writes back the preselected item.
         /// </summary>
         private void ComboBox_LostFocus(object sender, EventArgs e)
         {
@@ -607,13 +611,14 @@ namespace TELVONIA.FormUI
                 }
             }
             textControl1.Controls.Clear();
+            textControl1.BeginInvoke(new Action((sender as Control).Dispose));
             changeFieldValue();
         }
 
         /// <summary>
         /// Same commit as the combo box handler: it writes the picker's displayed text, formatted
         /// by its current Format/CustomFormat, to every field with the remembered ID, then clears
-        /// the overlays and notifies subscribers.
+        /// the overlays, disposes the picker and notifies subscribers.
         /// </summary>
         private void DateTimePicker_LostFocus(object sender, EventArgs e)
         {
@@ -625,6 +630,7 @@ namespace TELVONIA.FormUI
                 }
             }
             textControl1.Controls.Clear();
+            textControl1.BeginInvoke(new Action((sender as Control).Dispose));
             changeFieldValue();
         }
 
@@ -859,7 +865,7 @@ namespace TELVONIA.FormUI
         /// Draws a QR code inside a square canvas of size plus twice the margin. The canvas is
         /// filled white and given a one-pixel black frame, and the code is scaled into a
         /// size-by-size square offset by the margin. It uses error-correction level M and returns
-        /// null if anything throws.
+        /// null, with the error logged, if anything throws.
         /// </summary>
         public static Bitmap CreateQRCode(string Content, int size, int margin = 5)
         {
@@ -909,10 +915,13 @@ namespace TELVONIA.FormUI
                 // The encoder's output is stretched or shrunk to size×size pixels, whatever its
                 // natural size.
                 graphics.DrawImage(srcImage, margin, margin, size, size);
+                graphics.Dispose();
+                srcImage.Dispose();
                 return bitmap;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogHelper.Log(LogTypeEnum.Error, "RichTextCommon-CreateQRCode", "", "", "", "", ex);
                 return null;
             }
         }
@@ -998,7 +1007,10 @@ namespace TELVONIA.FormUI
                         // The watermark file is read from Content\Icons under the startup folder
                         // and faded to alpha 50 again for every page.
                         MemoryStream sms = new MemoryStream();
-                        SetImageOpacity(bitmapOriginal, 50).Save(sms, ImageFormat.Png);
+                        using (Bitmap faded = SetImageOpacity(bitmapOriginal, 50))
+                        {
+                            faded.Save(sms, ImageFormat.Png);
+                        }
                         // Centering: page bounds are in twips, and the bitmap width in pixels ×
                         // 7.5 equals half its width in twips at 15 twips per pixel. For example, a
                         // 12000-twip-wide page and a 400-px image give X = 6000 − 3000 = 3000. The
@@ -1006,6 +1018,7 @@ namespace TELVONIA.FormUI
                         TXTextControl.Image imageOriginal = new TXTextControl.Image(sms);
                         //水印居中
                         copyTextControl.Images.Add(imageOriginal, page.Number, new Point(page.Bounds.Width / 2 - Convert.ToInt32(bitmapOriginal.Width * 7.5), page.Bounds.Height / 2 - Convert.ToInt32(bitmapOriginal.Height * 7.5)), ImageInsertionMode.AboveTheText | ImageInsertionMode.FixedOnPage);
+                        bitmapOriginal.Dispose();
 
                     }
                 }
@@ -1046,6 +1059,7 @@ namespace TELVONIA.FormUI
                 // The modified copy is exported, so the underlines, backgrounds and stamps never
                 // reach the editor's own document.
                 copyTextControl.Save(path, StreamType.AdobePDF);
+                copyTextControl.Dispose();
                 return true;
             }
             catch (Exception ex)
@@ -2021,10 +2035,6 @@ namespace TELVONIA.FormUI
                 // created.
                 return;
             }
-            // Nests inside the caller's undo group when called from insertPicture_Click, and opens
-            // its own group when called alone.
-            BeginUndo("InsertImage");
-
             using (var image = System.Drawing.Image.FromFile(path))
             {
                 // This local shadows the dpiX field; here it is the image's own horizontal
@@ -2072,6 +2082,9 @@ namespace TELVONIA.FormUI
             string tempPath = tempDirectory + DateTime.Now.ToString("yyyyMMddHHmmss") + "." + imgPathArr[2];
             try
             {
+                // Nests inside the caller's undo group when called from insertPicture_Click, and
+                // opens its own group when called alone; the finally block closes it.
+                BeginUndo("InsertImage");
                 // Writes a thumbnail of the source image, bounded by the usable width and height
                 // at the chosen dpi, to the temp path.
                 TELVONIA.Common.CommonFunc.GetImageThumbnail(path, tempPath, Convert.ToInt32(pageWidth), Convert.ToInt32(pageHeight), 90, dpi);
@@ -2131,9 +2144,9 @@ namespace TELVONIA.FormUI
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             // Returning true marks every command key as handled, so nothing reaches the editor
-            // while read-only. Returning false lets the key continue through normal dispatch. The
-            // base implementation is never called.
-            return isReadonly;
+            // while read-only. Otherwise the base implementation lets the parent form handle its
+            // shortcuts, and other keys continue through normal dispatch.
+            return isReadonly || base.ProcessCmdKey(ref msg, keyData);
         }
 
         #region 组建的一些事件

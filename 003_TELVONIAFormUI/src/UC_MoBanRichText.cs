@@ -195,7 +195,10 @@ namespace TELVONIA.FormUI
             InitializeComponent();
             // Example: at 96 DPI this gives 1440 / 96 = 15; at 144 DPI it gives 10; at 192 DPI the
             // 7.5 is truncated to 7 by the int cast.
-            dpiX = (int)(1440 / textControl1.CreateGraphics().DpiX);
+            using (System.Drawing.Graphics graphics = textControl1.CreateGraphics())
+            {
+                dpiX = (int)(1440 / graphics.DpiX);
+            }
         }
 
         //模块加载时
@@ -306,9 +309,10 @@ namespace TELVONIA.FormUI
                     }
                     // The flag is raised only around the injected keystroke.
                     isEscAuto = true;
-                    // Sends Windows virtual-key 27 (Escape) as a key-down through keybd_event. It
-                    // is sent even when EditValue was null.
+                    // Sends Windows virtual-key 27 (Escape) as a key-down and a key-up through
+                    // keybd_event. It is sent even when EditValue was null.
                     keybd_event(27, 0, 0, 0);
+                    keybd_event(27, 0, 2, 0);
                     isEscAuto = false;
                 }
             }
@@ -332,20 +336,23 @@ namespace TELVONIA.FormUI
             // applies "Normal". With defaultStyle left empty nothing changes, but the undo bracket
             // is still closed on both paths.
             BeginUndo("setFormattingStyleFont");
-            ParagraphStyle pStyle = textControl1.ParagraphStyles.GetItem(style);
-            if (pStyle == null)
+            try
             {
-                if (defaultStyle != "")
+                ParagraphStyle pStyle = textControl1.ParagraphStyles.GetItem(style);
+                if (pStyle == null)
                 {
-                    textControl1.Selection.FormattingStyle = defaultStyle;
+                    if (defaultStyle != "")
+                    {
+                        textControl1.Selection.FormattingStyle = defaultStyle;
+                    }
+                    return;
                 }
-                // Closing the bracket before the early return keeps undoIndex balanced for the
-                // caller.
-                EndUndo();
-                return;
+                textControl1.Selection.FormattingStyle = style;
             }
-            textControl1.Selection.FormattingStyle = style;
-            EndUndo();
+            finally
+            {
+                EndUndo();
+            }
         }
 
         /// <summary>
@@ -366,6 +373,7 @@ namespace TELVONIA.FormUI
                     }
                     isEscAuto = true;
                     keybd_event(27, 0, 0, 0);
+                    keybd_event(27, 0, 2, 0);
                     isEscAuto = false;
                 }
             }
@@ -386,8 +394,14 @@ namespace TELVONIA.FormUI
             // called from a larger operation that already opened one, it joins that operation's
             // undo step.
             BeginUndo("setFontNameFont");
-            textControl1.Selection.FontName = name;
-            EndUndo();
+            try
+            {
+                textControl1.Selection.FontName = name;
+            }
+            finally
+            {
+                EndUndo();
+            }
         }
 
         /// <summary>
@@ -397,9 +411,15 @@ namespace TELVONIA.FormUI
         public void SetFontSize(int size)
         {
             BeginUndo("setFontSizeFont");
-            // size is in twips, so 12 points arrives here as 240.
-            textControl1.Selection.FontSize = size;
-            EndUndo();
+            try
+            {
+                // size is in twips, so 12 points arrives here as 240.
+                textControl1.Selection.FontSize = size;
+            }
+            finally
+            {
+                EndUndo();
+            }
         }
 
         /// <summary>
@@ -408,13 +428,19 @@ namespace TELVONIA.FormUI
         private void SetBold()
         {
             BeginUndo("setBoldFont");
-            // Toggle: a bold selection becomes plain and anything else becomes bold; the same
-            // pattern is used for italic and strikeout.
-            if (textControl1.Selection.Bold)
-                textControl1.Selection.Bold = false;
-            else
-                textControl1.Selection.Bold = true;
-            EndUndo();
+            try
+            {
+                // Toggle: a bold selection becomes plain and anything else becomes bold; the same
+                // pattern is used for italic and strikeout.
+                if (textControl1.Selection.Bold)
+                    textControl1.Selection.Bold = false;
+                else
+                    textControl1.Selection.Bold = true;
+            }
+            finally
+            {
+                EndUndo();
+            }
         }
         private void barbtnBold_ItemClick(object sender, ItemClickEventArgs e)
         {
@@ -435,11 +461,17 @@ namespace TELVONIA.FormUI
         private void SetItalic()
         {
             BeginUndo("setItalicFont");
-            if (textControl1.Selection.Italic)
-                textControl1.Selection.Italic = false;
-            else
-                textControl1.Selection.Italic = true;
-            EndUndo();
+            try
+            {
+                if (textControl1.Selection.Italic)
+                    textControl1.Selection.Italic = false;
+                else
+                    textControl1.Selection.Italic = true;
+            }
+            finally
+            {
+                EndUndo();
+            }
         }
         private void barbtnItalic_ItemClick(object sender, ItemClickEventArgs e)
         {
@@ -516,6 +548,7 @@ namespace TELVONIA.FormUI
                         // applied.
                         isEscAuto = true;
                         keybd_event(27, 0, 0, 0);
+                        keybd_event(27, 0, 2, 0);
                         isEscAuto = false;
                     }
 
@@ -534,18 +567,24 @@ namespace TELVONIA.FormUI
         private void SetUnderLine()
         {
             BeginUndo("setUnderLineFont");
-            // Compares the current underline, cast to int, with two specific style values. When it
-            // is either one, a third value is written, otherwise the first value is written, so
-            // repeated clicks alternate between two underline settings.
-            if ((int)textControl1.Selection.Underline == 16912 || (int)textControl1.Selection.Underline == 4672)
+            try
             {
-                textControl1.Selection.Underline = (FontUnderlineStyle)20992;
+                // Compares the current underline, cast to int, with two specific style values. When it
+                // is either one, a third value is written, otherwise the first value is written, so
+                // repeated clicks alternate between two underline settings.
+                if ((int)textControl1.Selection.Underline == 16912 || (int)textControl1.Selection.Underline == 4672)
+                {
+                    textControl1.Selection.Underline = (FontUnderlineStyle)20992;
+                }
+                else
+                {
+                    textControl1.Selection.Underline = (FontUnderlineStyle)16912;
+                }
             }
-            else
+            finally
             {
-                textControl1.Selection.Underline = (FontUnderlineStyle)16912;
+                EndUndo();
             }
-            EndUndo();
 
         }
         private void barbtnUnderline_ItemClick(object sender, ItemClickEventArgs e)
@@ -567,11 +606,17 @@ namespace TELVONIA.FormUI
         private void SetStrickout()
         {
             BeginUndo("setStrickoutFont");
-            if (textControl1.Selection.Strikeout)
-                textControl1.Selection.Strikeout = false;
-            else
-                textControl1.Selection.Strikeout = true;
-            EndUndo();
+            try
+            {
+                if (textControl1.Selection.Strikeout)
+                    textControl1.Selection.Strikeout = false;
+                else
+                    textControl1.Selection.Strikeout = true;
+            }
+            finally
+            {
+                EndUndo();
+            }
         }
         private void barbtnStrikeout_ItemClick(object sender, ItemClickEventArgs e)
         {
@@ -592,13 +637,19 @@ namespace TELVONIA.FormUI
         private void SetSubscript()
         {
             BeginUndo("setSubscriptFont");
-            // Works on the input format rather than the selection; when TX reports no definite
-            // value (null), subscript is switched on.
-            if (textControl1.InputFormat.Subscript != null)
-                textControl1.InputFormat.Subscript = !textControl1.InputFormat.Subscript;
-            else
-                textControl1.InputFormat.Subscript = true;
-            EndUndo();
+            try
+            {
+                // Works on the input format rather than the selection; when TX reports no definite
+                // value (null), subscript is switched on.
+                if (textControl1.InputFormat.Subscript != null)
+                    textControl1.InputFormat.Subscript = !textControl1.InputFormat.Subscript;
+                else
+                    textControl1.InputFormat.Subscript = true;
+            }
+            finally
+            {
+                EndUndo();
+            }
         }
         private void barbtnSubscript_ItemClick(object sender, ItemClickEventArgs e)
         {
@@ -619,12 +670,18 @@ namespace TELVONIA.FormUI
         private void SetSuperscript()
         {
             BeginUndo("setSuperscriptFont");
-            // Same toggle as SetSubscript, on the superscript flag of the input format.
-            if (textControl1.InputFormat.Superscript != null)
-                textControl1.InputFormat.Superscript = !textControl1.InputFormat.Superscript;
-            else
-                textControl1.InputFormat.Superscript = true;
-            EndUndo();
+            try
+            {
+                // Same toggle as SetSubscript, on the superscript flag of the input format.
+                if (textControl1.InputFormat.Superscript != null)
+                    textControl1.InputFormat.Superscript = !textControl1.InputFormat.Superscript;
+                else
+                    textControl1.InputFormat.Superscript = true;
+            }
+            finally
+            {
+                EndUndo();
+            }
         }
         private void barbtnSuperscript_ItemClick(object sender, ItemClickEventArgs e)
         {
@@ -707,39 +764,45 @@ namespace TELVONIA.FormUI
         private void SetAlign(string align)
         {
             BeginUndo("setAlignFont");
-            // Center and right act as toggles that fall back to left when already applied; left
-            // and justify always set their value. An unrecognised string changes nothing but still
-            // opens and closes an undo step.
-            switch (align)
+            try
             {
-                case "center":
-                    if (textControl1.Selection.ParagraphFormat.Alignment != TXTextControl.HorizontalAlignment.Center)
-                    {
-                        textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Center;
-                    }
-                    else
-                    {
+                // Center and right act as toggles that fall back to left when already applied; left
+                // and justify always set their value. An unrecognised string changes nothing but still
+                // opens and closes an undo step.
+                switch (align)
+                {
+                    case "center":
+                        if (textControl1.Selection.ParagraphFormat.Alignment != TXTextControl.HorizontalAlignment.Center)
+                        {
+                            textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Center;
+                        }
+                        else
+                        {
+                            textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Left;
+                        }
+                        break;
+                    case "left":
                         textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Left;
-                    }
-                    break;
-                case "left":
-                    textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Left;
-                    break;
-                case "right":
-                    if (textControl1.Selection.ParagraphFormat.Alignment != TXTextControl.HorizontalAlignment.Right)
-                    {
-                        textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Right;
-                    }
-                    else
-                    {
-                        textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Left;
-                    }
-                    break;
-                case "justify":
-                    textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Justify;
-                    break;
+                        break;
+                    case "right":
+                        if (textControl1.Selection.ParagraphFormat.Alignment != TXTextControl.HorizontalAlignment.Right)
+                        {
+                            textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Right;
+                        }
+                        else
+                        {
+                            textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Left;
+                        }
+                        break;
+                    case "justify":
+                        textControl1.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Justify;
+                        break;
+                }
             }
-            EndUndo();
+            finally
+            {
+                EndUndo();
+            }
         }
         private void barbtnLeft_ItemClick(object sender, ItemClickEventArgs e)
         {
@@ -797,21 +860,27 @@ namespace TELVONIA.FormUI
         private void SetListFormat(ListType type)
         {
             BeginUndo("setListFormatFont");
-            // A different list type replaces the current list and restarts numbering at 1 with a
-            // 360 hanging indent. Choosing the type already in effect removes the list, so each
-            // list button works as an on/off toggle.
-            if (textControl1.Selection.ListFormat.Type != type)
+            try
             {
-                textControl1.Selection.ListFormat.Type = type;
-                textControl1.Selection.ListFormat.FirstNumber = 1;
-                textControl1.Selection.ListFormat.FormatCharacter = (ListFormatCharacter)9;//删除编号格式符号".)"
-                textControl1.Selection.ListFormat.HangingIndent = 360;  //悬挂缩进
+                // A different list type replaces the current list and restarts numbering at 1 with a
+                // 360 hanging indent. Choosing the type already in effect removes the list, so each
+                // list button works as an on/off toggle.
+                if (textControl1.Selection.ListFormat.Type != type)
+                {
+                    textControl1.Selection.ListFormat.Type = type;
+                    textControl1.Selection.ListFormat.FirstNumber = 1;
+                    textControl1.Selection.ListFormat.FormatCharacter = (ListFormatCharacter)9;//删除编号格式符号".)"
+                    textControl1.Selection.ListFormat.HangingIndent = 360;  //悬挂缩进
+                }
+                else
+                {
+                    textControl1.Selection.ListFormat.Type = ListType.None;
+                }
             }
-            else
+            finally
             {
-                textControl1.Selection.ListFormat.Type = ListType.None;
+                EndUndo();
             }
-            EndUndo();
         }
         private void barbtnBulleted_ItemClick(object sender, ItemClickEventArgs e)
         {
@@ -883,6 +952,7 @@ namespace TELVONIA.FormUI
                     }
                     isEscAuto = true;
                     keybd_event(27, 0, 0, 0);
+                    keybd_event(27, 0, 2, 0);
                     isEscAuto = false;
                 }
             }
@@ -898,7 +968,7 @@ namespace TELVONIA.FormUI
         {
 
 
-            textControl1.Selection.Start = textControl1.Selection.Text.Length - 1;
+            textControl1.Selection.Start = textControl1.Text.Length;
             // One heading per entry of ptm.moBan.chapterInfoList, in list order.
             foreach (ChapterInfo chapter in ptm.moBan.chapterInfoList)
             {
@@ -1023,12 +1093,18 @@ namespace TELVONIA.FormUI
         private void SetTable(string name, Action<Table> action)
         {
             BeginUndo(name);
-            Table table = textControl1.Tables.GetItem();
-            if (table != null)
+            try
             {
-                action(table);
+                Table table = textControl1.Tables.GetItem();
+                if (table != null)
+                {
+                    action(table);
+                }
             }
-            EndUndo();
+            finally
+            {
+                EndUndo();
+            }
         }
 
         #region 删除列

@@ -130,9 +130,11 @@ namespace TELVONIA.Tests
                 Tuple.Create(20009, new DateTime(2024, 2, 20, 10, 30, 0), "2024年05月06日 07:08:09"),
                 Tuple.Create(20010, new DateTime(2024, 3, 15, 9, 0, 0), "2024-05-06 07:08:09"),
             };
+            tc.IsTrackChangesEnabled = true;
             foreach (var c in cases)
             {
                 Assert.Empty(Dialogs.Run(() => Click(c.Item1)));
+                Assert.True(tc.IsTrackChangesEnabled);
                 DateTimePicker picker = tc.Controls.OfType<DateTimePicker>().Single();
                 Assert.Equal(c.Item2, picker.Value);
                 picker.Value = chosen;
@@ -152,6 +154,12 @@ namespace TELVONIA.Tests
             Assert.Equal(new[] { "竣工后一次付清" }, Texts(20012));
             Assert.Equal(5, fired);
             Assert.False(TXBuilder.project.isSaved);
+
+            Click(20011);
+            Assert.Equal("优良", tc.Controls.OfType<ComboBox>().Single().Text);
+            tc.Focus();
+            Dialogs.Pump(50);
+            Assert.Equal(new[] { "优良" }, Texts(20011));
         }
 
         [Fact]
@@ -195,6 +203,16 @@ namespace TELVONIA.Tests
             Assert.True(image.Enabled);
 
             string dir = Paths.NewFolder();
+            string bad = System.IO.Path.Combine(dir, "bad.png");
+            System.IO.File.WriteAllText(bad, "不是图片");
+            Dialogs.Run(() => image.PerformClick(), form =>
+            {
+                All(form).OfType<ComboBox>().Single(c => c.Text == "openFileDialog1").Text = "\"" + bad + "\"";
+                All(form).OfType<Button>().Single(c => c.Text == "Open").PerformClick();
+                return DialogResult.None;
+            });
+            Assert.Empty(Saved().Descendants("img"));
+            Assert.False(Private.Get<bool>(rtc, "isInUndoActionStart"));
             string[] files = { System.IO.Path.Combine(dir, "a.png"), System.IO.Path.Combine(dir, "b.png") };
             using (Bitmap bmp = new Bitmap(3000, 2000))
             {
@@ -206,7 +224,7 @@ namespace TELVONIA.Tests
             }
             Dialogs.Run(() => image.PerformClick(), form =>
             {
-                All(form).OfType<ComboBox>().Single(c => c.Text == "openFileDialog1").Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
+                All(form).OfType<ComboBox>().Single(c => c.Text.Contains("bad.png")).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
                 All(form).OfType<Button>().Single(c => c.Text == "Open").PerformClick();
                 return DialogResult.None;
             });
@@ -287,7 +305,7 @@ namespace TELVONIA.Tests
             Find("txt_Replace").Text = "2030";
             Dialogs.Run(() => ((Button)Find("btn_ReplaceAll")).PerformClick());
             Assert.Equal(new[] { "XYZ-SG-2030-001" }, Texts(20003));
-            Assert.Equal(new[] { "2030-03-01" }, Texts(20007));
+            Assert.Equal(new[] { "2030年03月01日" }, Texts(20007));
             Assert.Equal(new[] { "2030年02月20日 10:30:00" }, Texts(20009));
             window.Close();
         }

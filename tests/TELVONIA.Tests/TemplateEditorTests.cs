@@ -128,6 +128,7 @@ namespace TELVONIA.Tests
             Host(sample);
             Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Ids().Where(id => id < 20000).OrderBy(id => id));
             Assert.Equal("补充条款", tc.ApplicationFields.GetItem(5).Text);
+            Assert.True(tc.ApplicationFields.GetItem(5).Start > tc.ApplicationFields.GetItem(4).Start);
             Assert.Equal(3, Ids().Count(id => id == 20001));
         }
 
