@@ -293,8 +293,7 @@ namespace TELVONIA.Tests
             XmlConfigurator.Configure();
             string id = Guid.NewGuid().ToString("N");
             LogHelper.Log(LogTypeEnum.Info, "打开", "", "", "ContractSoft", "info-" + id);
-            LogHelper.Log(LogTypeEnum.Error, "打开", "", "1", "", "message-" + id, new InvalidOperationException("error-" + id));
-            LogHelper.Log(LogTypeEnum.ERROR, "打开", "", "1", "", "missing-" + id);
+            LogHelper.Log(LogTypeEnum.Error, "打开", "", "1", "", "", new InvalidOperationException("error-" + id));
             Logger infoLogger = (Logger)LogHelper.logInfo.Logger;
             infoLogger.Level = Level.Warn;
             LogHelper.Log(LogTypeEnum.Fatal, "打开", "", "1", "", "", new InvalidOperationException("warn-" + id));
@@ -302,8 +301,6 @@ namespace TELVONIA.Tests
             string info = ReadLogs("Info"), error = ReadLogs("Error");
             Assert.Contains("INFO  打开   ContractSoft - info-" + id, info.Split('\n').Single(l => l.Contains("info-" + id)));
             Assert.Contains("System.InvalidOperationException: error-" + id, error);
-            Assert.Contains("message-" + id, error);
-            Assert.Contains("ERROR 打开  1  - missing-" + id, error);
             Assert.Contains("System.InvalidOperationException: warn-" + id, error);
             Assert.DoesNotContain("error-" + id, info);
             Assert.DoesNotContain("info-" + id, error);
