@@ -29,7 +29,7 @@ namespace TELVONIA.ContractSoft
         private void ChangeButtonState()
         {
             object obj = GetCurrent();
-            if (currentProgramState == ProgramState.Open)
+            if (currentProgramState == ProgramState.Edit)
             {
                 bartn_CloseProj.Enabled = true;
                 bartn_Build.Enabled = true;
@@ -94,7 +94,7 @@ namespace TELVONIA.ContractSoft
 
                 buttonEdit1.Enabled = true;
             }
-            else if (currentProgramState == ProgramState.Close) // 关闭合同时，功能按钮 都失效
+            else if (currentProgramState == ProgramState.ReadOnly) // 关闭合同时，功能按钮 都失效
             {
                 barbtn_startTrack.Enabled = false;
                 barbtn_Accept.Enabled = false;
@@ -501,7 +501,7 @@ namespace TELVONIA.ContractSoft
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
-                LogHelper.Log(LogTypeEnum.Error, "MainFrame-barbtn_Print_ItemClick", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-barbtn_Print_ItemClick", "", "", "", "", ex);
             }
             finally
             {
@@ -546,7 +546,7 @@ namespace TELVONIA.ContractSoft
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
-                LogHelper.Log(LogTypeEnum.Error, "MainFrame-barbtn_ProjectFolder_ItemClick", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-barbtn_ProjectFolder_ItemClick", "", "", "", "", ex);
             }
             finally
             {

@@ -319,20 +319,20 @@ namespace TELVONIA.ContractSoft
                 }
                 if (Directory.GetFiles(targetPath, "*.tx").Length == 0)
                 {
-                    LogHelper.Log(LogTypeEnum.Error, "TXBuilder_OpenProject", "", "3", "", "未找到解压缩的TX文档文件，请检查", null);
+                    LogHelper.Log(LogTypeEnum.ERROR, "TXBuilder_OpenProject", "", "3", "", "未找到解压缩的TX文档文件，请检查", null);
                     throw new Exception("请选择正确的文件，请检查");
                 }
                 string[] jsonfileList = Directory.GetFiles(targetPath, "*.json");
                 if (jsonfileList.Length == 0)
                 {
-                    LogHelper.Log(LogTypeEnum.Error, "TXBuilder_OpenProject", "", "3", "", "未找到解压缩的JSON文档文件，请检查", null);
+                    LogHelper.Log(LogTypeEnum.ERROR, "TXBuilder_OpenProject", "", "3", "", "未找到解压缩的JSON文档文件，请检查", null);
                     throw new Exception("请选择正确的文件，请检查");
                 }
 
                 string[] xmlfileList = Directory.GetFiles(targetPath, "*.xml");
                 if (xmlfileList.Length == 0)
                 {
-                    LogHelper.Log(LogTypeEnum.Error, "TXBuilder_OpenProject", "", "3", "", "未找到解压缩的XML文档文件，请检查", null);
+                    LogHelper.Log(LogTypeEnum.ERROR, "TXBuilder_OpenProject", "", "3", "", "未找到解压缩的XML文档文件，请检查", null);
                     throw new Exception("请选择正确的文件，请检查");
                 }
 
@@ -361,7 +361,7 @@ namespace TELVONIA.ContractSoft
                 TXBuilder.CreateProject(workPath, dTO, targetMoban, targetPath);
 
                 TXBuilder.SaveToZip(TXBuilder.project.path, TXBuilder.project.realPath);
-                currentProgramState = ProgramState.Open;
+                currentProgramState = ProgramState.Edit;
                 currentRichTextControl = new RichTextCommon(TXBuilder.templateCompressPath);
                 currentRichTextControl.changeFieldValue += Reassign;
                 currentRichTextControl.showInsertPicture = DelegateShowInsertP;
@@ -397,7 +397,7 @@ namespace TELVONIA.ContractSoft
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
-                LogHelper.Log(LogTypeEnum.Error, "MainFrame-barbtn_Open_ItemClick", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-barbtn_Open_ItemClick", "", "", "", "", ex);
             }
         }
 
@@ -462,7 +462,7 @@ namespace TELVONIA.ContractSoft
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Error, "barbtn_UploadData_ItemClick", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_UploadData_ItemClick", "", "", "", "", ex);
                 MessageBox.Show("回传数据出错,请检查网络资源或联系系统管理员！");
             }
         }
@@ -526,7 +526,7 @@ namespace TELVONIA.ContractSoft
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
-                LogHelper.Log(LogTypeEnum.Error, "barbtn_HistoryData_ItemClick", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "barbtn_HistoryData_ItemClick", "", "", "", "", ex);
             }
         }
 

@@ -54,7 +54,7 @@ namespace TELVONIA.ContractSoft {
         /// 构造函数
         /// </summary>
         public MainFrame() {
-            LogHelper.Log(LogTypeEnum.Info, "Main", "", "", "", "12");
+            LogHelper.Log(LogTypeEnum.INFO, "Main", "", "", "", "12");
             System.Diagnostics.Stopwatch timer = new System.Diagnostics.Stopwatch();
             timer.Start();
             try {
@@ -162,13 +162,13 @@ namespace TELVONIA.ContractSoft {
                     currentNode.ContextMenuStrip = contextMenuStrip1;
 
                     ChapterInfo currentZj = JsonConvert.DeserializeObject<ChapterInfo>(currentNode.Tag.ToString());
-                    if (!ptm.moBan.chapterInfoList.Select(x => x.id == currentZj.id && x.operationAuthority.Contains(EditAuthority.删除)).Contains(true)) {
+                    if (!ptm.moBan.chapterInfoList.Select(x => x.id == currentZj.id && x.operationAuthority.Contains(EditAuthority.delete)).Contains(true)) {
                         contextMenuStrip1.Items["tsmi_DeleteChapter"].Visible = false;
                     }
-                    if (!ptm.moBan.chapterInfoList.Select(x => x.id == currentZj.id && x.operationAuthority.Contains(EditAuthority.添加下级章节)).Contains(true)) {
+                    if (!ptm.moBan.chapterInfoList.Select(x => x.id == currentZj.id && x.operationAuthority.Contains(EditAuthority.insertBelow)).Contains(true)) {
                         contextMenuStrip1.Items["tsmi_InsertChapter"].Visible = false;
                     }
-                    if (!ptm.moBan.chapterInfoList.Select(x => x.id == currentZj.id && x.operationAuthority.Contains(EditAuthority.添加同级新章节)).Contains(true)) {
+                    if (!ptm.moBan.chapterInfoList.Select(x => x.id == currentZj.id && x.operationAuthority.Contains(EditAuthority.insertAbove)).Contains(true)) {
                         contextMenuStrip1.Items["tsmi_InsertChapterBelow"].Visible = false;
                     }
                 }
@@ -253,7 +253,7 @@ namespace TELVONIA.ContractSoft {
                 TXBuilder.project.isSaved = false;
             } catch (Exception ex) {
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
-                LogHelper.Log(LogTypeEnum.Error, "MainFrame-InsertChapter", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-InsertChapter", "", "", "", "", ex);
             }
         }
 
@@ -299,7 +299,7 @@ namespace TELVONIA.ContractSoft {
                 TXBuilder.project.isSaved = false;
             } catch (Exception ex) {
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
-                LogHelper.Log(LogTypeEnum.Error, "MainFrame-tsmi_DeleteChapter_Click", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-tsmi_DeleteChapter_Click", "", "", "", "", ex);
             }
         }
         /// <summary>
@@ -316,7 +316,7 @@ namespace TELVONIA.ContractSoft {
 
                 //弹出向导页面 
                 if (new ProjectWizardForm().ShowDialog(this) == DialogResult.OK) {
-                    currentProgramState = ProgramState.Design;//设计文稿状态 
+                    currentProgramState = ProgramState.Edit;//设计文稿状态 
                     //加载左侧树
                     currentRichTextControl = new RichTextCommon(TXBuilder.templateCompressPath);
                     currentRichTextControl.changeFieldValue += Reassign;
@@ -354,7 +354,7 @@ namespace TELVONIA.ContractSoft {
 
             } catch (Exception ex) {
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
-                LogHelper.Log(LogTypeEnum.Error, "MainFrame-barbtn_New_ItemClick", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-barbtn_New_ItemClick", "", "", "", "", ex);
             }
         }
 
@@ -383,13 +383,13 @@ namespace TELVONIA.ContractSoft {
                     TXBuilder.openType = string.Empty;
                     Open(TXBuilder.project.doubleClickPath);
                     TXBuilder.project.isSaved = true;//状态默认已经保存(打开时执行)
-                    currentProgramState = ProgramState.Design;
+                    currentProgramState = ProgramState.Edit;
                     ChangeButtonState();
                     panel2.Visible = false;
                 }
             } catch (Exception ex) {
                 System.Windows.Forms.MessageBox.Show(ex.ToString());
-                LogHelper.Log(LogTypeEnum.Error, "MainFrame-barbtn_Open_ItemClick", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-barbtn_Open_ItemClick", "", "", "", "", ex);
             }
         }
         /// <summary>
@@ -397,7 +397,7 @@ namespace TELVONIA.ContractSoft {
         /// </summary>
         void Init() {
             //初始化控件的状态管理器
-            currentProgramState = ProgramState.Ready;
+            currentProgramState = ProgramState.Init;
             ChangeButtonState();
         }
 
@@ -408,7 +408,7 @@ namespace TELVONIA.ContractSoft {
         void Open(string pFilePath) {
             try {
                 if (!File.Exists(pFilePath)) {
-                    LogHelper.Log(LogTypeEnum.Error, "MainFrame-Open", "", "1", "", string.Format("项目文件不存在,pFilePath：{0}", pFilePath));
+                    LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-Open", "", "1", "", string.Format("项目文件不存在,pFilePath：{0}", pFilePath));
                     throw new Exception(string.Format("项目文件不存在,pFilePath:{0}", pFilePath));
                 }
                 string longPath = TXBuilder.GetOpenLongFilePath(pFilePath);
@@ -448,7 +448,7 @@ namespace TELVONIA.ContractSoft {
                     tv_tools.Nodes.Add(new TreeNode() { Text = item.displayName, Tag = JsonConvert.SerializeObject(item) });
                 }
             } catch (Exception ex) {
-                LogHelper.Log(LogTypeEnum.Error, "MainFrame-Open", "", "3", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "MainFrame-Open", "", "3", "", "", ex);
 
                 throw new Exception("打开项目文件出错，" + ex.Message);
             }

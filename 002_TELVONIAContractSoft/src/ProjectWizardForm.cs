@@ -74,7 +74,7 @@ namespace TELVONIA.ContractSoft
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Error, "ProjectWizardForm-ProjectWizardForm_Load", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "ProjectWizardForm-ProjectWizardForm_Load", "", "", "", "", ex);
                 MessageBox.Show("获取合同列表出错,请检查网络资源或联系系统管理员！");
             }
         }
@@ -116,7 +116,7 @@ namespace TELVONIA.ContractSoft
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Error, "ProjectWizardForm-btn_OK_Click", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "ProjectWizardForm-btn_OK_Click", "", "", "", "", ex);
                 MessageBox.Show("新建项目出错：" + ex.Message);
             }
         }

@@ -196,7 +196,7 @@ namespace TELVONIA.FormUI
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Log(LogTypeEnum.Fatal, "RichTextCommon_Load", "", "2", "", ex.Message, ex);
+                    LogHelper.Log(LogTypeEnum.FATAL, "RichTextCommon_Load", "", "2", "", ex.Message, ex);
                     MessageBox.Show("获取数据出错，请联系管理员！");
                 }
                 // A reply without data is turned into an empty map, so the lookups below fall
@@ -763,7 +763,7 @@ namespace TELVONIA.FormUI
             catch (Exception e)
             {
                 // Logged, then rethrown to the caller.
-                LogHelper.Log(LogTypeEnum.Fatal, "richTextControl-JxField", "", "1", "", "", e);
+                LogHelper.Log(LogTypeEnum.FATAL, "richTextControl-JxField", "", "1", "", "", e);
                 throw e;
             }
         }
@@ -790,7 +790,7 @@ namespace TELVONIA.FormUI
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Fatal, "richTextControl-RemoveAllPageNumber", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.FATAL, "richTextControl-RemoveAllPageNumber", "", "1", "", "", ex);
                 return false;
             }
             finally
@@ -921,7 +921,7 @@ namespace TELVONIA.FormUI
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Error, "RichTextCommon-CreateQRCode", "", "", "", "", ex);
+                LogHelper.Log(LogTypeEnum.ERROR, "RichTextCommon-CreateQRCode", "", "", "", "", ex);
                 return null;
             }
         }
@@ -1065,7 +1065,7 @@ namespace TELVONIA.FormUI
             catch (Exception ex)
             {
                 // Logged, then rethrown to the caller.
-                LogHelper.Log(LogTypeEnum.Fatal, "richTextControl-SavePDF", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.FATAL, "richTextControl-SavePDF", "", "1", "", "", ex);
                 throw ex;
             }
         }
@@ -1208,7 +1208,7 @@ namespace TELVONIA.FormUI
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Fatal, "richTextControl-GetSelectFormat", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.FATAL, "richTextControl-GetSelectFormat", "", "1", "", "", ex);
             }
         }
 
@@ -1248,7 +1248,7 @@ namespace TELVONIA.FormUI
                     richTextControlBrushing.inBrushing = true;
                     changeButtonColor(this.richTextControlBrushing.inBrushing);
                 }
-                // times is cast straight to BrushingUseTimes. With One, textControl1_MouseUp calls
+                // times is cast straight to BrushingUseTimes. With Onece, textControl1_MouseUp calls
                 // ClearBrushing after the first application. The formats are then captured from
                 // the current selection.
                 richTextControlBrushing.BrushingUseTimes = (BrushingUseTimes)times;
@@ -1288,7 +1288,7 @@ namespace TELVONIA.FormUI
                 catch (Exception ex)
                 {
                     string Error = string.Format("设置段落的AbsoluteLineSpacing值为：{0}时出错", richTextControlBrushing.ParaFormat.AbsoluteLineSpacing);
-                    LogHelper.Log(LogTypeEnum.Fatal, "richTextControlCommon-SetParaFormat", "", "2", "", Error, ex);
+                    LogHelper.Log(LogTypeEnum.FATAL, "richTextControlCommon-SetParaFormat", "", "2", "", Error, ex);
                 }
 
                 if ((int)setSel.Format.Alignment != richTextControlBrushing.ParaFormat.Alignment)
@@ -1320,7 +1320,7 @@ namespace TELVONIA.FormUI
                 catch (Exception ex)
                 {
                     string Error = string.Format("设置段落的LeftIndent值为：{0}时出错", richTextControlBrushing.ParaFormat.LeftIndent);
-                    LogHelper.Log(LogTypeEnum.Fatal, "richTextControlCommon-SetParaFormat", "", "2", "", Error, ex);
+                    LogHelper.Log(LogTypeEnum.FATAL, "richTextControlCommon-SetParaFormat", "", "2", "", Error, ex);
                 }
 
                 try
@@ -1334,7 +1334,7 @@ namespace TELVONIA.FormUI
                 catch (Exception ex)
                 {
                     string Error = string.Format("设置段落的LineSpacing值为：{0}时出错", richTextControlBrushing.ParaFormat.LineSpacing);
-                    LogHelper.Log(LogTypeEnum.Fatal, "richTextControlCommon-SetParaFormat", "", "2", "", Error, ex);
+                    LogHelper.Log(LogTypeEnum.FATAL, "richTextControlCommon-SetParaFormat", "", "2", "", Error, ex);
                 }
 
                 if (setSel.Format.PageBreakBefore != richTextControlBrushing.ParaFormat.PageBreakBefore)
@@ -1352,7 +1352,7 @@ namespace TELVONIA.FormUI
                 catch (Exception ex)
                 {
                     string Error = string.Format("设置段落的RightIndent值为：{0}时出错", richTextControlBrushing.ParaFormat.RightIndent);
-                    LogHelper.Log(LogTypeEnum.Fatal, "richTextControlCommon-SetParaFormat", "", "2", "", Error, ex);
+                    LogHelper.Log(LogTypeEnum.FATAL, "richTextControlCommon-SetParaFormat", "", "2", "", Error, ex);
                 }
                 if (setSel.Format.FrameDistance != richTextControlBrushing.ParaFormat.FrameDistance)
                 {
@@ -1464,7 +1464,7 @@ namespace TELVONIA.FormUI
                     catch (Exception ex)
                     {
                         string Error = string.Format("设置项目符号的HangingIndent值为：{0}时出错", richTextControlBrushing.BulletsFormat.HangingIndent);
-                        LogHelper.Log(LogTypeEnum.Fatal, "richTextControlCommon-SetBulletsFormat", "", "2", "", Error, ex);
+                        LogHelper.Log(LogTypeEnum.FATAL, "richTextControlCommon-SetBulletsFormat", "", "2", "", Error, ex);
                     }
 
                     try
@@ -1477,7 +1477,7 @@ namespace TELVONIA.FormUI
                     catch (Exception ex)
                     {
                         string Error = string.Format("设置项目符号的LeftIndent值为：{0}时出错", richTextControlBrushing.BulletsFormat.LeftIndent);
-                        LogHelper.Log(LogTypeEnum.Fatal, "richTextControlCommon-SetBulletsFormat", "", "2", "", Error, ex);
+                        LogHelper.Log(LogTypeEnum.FATAL, "richTextControlCommon-SetBulletsFormat", "", "2", "", Error, ex);
                     }
 
                     if (setSel.ListFormat.Level != richTextControlBrushing.BulletsFormat.Level)
@@ -1609,7 +1609,7 @@ namespace TELVONIA.FormUI
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Fatal, "richTextControlCommon-SetSelectFormat", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.FATAL, "richTextControlCommon-SetSelectFormat", "", "1", "", "", ex);
             }
         }
 
@@ -1659,7 +1659,7 @@ namespace TELVONIA.FormUI
                 //刷上去
                 SetSelectFormat();
                 EndUndo();
-                if (this.richTextControlBrushing.BrushingUseTimes == BrushingUseTimes.One)
+                if (this.richTextControlBrushing.BrushingUseTimes == BrushingUseTimes.Onece)
                 {
                     ClearBrushing();
                 }
@@ -1683,7 +1683,7 @@ namespace TELVONIA.FormUI
             textControl1.Selection.Start = currentApplicationField.Start - 1;
             textControl1.Selection.Length = currentApplicationField.Length;
             textControl1.Copy();
-            TempTextControl.Delete(tempTextControl, currentApplicationField.Start - 1, ContentTypeEnum.Field, true);
+            TempTextControl.Delete(tempTextControl, currentApplicationField.Start - 1, ContentTypeEnum.ApplicationField, true);
             showUndoStatus = true;
             ShowUndo(showUndoStatus);
         }
@@ -1777,7 +1777,7 @@ namespace TELVONIA.FormUI
                         }
 
                     }
-                    else if (record.ContentType == ContentTypeEnum.Field)
+                    else if (record.ContentType == ContentTypeEnum.ApplicationField)
                     {
                         // StartIndex + 1 moves the caret inside the field, so that GetItem returns
                         // the field at that position.
@@ -1912,7 +1912,7 @@ namespace TELVONIA.FormUI
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Fatal, "insertPicture_Click", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.FATAL, "insertPicture_Click", "", "1", "", "", ex);
             }
             finally
             {
@@ -2112,7 +2112,7 @@ namespace TELVONIA.FormUI
             }
             catch (Exception ex)
             {
-                LogHelper.Log(LogTypeEnum.Fatal, "richTextControl-InsertImage", "", "1", "", "", ex);
+                LogHelper.Log(LogTypeEnum.FATAL, "richTextControl-InsertImage", "", "1", "", "", ex);
                 throw ex;
             }
             finally
@@ -2159,7 +2159,7 @@ namespace TELVONIA.FormUI
         private void textControl1_InputPositionChanged(object sender, EventArgs e)
         {
             // Recomputes each chapter's range from the fields named "chapter_…", matched to
-            // TXBuilder.charterInfo by number equal to the field ID. Chapters with the Additional
+            // TXBuilder.charterInfo by number equal to the field ID. Chapters with the edit
             // authority start right after the field's end; others start two characters before the
             // field. end is set to the field length.
             foreach (var item in this.textControl1.ApplicationFields)
@@ -2171,7 +2171,7 @@ namespace TELVONIA.FormUI
                     ChapterInfo catalog = TXBuilder.charterInfo.Where(x => x.number == af.ID).FirstOrDefault();
                     if (catalog != null && !string.IsNullOrWhiteSpace(catalog.id))
                     {
-                        if (catalog.operationAuthority.Contains(EditAuthority.Additional))
+                        if (catalog.operationAuthority.Contains(EditAuthority.edit))
                         {
                             catalog.start = af.Start + af.Length;
                         }
@@ -2189,11 +2189,11 @@ namespace TELVONIA.FormUI
             // 10.
             int currentPos = textControl1.Selection.Start;
             var current = TXBuilder.charterInfo.Where(x => x.start < currentPos).OrderByDescending(x => x.start).FirstOrDefault();
-            // A chapter with the Additional authority, or none at all, decides the mode. With
-            // Additional, keys pass through (isReadonly false), the editor is set to
+            // A chapter with the edit authority, or none at all, decides the mode. With
+            // edit, keys pass through (isReadonly false), the editor is set to
             // ReadAndSelect, and picture insertion is offered. Without a matching chapter, or
             // without that authority, the editor is ReadOnly and the picture button is disabled.
-            if (current != null && current.operationAuthority.Contains(EditAuthority.Additional))
+            if (current != null && current.operationAuthority.Contains(EditAuthority.edit))
             {
                 isReadonly = false;
                 this.textControl1.EditMode = TXTextControl.EditMode.ReadAndSelect;

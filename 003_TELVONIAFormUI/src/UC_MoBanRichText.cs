@@ -1033,7 +1033,7 @@ namespace TELVONIA.FormUI
                 EndUndo();
                 // A single-use painter turns itself off after one application; continuous mode
                 // stays on until SetOnBrushing switches it off.
-                if (richTextControlBrushing.BrushingUseTimes == BrushingUseTimes.once)
+                if (richTextControlBrushing.BrushingUseTimes == BrushingUseTimes.Onece)
                 {
                     ClearBrushing();
                 }
@@ -1309,7 +1309,7 @@ namespace TELVONIA.FormUI
                     changeButtonColor(richTextControlBrushing.inBrushing);
                 }
                 // times 1 or 2 is cast straight to BrushingUseTimes, and MouseUp compares the
-                // result with BrushingUseTimes.once to decide whether to stop.
+                // result with BrushingUseTimes.Onece to decide whether to stop.
                 richTextControlBrushing.BrushingUseTimes = (BrushingUseTimes)times;//一次还是多次
                 // The source formats are taken from the selection as it is at the moment the
                 // painter is switched on.

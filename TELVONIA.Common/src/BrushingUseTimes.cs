@@ -13,8 +13,6 @@ namespace TELVONIA.Common
         /// 单次使用
         /// </summary>
         Onece=1,
-        One = Onece,
-        once = Onece,
         /// <summary>
         /// 不限制使用
         /// </summary>

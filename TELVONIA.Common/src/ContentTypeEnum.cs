@@ -6,7 +6,6 @@ namespace TELVONIA.Common
         Table = 1,             // 表格
         Image = 2,             // 图片
         Text = 3,              // 文本
-        Field = ApplicationField,
         ChartTable = 4
     }
 }

@@ -6,10 +6,6 @@ namespace TELVONIA.Common
         delete = 1,
         insertAbove = 2,
         insertBelow = 3,
-        notEditable = 4,
-        Additional = edit,
-        删除 = delete,
-        添加同级新章节 = insertAbove,
-        添加下级章节 = insertBelow
+        notEditable = 4
     }
 }

@@ -7,9 +7,6 @@ namespace TELVONIA.Common
         WARM = 2,
         ERROR = 3,
         FATAL = 4,
-        Info = INFO,
-        Error = ERROR,
-        Fatal = FATAL,
         FunctionLog = 5
     }
 }

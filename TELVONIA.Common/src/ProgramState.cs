@@ -4,10 +4,6 @@ namespace TELVONIA.Common
     {
         Init = 0,
         Edit = 1,
-        ReadOnly = 2,
-        Ready = Init,
-        Open = Edit,
-        Design = Open,
-        Close = ReadOnly
+        ReadOnly = 2
     }
 }

@@ -292,11 +292,11 @@ namespace TELVONIA.Tests
         {
             XmlConfigurator.Configure();
             string id = Guid.NewGuid().ToString("N");
-            LogHelper.Log(LogTypeEnum.Info, "打开", "", "", "ContractSoft", "info-" + id);
-            LogHelper.Log(LogTypeEnum.Error, "打开", "", "1", "", "", new InvalidOperationException("error-" + id));
+            LogHelper.Log(LogTypeEnum.INFO, "打开", "", "", "ContractSoft", "info-" + id);
+            LogHelper.Log(LogTypeEnum.ERROR, "打开", "", "1", "", "", new InvalidOperationException("error-" + id));
             Logger infoLogger = (Logger)LogHelper.logInfo.Logger;
             infoLogger.Level = Level.Warn;
-            LogHelper.Log(LogTypeEnum.Fatal, "打开", "", "1", "", "", new InvalidOperationException("warn-" + id));
+            LogHelper.Log(LogTypeEnum.FATAL, "打开", "", "1", "", "", new InvalidOperationException("warn-" + id));
             infoLogger.Level = Level.Info;
             string info = ReadLogs("Info"), error = ReadLogs("Error");
             Assert.Contains("INFO  打开   ContractSoft - info-" + id, info.Split('\n').Single(l => l.Contains("info-" + id)));
@@ -341,11 +341,11 @@ namespace TELVONIA.Tests
                 ApplicationField field = source.ApplicationFields.GetItem(20001);
                 source.Select(field.Start - 1, field.Length);
                 source.Copy();
-                TempTextControl.Delete(temp, field.Start - 1, ContentTypeEnum.Field);
+                TempTextControl.Delete(temp, field.Start - 1, ContentTypeEnum.ApplicationField);
                 Assert.Equal(field.Text, temp.Text);
                 Assert.Equal(20001, temp.ApplicationFields.Cast<ApplicationField>().Single().ID);
                 source.Copy();
-                TempTextControl.Delete(temp, field.Start - 1, ContentTypeEnum.Field);
+                TempTextControl.Delete(temp, field.Start - 1, ContentTypeEnum.ApplicationField);
                 Assert.Equal(field.Text + field.Text, temp.Text);
                 TempTextControl.Undo(temp);
                 Assert.Equal(field.Text, temp.Text);
@@ -355,7 +355,7 @@ namespace TELVONIA.Tests
                 Assert.Equal(new object[] { EditTypeEnum.Add, ContentTypeEnum.Table, 40, 6, "表格" }, new object[] { added.EditType, added.ContentType, added.StartIndex, added.Length, added.Info });
                 Assert.Equal(field.Text, temp.Text);
                 EditRecord deleted = TempTextControl.Undo(temp);
-                Assert.Equal(new object[] { EditTypeEnum.Delete, ContentTypeEnum.Field, field.Start - 1, 0 }, new object[] { deleted.EditType, deleted.ContentType, deleted.StartIndex, deleted.TempStartIndex });
+                Assert.Equal(new object[] { EditTypeEnum.Delete, ContentTypeEnum.ApplicationField, field.Start - 1, 0 }, new object[] { deleted.EditType, deleted.ContentType, deleted.StartIndex, deleted.TempStartIndex });
                 Assert.Equal("", temp.Text);
                 back.Paste(ClipboardFormat.InternalFormat);
                 Assert.Equal(field.Text, back.Text);

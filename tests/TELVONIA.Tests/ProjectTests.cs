@@ -66,7 +66,7 @@ namespace TELVONIA.Tests
             TXBuilder.openType = string.Empty;
             Private.Call(frame, "Open", path);
             TXBuilder.project.isSaved = true;
-            Private.Set(frame, "currentProgramState", ProgramState.Design);
+            Private.Set(frame, "currentProgramState", ProgramState.Edit);
             Private.Call(frame, "ChangeButtonState");
             Dialogs.Pump();
         }
