@@ -264,9 +264,9 @@ namespace TELVONIA.ContractSoft
             }
 
             //信息类的
-            if (TXBuilder.charterInfo != null)
+            if (TXBuilder.chapterInfo != null)
             {
-                TXBuilder.charterInfo.Clear();
+                TXBuilder.chapterInfo.Clear();
             }
 
             // 清除悬浮功能列表信息

@@ -368,7 +368,7 @@ namespace TELVONIA.ContractSoft
 
                 treeView1.Nodes.Clear();
                 tv_tools.Nodes.Clear();
-                foreach (var item in TXBuilder.charterInfo)
+                foreach (var item in TXBuilder.chapterInfo)
                 {
                     treeView1.Nodes.Add(new TreeNode() { Text = item.chapterName, Tag = JsonConvert.SerializeObject(item) });
                 }

@@ -155,7 +155,7 @@ namespace TELVONIA.ContractSoft {
                 currentNode = ClickTreeView.GetNodeAt(ClickPoint);
 
                 if (currentNode != null) {
-                    ptm = new TemplateManager(Application.StartupPath) { moBan = new MoBan { chapterInfoList = TXBuilder.charterInfo }, textControl = TXBuilder.textControl };
+                    ptm = new TemplateManager(Application.StartupPath) { moBan = new MoBan { chapterInfoList = TXBuilder.chapterInfo }, textControl = TXBuilder.textControl };
                     for (int i = 0; i < contextMenuStrip1.Items.Count; i++) {
                         contextMenuStrip1.Items[i].Visible = true;
                     }
@@ -323,7 +323,7 @@ namespace TELVONIA.ContractSoft {
                     treeView1.Nodes.Clear();
                     tv_tools.Nodes.Clear();
 
-                    foreach (var item in TXBuilder.charterInfo) {
+                    foreach (var item in TXBuilder.chapterInfo) {
                         treeView1.Nodes.Add(new TreeNode() { Text = item.chapterName, Tag = JsonConvert.SerializeObject(item) });
                     }
 
@@ -440,7 +440,7 @@ namespace TELVONIA.ContractSoft {
                 treeView1.Nodes.Clear();
                 tv_tools.Nodes.Clear();
 
-                foreach (var item in TXBuilder.charterInfo) {
+                foreach (var item in TXBuilder.chapterInfo) {
                     treeView1.Nodes.Add(new TreeNode() { Text = item.chapterName, Tag = JsonConvert.SerializeObject(item) });
                 }
 

@@ -31,7 +31,7 @@ namespace TELVONIA.FormUI
 {
     /// <summary>
     /// Reads much of its input from static TXBuilder state, which must be set before the Load event
-    /// fires: openType, bidGuid, projectJsonData, xmlFields and charterInfo.
+    /// fires: openType, bidGuid, projectJsonData, xmlFields and chapterInfo.
     /// </summary>
     public class RichTextCommon : UserControl
     {
@@ -279,9 +279,9 @@ namespace TELVONIA.FormUI
                             item.Text = domainName;
                         }
                     }
-                    else if (!string.IsNullOrWhiteSpace(row.deafultValue))
+                    else if (!string.IsNullOrWhiteSpace(row.defaultValue))
                     {
-                        item.Text = row.deafultValue;
+                        item.Text = row.defaultValue;
                     }
                     else
                     {
@@ -2159,7 +2159,7 @@ namespace TELVONIA.FormUI
         private void textControl1_InputPositionChanged(object sender, EventArgs e)
         {
             // Recomputes each chapter's range from the fields named "chapter_…", matched to
-            // TXBuilder.charterInfo by number equal to the field ID. Chapters with the edit
+            // TXBuilder.chapterInfo by number equal to the field ID. Chapters with the edit
             // authority start right after the field's end; others start two characters before the
             // field. end is set to the field length.
             foreach (var item in this.textControl1.ApplicationFields)
@@ -2168,7 +2168,7 @@ namespace TELVONIA.FormUI
                     && (item as ApplicationField).Name.StartsWith("chapter_"))
                 {
                     ApplicationField af = item as ApplicationField;
-                    ChapterInfo catalog = TXBuilder.charterInfo.Where(x => x.number == af.ID).FirstOrDefault();
+                    ChapterInfo catalog = TXBuilder.chapterInfo.Where(x => x.number == af.ID).FirstOrDefault();
                     if (catalog != null && !string.IsNullOrWhiteSpace(catalog.id))
                     {
                         if (catalog.operationAuthority.Contains(EditAuthority.edit))
@@ -2188,7 +2188,7 @@ namespace TELVONIA.FormUI
             // position. For example, with starts 10 and 500, caret 300 belongs to the chapter at
             // 10.
             int currentPos = textControl1.Selection.Start;
-            var current = TXBuilder.charterInfo.Where(x => x.start < currentPos).OrderByDescending(x => x.start).FirstOrDefault();
+            var current = TXBuilder.chapterInfo.Where(x => x.start < currentPos).OrderByDescending(x => x.start).FirstOrDefault();
             // A chapter with the edit authority, or none at all, decides the mode. With
             // edit, keys pass through (isReadonly false), the editor is set to
             // ReadAndSelect, and picture insertion is offered. Without a matching chapter, or

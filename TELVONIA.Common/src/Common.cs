@@ -36,7 +36,7 @@ namespace TELVONIA.Common
         public static string configCompressPath;
         public static List<TELVONIA.Common.FieldInfo > xmlFields = new List<TELVONIA.Common.FieldInfo>();
         public static List<TELVONIA.Common.FieldInfo> txFields = new List<TELVONIA.Common.FieldInfo>();
-        public static List<ChapterInfo> charterInfo = new List<ChapterInfo>();
+        public static List<ChapterInfo> chapterInfo = new List<ChapterInfo>();
 
         /// <summary>
         /// 招标项目GUID
@@ -51,7 +51,7 @@ namespace TELVONIA.Common
         /// <summary>
         /// 打包模板zip的解密key
         /// </summary>
-        public static string packagKey = "<PACKAGE_KEY>";
+        public static string packageKey = "<PACKAGE_KEY>";
         public static string importPackageKey = "<IMPORT_PACKAGE_KEY>";
 
         public static string QRKey = "<QR_KEY>";
@@ -91,7 +91,7 @@ namespace TELVONIA.Common
 
             project.path = targetPath;
 
-            int result = (int)CompressHelper.UnCompress(objectPath, targetPath, packagKey);
+            int result = (int)CompressHelper.UnCompress(objectPath, targetPath, packageKey);
             if (result != 0)
             {
                 throw new Exception("解压失败");
@@ -113,7 +113,7 @@ namespace TELVONIA.Common
                 throw new Exception("缺少配置文件或源文件");
             }
             //解析Config域
-            XmlHelper.loadingXML(xmlPath, ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
+            XmlHelper.loadingXML(xmlPath, ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.chapterInfo, TXBuilder.moBan);
 
         }
 
@@ -123,7 +123,7 @@ namespace TELVONIA.Common
             string zipPath = path + @"\" + project.fileAsName + ".zip";
             string targetPath = path + @"\target";
 
-            int result = (int)CompressHelper.UnCompress(zipPath, targetPath, packagKey);
+            int result = (int)CompressHelper.UnCompress(zipPath, targetPath, packageKey);
             if (result != 0)
             {
                 throw new Exception("解压失败");
@@ -138,7 +138,7 @@ namespace TELVONIA.Common
                 throw new Exception("缺少配置文件或源文件");
             }
             //解析Config域
-            XmlHelper.loadingXML(xmlPath, ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
+            XmlHelper.loadingXML(xmlPath, ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.chapterInfo, TXBuilder.moBan);
         }
 
         /// <summary>
@@ -180,8 +180,8 @@ namespace TELVONIA.Common
                         nmoban.guid = selectedContract.ContractTemplateAguid;
                         nmoban.description = selectedContract.TemplateDescription;
                         nmoban.version = selectedContract.Version;
-                        string templeatePath = Application.StartupPath + "\\Template\\ToolSets.xml";
-                        XmlHelper.SaveMoBan(nmoban, templeatePath);
+                        string templatePath = Application.StartupPath + "\\Template\\ToolSets.xml";
+                        XmlHelper.SaveMoBan(nmoban, templatePath);
                         GetMoBanStore();
                     }
                     else
@@ -239,7 +239,7 @@ namespace TELVONIA.Common
                 CreateProjectConfig("", templateGuid, project);
                 SaveProjectXml();
                 //解析Config域
-                XmlHelper.loadingXML(project.path + "config.xml", ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
+                XmlHelper.loadingXML(project.path + "config.xml", ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.chapterInfo, TXBuilder.moBan);
                 #endregion
             }
             catch (Exception ex)
@@ -299,7 +299,7 @@ namespace TELVONIA.Common
                 CreateProjectConfig("", templateGuid, project);
                 SaveProjectXml();
                 //解析Config域
-                XmlHelper.loadingXML(project.path + "config.xml", ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.charterInfo, TXBuilder.moBan);
+                XmlHelper.loadingXML(project.path + "config.xml", ref projectXmlDocument, TXBuilder.txFields, TXBuilder.xmlFields, TXBuilder.chapterInfo, TXBuilder.moBan);
                 #endregion
             }
             catch (Exception ex)
@@ -335,7 +335,7 @@ namespace TELVONIA.Common
         public static bool SaveToZip(string projectTempPath, string projectRealPath)
         {
             bool result = true;
-            if ((int)CompressHelper.Compress(projectTempPath, projectRealPath, true, packagKey, "", false) != 0)
+            if ((int)CompressHelper.Compress(projectTempPath, projectRealPath, true, packageKey, "", false) != 0)
             {
                 return false;
             }
@@ -409,8 +409,8 @@ namespace TELVONIA.Common
             {
                 return realName;
             }
-            char[] seperator = new char[] { '|' };
-            var arr = name.Split(seperator);
+            char[] separator = new char[] { '|' };
+            var arr = name.Split(separator);
             if (arr != null && arr.Length > 2)
             {
                 return name.Replace("|" + arr[arr.Length - 2] + "|" + arr[arr.Length - 1], "");
@@ -422,13 +422,13 @@ namespace TELVONIA.Common
         /// <summary>
         /// 创建通用配置节点
         /// </summary>
-        public static void CreateProjectConfig(string templateName, string templateGuid, ProjectInfo projecinfo)
+        public static void CreateProjectConfig(string templateName, string templateGuid, ProjectInfo projectInfo)
         {
             projectXmlDocument = new XmlDocument();
-            XmlNode root = CreateProjectRootNode(projecinfo, templateGuid);
+            XmlNode root = CreateProjectRootNode(projectInfo, templateGuid);
             CreateProjectDataNode(root);
             //创建BaseData节点存放项目信息
-            CreateBaseDateNode(projecinfo, root);
+            CreateBaseDataNode(projectInfo, root);
             CreateFieldsNode(root);
         }
 
@@ -442,7 +442,7 @@ namespace TELVONIA.Common
         /// <summary>
         /// 创建节点PROJECT
         /// </summary>
-        static XmlNode CreateProjectRootNode(ProjectInfo projecinfo, string templateGuid)
+        static XmlNode CreateProjectRootNode(ProjectInfo projectInfo, string templateGuid)
         {
             XmlNode projectNode = projectXmlDocument.AppendChild(projectXmlDocument.CreateElement("Project"));
             XmlAttribute nameAttribute = projectNode.Attributes.Append(projectXmlDocument.CreateAttribute("name"));
@@ -453,7 +453,7 @@ namespace TELVONIA.Common
             XmlAttribute webTemplateGuidAttribute = projectNode.Attributes.Append(projectXmlDocument.CreateAttribute("WebTemplateGuid"));
             #region 赋值
 
-            nameAttribute.Value = projecinfo.ProjectName;
+            nameAttribute.Value = projectInfo.ProjectName;
             templateGuidAttribute.Value = templateGuid;
             templateVersionAttribute.Value = "";
             projectTypeAttribute.Value = "";
@@ -465,12 +465,12 @@ namespace TELVONIA.Common
         /// <summary>
         /// 创建BaseData节点
         /// </summary>
-        static void CreateBaseDateNode(ProjectInfo projecinfo, XmlNode rootName)
+        static void CreateBaseDataNode(ProjectInfo projectInfo, XmlNode rootName)
         {
             XmlNode dataNode = rootName.AppendChild(projectXmlDocument.CreateElement("BaseData"));
             XmlAttribute projectName = dataNode.Attributes.Append(projectXmlDocument.CreateAttribute("ProjectName"));
             XmlAttribute type = dataNode.Attributes.Append(projectXmlDocument.CreateAttribute("Type"));
-            projectName.Value = projecinfo.ProjectName;
+            projectName.Value = projectInfo.ProjectName;
             type.Value = "";
         }
         /// <summary>
@@ -550,7 +550,7 @@ namespace TELVONIA.Common
                 if (moBan != null)
                 {
 
-                    int result = (int)CompressHelper.UnCompress(AppDomain.CurrentDomain.BaseDirectory + "Template\\" + moBan.zipPath, targetPath, packagKey);
+                    int result = (int)CompressHelper.UnCompress(AppDomain.CurrentDomain.BaseDirectory + "Template\\" + moBan.zipPath, targetPath, packageKey);
                     if (result != 0)
                     {
                         LogHelper.Log(LogTypeEnum.ERROR, "解压选择的模板", "", "1", "",
@@ -616,16 +616,16 @@ namespace TELVONIA.Common
         public static void GetMoBanStore()
         {
             moBanStoreList = new List<MoBan>();
-            string tempalteXmlPath = AppDomain.CurrentDomain.BaseDirectory + "Template" + "\\ToolSets.xml";
-            if (!File.Exists(tempalteXmlPath))
+            string templateXmlPath = AppDomain.CurrentDomain.BaseDirectory + "Template" + "\\ToolSets.xml";
+            if (!File.Exists(templateXmlPath))
             {
-                LogHelper.Log(LogTypeEnum.ERROR, "JXMoBanStore", "", "1", "", "ToolSet.TemplatePath变量指向的" + tempalteXmlPath + "文件不存在");
-                throw new Exception("模板文件不存在,TemplatePath:" + tempalteXmlPath);
+                LogHelper.Log(LogTypeEnum.ERROR, "JXMoBanStore", "", "1", "", "ToolSet.TemplatePath变量指向的" + templateXmlPath + "文件不存在");
+                throw new Exception("模板文件不存在,TemplatePath:" + templateXmlPath);
             }
             try
             {
                 moBanStoreConfig = new XmlDocument();
-                moBanStoreConfig.Load(tempalteXmlPath);
+                moBanStoreConfig.Load(templateXmlPath);
                 XmlNodeList xmlNodes = moBanStoreConfig.SelectNodes("Templates/Template");
                 if (xmlNodes.Count == 0)
                 {
@@ -684,14 +684,14 @@ namespace TELVONIA.Common
         /// 解析配置文件中的文本域与表域信息
         /// </summary>
         /// <param name="xmlPath">配置Xml文件路径</param>
-        public static void loadingXML(string xmlPath, ref XmlDocument projectXmlDocument, List<TELVONIA.Common.FieldInfo> txFields, List<TELVONIA.Common.FieldInfo> xmlFields, List<ChapterInfo> charterInfo, MoBan moBan)
+        public static void loadingXML(string xmlPath, ref XmlDocument projectXmlDocument, List<TELVONIA.Common.FieldInfo> txFields, List<TELVONIA.Common.FieldInfo> xmlFields, List<ChapterInfo> chapterInfo, MoBan moBan)
         {
 
             projectXmlDocument = new XmlDocument();
             projectXmlDocument.Load(xmlPath);
             xmlFields.Clear();
             txFields.Clear();
-            charterInfo.Clear();
+            chapterInfo.Clear();
             TXBuilder.project.templateGuid = projectXmlDocument.DocumentElement.Attributes["TemplateGuid"].Value;
             TXBuilder.bidGuid = projectXmlDocument.DocumentElement.Attributes["BidGuid"].Value;
             #region 文本域信息提取
@@ -706,7 +706,7 @@ namespace TELVONIA.Common
                     chartType = (item as XmlNode).Attributes["chartType"].Value,
                     number = Convert.ToInt32((item as XmlNode).Attributes["number"].Value),
                     isReadonly = Convert.ToBoolean((item as XmlNode).Attributes["readonly"].Value),
-                    deafultValue = (item as XmlNode).Attributes["deafultValue"].Value,
+                    defaultValue = (item as XmlNode).Attributes["deafultValue"].Value,
                     chartFormat = (item as XmlNode).Attributes["chartFormat"] != null ? (item as XmlNode).Attributes["chartFormat"].Value : string.Empty,
                     //字段显示名称
                     displayName = (item as XmlNode).Attributes["displayName"].Value,
@@ -721,7 +721,7 @@ namespace TELVONIA.Common
             #region 章节信息提取
             foreach (var item in projectXmlDocument.DocumentElement.SelectSingleNode("//Chapters").ChildNodes)
             {
-                charterInfo.Add(new ChapterInfo()
+                chapterInfo.Add(new ChapterInfo()
                 {
                     id = (item as XmlNode).Attributes["NodeGuid"].Value,
                     number = Convert.ToInt32((item as XmlNode).Attributes["NodeNumber"].Value),
@@ -732,7 +732,7 @@ namespace TELVONIA.Common
             #endregion
         }
 
-        public static List<MoBan> loaddingTemplateList(string xmlPath)
+        public static List<MoBan> loadingTemplateList(string xmlPath)
         {
             List<MoBan> template = new List<MoBan>();
             XmlDocument xml = new XmlDocument();
@@ -807,7 +807,7 @@ namespace TELVONIA.Common
                 field.chartType = item.Attributes["chartType"].Value;
                 field.number = Convert.ToInt32(item.Attributes["number"].Value);
                 field.isReadonly = Convert.ToBoolean(item.Attributes["readonly"].Value);
-                field.deafultValue = item.Attributes["deafultValue"].Value;
+                field.defaultValue = item.Attributes["deafultValue"].Value;
                 field.chartFormat = item.Attributes["chartFormat"] != null ? item.Attributes["chartFormat"].Value : string.Empty;
                 //字段显示名称
                 field.displayName = item.Attributes["displayName"].Value;

@@ -3,7 +3,7 @@
  * file/folder items, an array of paths, or one folder; they validate their inputs and return a
  * CompressResultEnum rather than throwing. UnCompress checks every entry's target path before
  * extracting, and on one specific error it falls back to System.IO.Compression. Failures store
- * their message in the static errorCode through DoException, and GetLastError returns it, so a
+ * their message in the static lastError through DoException, and GetLastError returns it, so a
  * caller must read it right after the failing call.
  */
 using System;
@@ -23,7 +23,7 @@ namespace TELVONIA.Common
         /// Shared by all calls and threads. Only failures write it, so after a success it still
         /// holds the previous failure's text.
         /// </summary>
-        private static string errorCode;
+        private static string lastError;
 
         /// <summary>
         /// UnCompress matches this as a substring of the exception message to choose the
@@ -320,7 +320,7 @@ namespace TELVONIA.Common
         /// <returns>错误文本描述信息</returns>
         public static string GetLastError()
         {
-            return errorCode;
+            return lastError;
         }
 
         /// <summary>
@@ -343,11 +343,11 @@ namespace TELVONIA.Common
             // Prefers the inner exception's message when one is present.
             if (ex.InnerException != null)
             {
-                errorCode = ex.InnerException.Message;
+                lastError = ex.InnerException.Message;
             }
             else
             {
-                errorCode = ex.Message;
+                lastError = ex.Message;
             }
         }
 

@@ -1,6 +1,6 @@
 /*
  * Loads the working folder from ContractSoft.Config into the static DefaultWorkPath. Callers must
- * run GetDefaultWorkPaht first, because the field starts empty.
+ * run GetDefaultWorkPath first, because the field starts empty.
  */
 using System;
 using System.Xml;
@@ -15,7 +15,7 @@ namespace TELVONIA.Common
         public static string DefaultWorkPath = "";
         public static string ConfigFileName = "ContractSoft.Config";
 
-        public static void GetDefaultWorkPaht()
+        public static void GetDefaultWorkPath()
         {
             // Any failure, including a missing file or malformed XML, is rethrown as a plain
             // Exception whose message is the original exception's full text, stack trace included.

@@ -21,7 +21,7 @@ namespace TELVONIA.Common
 
         public string domainName { get; set; }
 
-        public string deafultValue { get; set; }
+        public string defaultValue { get; set; }
 
         public string displayName { get; set; }
         /// <summary>

@@ -15,7 +15,7 @@ namespace TELVONIA.Common
         public string minValue { get; set; }  //域的最小值，只有在是数值时才有可能存在。
         public bool isReadonly { get; set; }//是否只读
         public int number { get; set; }//录入时的序号 重要
-        public string deafultValue { get; set; }//默认值
+        public string defaultValue { get; set; }//默认值
         public string displayName { get; set; }//显示名称（标签）
         public string inputType { get; set; }//输入类型
         public List<string> comboBoxItem { get; set; }//域的选项，用xml保存值，这里拿出来解析

@@ -82,13 +82,13 @@ namespace TELVONIA.Common
         public static string RemoveIllegalCHAR(string text)
         {
             string retResult = text;
-            string srtLillegal = "\\/:><*?\"|";
-            for (int i = 0; i < srtLillegal.Length; i++)
+            string illegalChars = "\\/:><*?\"|";
+            for (int i = 0; i < illegalChars.Length; i++)
             {
-                char cLillegal = srtLillegal[i];
-                if (text.IndexOf(cLillegal) >= 0)
+                char illegalChar = illegalChars[i];
+                if (text.IndexOf(illegalChar) >= 0)
                 {
-                    retResult = retResult.Replace(cLillegal.ToString(), "");
+                    retResult = retResult.Replace(illegalChar.ToString(), "");
                 }
             }
             return retResult;

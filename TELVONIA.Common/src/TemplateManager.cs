@@ -184,7 +184,7 @@ namespace TELVONIA.Common
                         fNode.Attributes.Append(attr8);
 
                         XmlAttribute attr9 = docW.CreateAttribute("deafultValue");
-                        attr9.Value = c.deafultValue.ToString();
+                        attr9.Value = c.defaultValue.ToString();
                         fNode.Attributes.Append(attr9);
                         
                         XmlAttribute attr10 = docW.CreateAttribute("chartFormat");

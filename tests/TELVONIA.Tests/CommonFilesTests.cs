@@ -213,14 +213,14 @@ namespace TELVONIA.Tests
             {
                 string work = Path.Combine(Paths.NewFolder(), "合同工作");
                 File.WriteAllText(config, "<root><WorkPath>" + work + "</WorkPath></root>");
-                ConfigSet.GetDefaultWorkPaht();
+                ConfigSet.GetDefaultWorkPath();
                 Assert.Equal(work, ConfigSet.DefaultWorkPath);
                 Assert.True(Directory.Exists(work));
                 File.WriteAllText(config, "<root/>");
-                ConfigSet.GetDefaultWorkPaht();
+                ConfigSet.GetDefaultWorkPath();
                 Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\", ConfigSet.DefaultWorkPath);
                 File.Delete(config);
-                Assert.Contains("配置文件缺失", Assert.Throws<Exception>(() => ConfigSet.GetDefaultWorkPaht()).Message);
+                Assert.Contains("配置文件缺失", Assert.Throws<Exception>(() => ConfigSet.GetDefaultWorkPath()).Message);
             }
             finally
             {

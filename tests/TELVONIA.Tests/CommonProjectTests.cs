@@ -55,7 +55,7 @@ namespace TELVONIA.Tests
             Assert.Equal(new[] { EditAuthority.edit, EditAuthority.delete, EditAuthority.insertAbove, EditAuthority.insertBelow }, special.operationAuthority.ToArray());
             Assert.Equal(12, moban.customDomainList.Count);
             CustomDomain htbh = moban.customDomainList[2], zlbz = moban.customDomainList[10];
-            Assert.Equal(new object[] { "htbh", "合同编号", 20003, true, "HT-0000" }, new object[] { htbh.domainName, htbh.displayName, htbh.number, htbh.isReadonly, htbh.deafultValue });
+            Assert.Equal(new object[] { "htbh", "合同编号", 20003, true, "HT-0000" }, new object[] { htbh.domainName, htbh.displayName, htbh.number, htbh.isReadonly, htbh.defaultValue });
             Assert.Equal(new[] { "合格", "优良" }, zlbz.comboBoxItem);
             Assert.Equal("下拉框", zlbz.inputType);
         }
@@ -68,13 +68,13 @@ namespace TELVONIA.Tests
             XmlHelper.SaveMoBan(Store("合同", "1.0", "旧"), store);
             XmlHelper.SaveMoBan(Store("合同", "1.0", "新"), store);
             XmlHelper.SaveMoBan(Store("合同", "2.0", "二"), store);
-            List<MoBan> list = XmlHelper.loaddingTemplateList(store);
+            List<MoBan> list = XmlHelper.loadingTemplateList(store);
             Assert.Equal(new[] { "合同|1.0|新|合同1.0|施工合同", "合同|2.0|二|合同2.0|施工合同" },
                 list.Select(m => string.Join("|", m.templateName, m.version, m.description, m.guid, m.templateType)));
             Assert.Equal("合同_1.0.zip", XmlHelper.GetAttributeValue("path", LoadXml(store).SelectSingleNode("Templates/Template")));
             XmlHelper.DeleteTemplate(store, "none.zip");
             XmlHelper.DeleteTemplate(store, "合同_1.0.zip");
-            Assert.Equal(new[] { "2.0" }, XmlHelper.loaddingTemplateList(store).Select(m => m.version));
+            Assert.Equal(new[] { "2.0" }, XmlHelper.loadingTemplateList(store).Select(m => m.version));
         }
 
         [Fact]
@@ -103,7 +103,7 @@ namespace TELVONIA.Tests
                 manager.SaveMoBan(sample);
                 MoBan saved = XmlHelper.GetMobanByPath(Path.Combine(app, "Template", SampleTemplate.Name + ".xml"));
                 Assert.Equal(JsonConvert.SerializeObject(sample), JsonConvert.SerializeObject(saved));
-                Assert.Equal(SampleTemplate.Guid, XmlHelper.loaddingTemplateList(store).Single().guid);
+                Assert.Equal(SampleTemplate.Guid, XmlHelper.loadingTemplateList(store).Single().guid);
             }
         }
 
@@ -141,7 +141,7 @@ namespace TELVONIA.Tests
             Assert.False(TXBuilder.SaveToZip(TXBuilder.project.path, Path.Combine(Paths.NewFolder(), "none", "a.htproj")));
             TXBuilder.project = new ProjectInfo();
             TXBuilder.bidGuid = null;
-            TXBuilder.charterInfo.Clear();
+            TXBuilder.chapterInfo.Clear();
             TXBuilder.OpenProject(htproj);
             Assert.Equal("建设工程施工合同_1.0", TXBuilder.project.fileAsName);
             Assert.Equal(SampleTemplate.Guid, TXBuilder.project.templateGuid);
@@ -150,8 +150,8 @@ namespace TELVONIA.Tests
             Assert.Equal(TXBuilder.xmlFields, TXBuilder.txFields);
             FieldInfo zlbz = TXBuilder.xmlFields[10];
             Assert.Equal(new object[] { 12, "质量标准", "下拉框", 20011 }, new object[] { TXBuilder.xmlFields.Count, zlbz.displayName, zlbz.inputType, zlbz.number });
-            Assert.Equal(new[] { "合同协议书", "通用合同条款", "专用合同条款", "附件" }, TXBuilder.charterInfo.Select(c => c.chapterName));
-            Assert.Equal(new[] { EditAuthority.edit, EditAuthority.insertAbove, EditAuthority.insertBelow }, TXBuilder.charterInfo[3].operationAuthority.ToArray());
+            Assert.Equal(new[] { "合同协议书", "通用合同条款", "专用合同条款", "附件" }, TXBuilder.chapterInfo.Select(c => c.chapterName));
+            Assert.Equal(new[] { EditAuthority.edit, EditAuthority.insertAbove, EditAuthority.insertBelow }, TXBuilder.chapterInfo[3].operationAuthority.ToArray());
 
             List<FieldInfo> stale = new List<FieldInfo> { new FieldInfo() };
             XmlDocument loaded = null;
@@ -170,7 +170,7 @@ namespace TELVONIA.Tests
             string source = Paths.NewFolder();
             File.WriteAllText(Path.Combine(source, "config.xml"), "<Project />");
             string noTx = Path.Combine(Paths.NewFolder(), "a.htproj"), otherKey = Path.Combine(Paths.NewFolder(), "b.htproj");
-            CompressHelper.Compress(source, noTx, true, TXBuilder.packagKey);
+            CompressHelper.Compress(source, noTx, true, TXBuilder.packageKey);
             CompressHelper.Compress(source, otherKey, true, "other");
             TXBuilder.project = new ProjectInfo();
             Assert.Equal("解压失败", Assert.Throws<Exception>(() => TXBuilder.OpenProject(otherKey)).Message);
@@ -184,7 +184,7 @@ namespace TELVONIA.Tests
             string pack = Paths.NewFolder(), dir = Paths.NewFolder();
             File.Copy(TXBuilder.project.path + "config.xml", Path.Combine(pack, "合同.xml"));
             File.Copy(TXBuilder.project.path + TXBuilder.project.fileAsName + ".tx", Path.Combine(pack, "合同.tx"));
-            CompressHelper.Compress(pack, Path.Combine(dir, "合同.zip"), true, TXBuilder.packagKey);
+            CompressHelper.Compress(pack, Path.Combine(dir, "合同.zip"), true, TXBuilder.packageKey);
             TXBuilder.project = new ProjectInfo { fileAsName = "合同" };
             TXBuilder.xmlFields.Clear();
             TXBuilder.OpenTemplateZip(dir);

@@ -23,7 +23,7 @@ namespace TELVONIA.Tests
             stream.Position = 0;
             using (ZipFile zip = ZipFile.Read(stream))
             {
-                zip.Password = TXBuilder.packagKey;
+                zip.Password = TXBuilder.packageKey;
                 return zip.Entries.Select(e => e.FileName + ":" + (e.OpenReader().ReadByte() >= 0)).OrderBy(n => n, StringComparer.Ordinal).ToArray();
             }
         }

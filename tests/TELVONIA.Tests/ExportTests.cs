@@ -96,7 +96,7 @@ namespace TELVONIA.Tests
                 string package = Directory.GetFiles(folder, "*.CTHTYS").Single();
                 Assert.StartsWith("导出成功！路径：", shown.Last());
 
-                string json = File.ReadAllText(Directory.GetFiles(Project.Unzip(package, TXBuilder.packagKey), "*.json").Single());
+                string json = File.ReadAllText(Directory.GetFiles(Project.Unzip(package, TXBuilder.packageKey), "*.json").Single());
                 ExportJsonData data = JsonConvert.DeserializeObject<ExportJsonData>(json);
                 Assert.Equal(Project.Item, data.ProjectPackageItemguid);
                 Assert.Equal(Project.Template, data.ContractTemplateAguid);

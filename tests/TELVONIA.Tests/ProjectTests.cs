@@ -88,7 +88,7 @@ namespace TELVONIA.Tests
         /// </summary>
         public static string SavedText(string htproj)
         {
-            return File.ReadAllText(Directory.GetFiles(Unzip(htproj, TXBuilder.packagKey), "*.tx").Single());
+            return File.ReadAllText(Directory.GetFiles(Unzip(htproj, TXBuilder.packageKey), "*.tx").Single());
         }
 
         public static Button Button(Form form, string text)
@@ -128,7 +128,7 @@ namespace TELVONIA.Tests
             {
                 string htproj = Directory.GetFiles(work, "*.htproj").Single();
                 XmlDocument config = new XmlDocument();
-                config.Load(Path.Combine(Project.Unzip(htproj, TXBuilder.packagKey), "config.xml"));
+                config.Load(Path.Combine(Project.Unzip(htproj, TXBuilder.packageKey), "config.xml"));
                 Assert.Equal(Project.Item, config.DocumentElement.GetAttribute("BidGuid"));
                 Assert.Equal(Project.Template, config.DocumentElement.GetAttribute("TemplateGuid"));
 
@@ -327,7 +327,7 @@ namespace TELVONIA.Tests
             Project.Open(frame, Directory.GetFiles(work, "*.htproj").Single());
             Assert.Equal(chapters, Headings());
             Assert.Equal(chapters, Project.Nodes(frame, "treeView1"));
-            Assert.Equal(chapters, TXBuilder.charterInfo.Select(c => c.chapterName));
+            Assert.Equal(chapters, TXBuilder.chapterInfo.Select(c => c.chapterName));
         }
 
         [Fact]
@@ -343,10 +343,10 @@ namespace TELVONIA.Tests
                 string[] chapters = { "合同协议书", "通用合同条款", "补充条款", "专用合同条款", "附件" };
                 Assert.Equal(chapters, Headings());
                 Assert.Equal(chapters, Project.Nodes(frame, "treeView1"));
-                ChapterInfo added = TXBuilder.charterInfo[2];
+                ChapterInfo added = TXBuilder.chapterInfo[2];
                 ApplicationField heading = Project.Field(added.number);
                 Assert.Equal(5, added.number);
-                Assert.Equal(TXBuilder.charterInfo[3].operationAuthority, added.operationAuthority);
+                Assert.Equal(TXBuilder.chapterInfo[3].operationAuthority, added.operationAuthority);
                 Assert.False(heading.Editable || heading.Deleteable);
                 Assert.Equal("标题1", TXBuilder.textControl.Paragraphs.GetItem(heading.Start).FormattingStyle);
                 Assert.Contains("\n补充条款\n专用合同条款\n1. 预付款", TXBuilder.textControl.Text);
@@ -366,7 +366,7 @@ namespace TELVONIA.Tests
                 Assert.Contains("3. 其他约定：\n补充条款\n附件", TXBuilder.textControl.Text);
                 Assert.Empty(ChapterMenu(frame, "附件", "tsmi_InsertChapter_Click", "附录"));
                 Assert.EndsWith("附件2：发包人供应材料设备一览表\n附录", TXBuilder.textControl.Text);
-                Assert.Equal(6, TXBuilder.charterInfo.Last().number);
+                Assert.Equal(6, TXBuilder.chapterInfo.Last().number);
                 SaveAndReopen(frame, work, new[] { "合同协议书", "通用合同条款", "专用合同条款", "补充条款", "附件", "附录" });
             }
         }

@@ -6,7 +6,7 @@ namespace TELVONIA.Common.Security
 
     public class HelperZEncypt
     {
-        private static byte[] AESKeys = Encoding.UTF8.GetBytes("<AES_IV_16BYTES>");
+        private static byte[] AESIV = Encoding.UTF8.GetBytes("<AES_IV_16BYTES>");
         #region 对称加密机制--AES
         public static string AESEncrypt(string encryptString, string encryptKey)
         {
@@ -15,7 +15,7 @@ namespace TELVONIA.Common.Security
             RijndaelManaged managed = new RijndaelManaged()
             {
                 Key = Encoding.UTF8.GetBytes(encryptKey.Substring(0, 0x20)),
-                IV = AESKeys
+                IV = AESIV
             };
             ICryptoTransform transform = managed.CreateEncryptor();
             byte[] bytes = Encoding.UTF8.GetBytes(encryptString);
@@ -31,7 +31,7 @@ namespace TELVONIA.Common.Security
                 RijndaelManaged managed = new RijndaelManaged()
                 {
                     Key = Encoding.UTF8.GetBytes(decryptKey),
-                    IV = AESKeys
+                    IV = AESIV
                 };
                 ICryptoTransform transform = managed.CreateDecryptor();
                 byte[] inputBuffer = Convert.FromBase64String(decryptString);
