@@ -31,9 +31,7 @@ namespace TELVONIA.Common
                 json = JObject.ReadFrom(reader).ToString();
             }
 
-            Settings settings = JsonConvert.DeserializeObject<Settings>(json);
-
-            return settings;
+            return JsonConvert.DeserializeObject<Settings>(json);
         }
 
         public static string GetProjectItemListConnections()
@@ -42,38 +40,32 @@ namespace TELVONIA.Common
             // Example: netWorkNode "Test", with appSettings Test set to base B, gives
             // B/api/ContractEditor/GetProjectItemList. If the key is absent, AppSettings returns
             // null and only the path remains.
-            var url = ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/GetProjectItemList";
-            return url;
+            return ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/GetProjectItemList";
         }
         public static string GetContractTemplateStreamConnections()
         {
             string netName = GetSettingsInfo().netWorkNode;
-            var url = ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/ContractTemplateStream";
-            return url;
+            return ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/ContractTemplateStream";
         }
         public static string GetContractTemplateListConnections()
         {
             string netName = GetSettingsInfo().netWorkNode;
-            var url = ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/GetContractTemplateList";
-            return url;
+            return ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/GetContractTemplateList";
         }
         public static string GetContractContentConnections()
         {
             string netName = GetSettingsInfo().netWorkNode;
-            var url = ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/GetContractContent";
-            return url;
+            return ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/GetContractContent";
         }
         public static string UpdateContractContentConnections()
         {
             string netName = GetSettingsInfo().netWorkNode;
-            var url = ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/UpdateContractContent";
-            return url;
+            return ConfigurationManager.AppSettings[netName] + "/api/ContractEditor/UpdateContractContent";
         }
         public static string QRConnections()
         {
             // Uses the fixed QRWebUrl key and does not read settings.json.
-            var url = ConfigurationManager.AppSettings["QRWebUrl"] + "/index.aspx";
-            return url;
+            return ConfigurationManager.AppSettings["QRWebUrl"] + "/index.aspx";
         }
     }
 }

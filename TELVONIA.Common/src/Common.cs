@@ -91,8 +91,7 @@ namespace TELVONIA.Common
 
             project.path = targetPath;
 
-            int result = (int)CompressHelper.UnCompress(objectPath, targetPath, packageKey);
-            if (result != 0)
+            if (CompressHelper.UnCompress(objectPath, targetPath, packageKey) != CompressResultEnum.Success)
             {
                 throw new Exception("解压失败");
             }
@@ -123,8 +122,7 @@ namespace TELVONIA.Common
             string zipPath = path + @"\" + project.fileAsName + ".zip";
             string targetPath = path + @"\target";
 
-            int result = (int)CompressHelper.UnCompress(zipPath, targetPath, packageKey);
-            if (result != 0)
+            if (CompressHelper.UnCompress(zipPath, targetPath, packageKey) != CompressResultEnum.Success)
             {
                 throw new Exception("解压失败");
             }
@@ -146,10 +144,9 @@ namespace TELVONIA.Common
         /// </summary>
         public static bool SaveProjectXml()
         {
-            bool result = true;
             string configFileName = "config";
             projectXmlDocument.Save(project.path.TrimEnd('\\') + @"\" + configFileName + ".xml");
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -227,7 +224,7 @@ namespace TELVONIA.Common
 
                 if (unZipResult != "success")
                 {
-                    throw new Exception(unZipResult.ToString());
+                    throw new Exception(unZipResult);
                 }
                 //插入项目GUID
                 Dictionary<string, string> attrs = new Dictionary<string, string>();
@@ -334,12 +331,11 @@ namespace TELVONIA.Common
         /// </summary>
         public static bool SaveToZip(string projectTempPath, string projectRealPath)
         {
-            bool result = true;
-            if ((int)CompressHelper.Compress(projectTempPath, projectRealPath, true, packageKey, "", false) != 0)
+            if (CompressHelper.Compress(projectTempPath, projectRealPath, true, packageKey, "", false) != CompressResultEnum.Success)
             {
                 return false;
             }
-            return result;
+            return true;
         }
 
 
@@ -352,7 +348,6 @@ namespace TELVONIA.Common
             {
                 return null;
             }
-            FieldInfo ffinfo = null;
             if (fieldInfos != null && fieldInfos.Count > 0)
             {
                 foreach (var item in fieldInfos)
@@ -363,7 +358,7 @@ namespace TELVONIA.Common
                     }
                 }
             }
-            return ffinfo;
+            return null;
         }
         /// <summary>
         /// 获取htx\htproj文件全路径 不带文件名
@@ -550,8 +545,7 @@ namespace TELVONIA.Common
                 if (moBan != null)
                 {
 
-                    int result = (int)CompressHelper.UnCompress(AppDomain.CurrentDomain.BaseDirectory + "Template\\" + moBan.zipPath, targetPath, packageKey);
-                    if (result != 0)
+                    if (CompressHelper.UnCompress(AppDomain.CurrentDomain.BaseDirectory + "Template\\" + moBan.zipPath, targetPath, packageKey) != CompressResultEnum.Success)
                     {
                         LogHelper.Log(LogTypeEnum.ERROR, "解压选择的模板", "", "1", "",
                             "GUID为" + templateGuid + "的模板在解压过程中发生错误");
@@ -695,38 +689,38 @@ namespace TELVONIA.Common
             TXBuilder.project.templateGuid = projectXmlDocument.DocumentElement.Attributes["TemplateGuid"].Value;
             TXBuilder.bidGuid = projectXmlDocument.DocumentElement.Attributes["BidGuid"].Value;
             #region 文本域信息提取
-            foreach (var item in projectXmlDocument.DocumentElement.SelectSingleNode("Fields").ChildNodes)
+            foreach (XmlNode item in projectXmlDocument.DocumentElement.SelectSingleNode("Fields").ChildNodes)
             {
                 FieldInfo textField = new FieldInfo()
                 {
-                    id = (item as XmlNode).Attributes["id"].Value,
-                    isRequired = (item as XmlNode).Attributes["required"].Value,
-                    domainName = (item as XmlNode).Attributes["name"].Value,
-                    domainType = (ControlType)Enum.Parse(typeof(ControlType), (item as XmlNode).Attributes["domainType"].Value),
-                    chartType = (item as XmlNode).Attributes["chartType"].Value,
-                    number = Convert.ToInt32((item as XmlNode).Attributes["number"].Value),
-                    isReadonly = Convert.ToBoolean((item as XmlNode).Attributes["readonly"].Value),
-                    defaultValue = (item as XmlNode).Attributes["deafultValue"].Value,
-                    chartFormat = (item as XmlNode).Attributes["chartFormat"] != null ? (item as XmlNode).Attributes["chartFormat"].Value : string.Empty,
+                    id = item.Attributes["id"].Value,
+                    isRequired = item.Attributes["required"].Value,
+                    domainName = item.Attributes["name"].Value,
+                    domainType = (ControlType)Enum.Parse(typeof(ControlType), item.Attributes["domainType"].Value),
+                    chartType = item.Attributes["chartType"].Value,
+                    number = Convert.ToInt32(item.Attributes["number"].Value),
+                    isReadonly = Convert.ToBoolean(item.Attributes["readonly"].Value),
+                    defaultValue = item.Attributes["deafultValue"].Value,
+                    chartFormat = item.Attributes["chartFormat"] != null ? item.Attributes["chartFormat"].Value : string.Empty,
                     //字段显示名称
-                    displayName = (item as XmlNode).Attributes["displayName"].Value,
+                    displayName = item.Attributes["displayName"].Value,
                     //下拉框项集合目前为泛型字符串集合
-                    comboBoxItem = (item as XmlNode).Attributes["comboBoxItem"] == null ? JsonConvert.DeserializeObject<List<string>>("[]") : JsonConvert.DeserializeObject<List<string>>((item as XmlNode).Attributes["comboBoxItem"].Value),
-                    inputType = (item as XmlNode).Attributes["inputType"] == null ? "文本域" : (item as XmlNode).Attributes["inputType"].Value
+                    comboBoxItem = item.Attributes["comboBoxItem"] == null ? JsonConvert.DeserializeObject<List<string>>("[]") : JsonConvert.DeserializeObject<List<string>>(item.Attributes["comboBoxItem"].Value),
+                    inputType = item.Attributes["inputType"] == null ? "文本域" : item.Attributes["inputType"].Value
                 };
                 xmlFields.Add(textField);
                 txFields.Add(textField);
             }
             #endregion
             #region 章节信息提取
-            foreach (var item in projectXmlDocument.DocumentElement.SelectSingleNode("//Chapters").ChildNodes)
+            foreach (XmlNode item in projectXmlDocument.DocumentElement.SelectSingleNode("//Chapters").ChildNodes)
             {
                 chapterInfo.Add(new ChapterInfo()
                 {
-                    id = (item as XmlNode).Attributes["NodeGuid"].Value,
-                    number = Convert.ToInt32((item as XmlNode).Attributes["NodeNumber"].Value),
-                    chapterName = (item as XmlNode).Attributes["name"].Value,
-                    operationAuthority = JsonConvert.DeserializeObject<List<EditAuthority>>((item as XmlNode).Attributes["Authority"].Value)
+                    id = item.Attributes["NodeGuid"].Value,
+                    number = Convert.ToInt32(item.Attributes["NodeNumber"].Value),
+                    chapterName = item.Attributes["name"].Value,
+                    operationAuthority = JsonConvert.DeserializeObject<List<EditAuthority>>(item.Attributes["Authority"].Value)
                 });
             }
             #endregion
@@ -739,15 +733,15 @@ namespace TELVONIA.Common
             #region 模板信息【章节】
             xml.Load(xmlPath);
             #region 章节信息提取
-            foreach (var item in xml.DocumentElement.ChildNodes)
+            foreach (XmlNode item in xml.DocumentElement.ChildNodes)
             {
                 MoBan ntemp = new MoBan()
                 {
-                    guid = (item as XmlNode).Attributes["guid"].Value,
-                    templateName = (item as XmlNode).Attributes["name"].Value,
-                    templateType = (item as XmlNode).Attributes["templateType"].Value,
-                    version = (item as XmlNode).Attributes["version"].Value,
-                    description = (item as XmlNode).Attributes["description"].Value
+                    guid = item.Attributes["guid"].Value,
+                    templateName = item.Attributes["name"].Value,
+                    templateType = item.Attributes["templateType"].Value,
+                    version = item.Attributes["version"].Value,
+                    description = item.Attributes["description"].Value
                 };
                 template.Add(ntemp);
             }

@@ -53,12 +53,11 @@ namespace TELVONIA.Common
             }
             catch (Exception e) { throw e; }
             string[] projectInformation = new string[3];
-            int n1, n2;
-            n2 = projectFilePath.LastIndexOf(".");
-            n1 = projectFilePath.LastIndexOfAny(new char[] { '\\', '/' });
-            projectInformation[2] = projectFilePath.Substring(n2 + 1, projectFilePath.Length - n2 - 1);
-            projectInformation[1] = projectFilePath.Substring(n1 + 1, n2 - n1 - 1);
-            projectInformation[0] = projectFilePath.Substring(0, n1 + 1);
+            int lastPoint = projectFilePath.LastIndexOf(".");
+            int lastSeparator = projectFilePath.LastIndexOfAny(new char[] { '\\', '/' });
+            projectInformation[2] = projectFilePath.Substring(lastPoint + 1, projectFilePath.Length - lastPoint - 1);
+            projectInformation[1] = projectFilePath.Substring(lastSeparator + 1, lastPoint - lastSeparator - 1);
+            projectInformation[0] = projectFilePath.Substring(0, lastSeparator + 1);
             return projectInformation;
         }
 

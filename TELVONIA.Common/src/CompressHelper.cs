@@ -273,12 +273,10 @@ namespace TELVONIA.Common
                     Directory.CreateDirectory(targetPath);
                 }
 
-                var sourceZipFile = sourceFile;
-
                 // Entry names are decoded with the system's default ANSI code page.
                 ReadOptions options = new ReadOptions();
                 options.Encoding = System.Text.Encoding.Default;
-                using (var zip = ZipFile.Read(sourceZipFile, options))
+                using (var zip = ZipFile.Read(sourceFile, options))
                 {
                     // Set before extraction so that encrypted entries can be read. A null or wrong
                     // password makes extracting those entries throw, which lands in the catch as

@@ -74,9 +74,8 @@ namespace TELVONIA.Common
         /// <returns></returns>
         public static byte[] enByteToByte(byte[] srcBs, string key)
     {
-        string aesKey = key.ToString();
         //获取加密秘钥
-        byte[] bKey = Encoding.UTF8.GetBytes(aesKey.Substring(0, 16));
+        byte[] bKey = Encoding.UTF8.GetBytes(key.Substring(0, 16));
         MemoryStream Mstream = new MemoryStream(srcBs);
 
         MemoryStream outfile = new MemoryStream();

@@ -161,7 +161,7 @@ namespace TELVONIA.Common
             PropertyDescriptor[] newProps = new PropertyDescriptor[this.Count];
             for (int i = 0; i < Count; i++)
             {
-                Property prop = (Property)this[i];
+                Property prop = this[i];
                 newProps[i] = new CustomPropertyDescriptor(ref prop, attributes);
             }
             return new PropertyDescriptorCollection(newProps);

@@ -41,7 +41,7 @@ namespace TELVONIA.Common
         /// <returns></returns>
        public static bool isDirectoryPath(string path)
         {
-            return (path.Length > 0 && path.LastIndexOf("\\") + 1 == path.Length) ? true : false;
+            return path.Length > 0 && path.LastIndexOf("\\") + 1 == path.Length;
         }
     }
 }

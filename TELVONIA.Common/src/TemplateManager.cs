@@ -85,8 +85,7 @@ namespace TELVONIA.Common
                 }
                 else
                 {
-                    XmlDeclaration xmldecl;
-                    xmldecl = docW.CreateXmlDeclaration("1.0", "utf-8", "yes");
+                    XmlDeclaration xmldecl = docW.CreateXmlDeclaration("1.0", "utf-8", "yes");
                     docW.AppendChild(xmldecl);
                 }
 

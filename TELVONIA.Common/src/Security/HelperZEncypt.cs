@@ -10,11 +10,11 @@ namespace TELVONIA.Common.Security
         #region 对称加密机制--AES
         public static string AESEncrypt(string encryptString, string encryptKey)
         {
-            encryptKey = HelperZString.GetSubString(encryptKey, 0x20, "");//截取或补齐32个长度字符
-            encryptKey = encryptKey.PadRight(0x20, ' ');
+            encryptKey = HelperZString.GetSubString(encryptKey, 32, "");//截取或补齐32个长度字符
+            encryptKey = encryptKey.PadRight(32, ' ');
             RijndaelManaged managed = new RijndaelManaged()
             {
-                Key = Encoding.UTF8.GetBytes(encryptKey.Substring(0, 0x20)),
+                Key = Encoding.UTF8.GetBytes(encryptKey.Substring(0, 32)),
                 IV = AESIV
             };
             ICryptoTransform transform = managed.CreateEncryptor();
@@ -26,8 +26,8 @@ namespace TELVONIA.Common.Security
         {
             try
             {
-                decryptKey = HelperZString.GetSubString(decryptKey, 0x20, "");
-                decryptKey = decryptKey.PadRight(0x20, ' ');
+                decryptKey = HelperZString.GetSubString(decryptKey, 32, "");
+                decryptKey = decryptKey.PadRight(32, ' ');
                 RijndaelManaged managed = new RijndaelManaged()
                 {
                     Key = Encoding.UTF8.GetBytes(decryptKey),

@@ -74,9 +74,8 @@ namespace _SoltaNo.Base.Help
             
             using (webResponse)
             {
-                var ss = webResponse.GetResponseStream();
                 // The body is always decoded as UTF-8, whatever charset the response declares.
-                return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+                return new StreamReader(webResponse.GetResponseStream(), System.Text.Encoding.UTF8).ReadToEnd();
             }
         }
 
@@ -109,8 +108,6 @@ namespace _SoltaNo.Base.Help
             // up to 1024 KB.
             myRequest.MaximumResponseHeadersLength = 1024;
             myRequest.Method = "POST";
-            myRequest.AllowAutoRedirect = true;
-            myRequest.MaximumResponseHeadersLength = 1024;
             myRequest.ContentType = "application/json";
 
             if (headers != null)
@@ -150,8 +147,7 @@ namespace _SoltaNo.Base.Help
           
             using (webResponse)
             {
-                var ss = webResponse.GetResponseStream();
-                return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+                return new StreamReader(webResponse.GetResponseStream(), System.Text.Encoding.UTF8).ReadToEnd();
             }
         }
 
@@ -162,8 +158,7 @@ namespace _SoltaNo.Base.Help
         /// </summary>
         public static string PostXForm(string url, Dictionary<string, string> param)
         {
-            System.Net.HttpWebRequest request = null;
-            request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
+            System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
 
             request.Method = "post";
             //在指定时间内获取
@@ -185,8 +180,7 @@ namespace _SoltaNo.Base.Help
             }
             using (webResponse)
             {
-                var ss = webResponse.GetResponseStream();
-                return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+                return new StreamReader(webResponse.GetResponseStream(), System.Text.Encoding.UTF8).ReadToEnd();
             }
         }
         /// <summary>
@@ -206,8 +200,6 @@ namespace _SoltaNo.Base.Help
             myRequest.AllowAutoRedirect = true;
             myRequest.MaximumResponseHeadersLength = 1024;
             myRequest.Method = "POST";
-            myRequest.AllowAutoRedirect = true;
-            myRequest.MaximumResponseHeadersLength = 1024;            
             myRequest.ContentType = "application/json";
 
             var jsonStr = string.Empty;
@@ -272,8 +264,6 @@ namespace _SoltaNo.Base.Help
             myRequest.AllowAutoRedirect = true;
             myRequest.MaximumResponseHeadersLength = 1024;
             myRequest.Method = "Get";
-            myRequest.AllowAutoRedirect = true;
-            myRequest.MaximumResponseHeadersLength = 1024;
             System.Net.HttpWebResponse webResponse;
             try
             {
@@ -311,8 +301,6 @@ namespace _SoltaNo.Base.Help
             myRequest.AllowAutoRedirect = true;
             myRequest.MaximumResponseHeadersLength = 1024;
             myRequest.Method = "POST";
-            myRequest.AllowAutoRedirect = true;
-            myRequest.MaximumResponseHeadersLength = 1024;            
             myRequest.ContentType = "application/json";
 
             if (headers != null)
@@ -323,8 +311,7 @@ namespace _SoltaNo.Base.Help
                 }
             }
 
-            string jsonStr = param;            
-            byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(jsonStr);
+            byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(param);
 
             //设置http的正文内容
             System.IO.Stream stream = myRequest.GetRequestStream();
@@ -344,8 +331,7 @@ namespace _SoltaNo.Base.Help
            
             using (webResponse)
             {
-                var ss = webResponse.GetResponseStream();
-                return new StreamReader(ss, System.Text.Encoding.UTF8).ReadToEnd();
+                return new StreamReader(webResponse.GetResponseStream(), System.Text.Encoding.UTF8).ReadToEnd();
             }
         }
         #endregion
@@ -365,7 +351,7 @@ namespace _SoltaNo.Base.Help
             {
                 long length = 0;
                 byte[] bArr = new byte[1024];
-                int size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                int size = responseStream.Read(bArr, 0, bArr.Length);
                 while (size > 0)
                 {
                     length += size;
@@ -374,7 +360,7 @@ namespace _SoltaNo.Base.Help
                     // run in the middle of this call.
                     System.Windows.Forms.Application.DoEvents();
                     stream.Write(bArr, 0, size);
-                    size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                    size = responseStream.Read(bArr, 0, bArr.Length);
                 }
             }
             return true;
