@@ -42,13 +42,13 @@ namespace TELVONIA.FormUI
         /// Static, so it is shared by every instance; each folder made by CreateTempDirectory is
         /// appended here.
         /// </summary>
-        private static List<string> tempDirectorys = new List<string>();
+        private static List<string> tempDirectories = new List<string>();
 
         /// <summary>
         /// Twips per screen pixel, computed once in the constructor. The overlay pickers divide
         /// field bounds, which are in twips, by it to get pixel positions.
         /// </summary>
-        private int dpiX = 0;
+        private int twipsPerPixel = 0;
 
         /// <summary>
         /// 合同文档路径
@@ -161,7 +161,7 @@ namespace TELVONIA.FormUI
             // 120 DPI gives 12, and 144 DPI gives 10.
             using (Graphics graphics = textControl1.CreateGraphics())
             {
-                dpiX = (int)(1440f / graphics.DpiX);
+                twipsPerPixel = (int)(1440f / graphics.DpiX);
             }
         }
         /// <summary>
@@ -230,10 +230,8 @@ namespace TELVONIA.FormUI
             // document exactly as saved.
             if (new string[] { "Create", "Input" }.Contains(TXBuilder.openType))
             {
-                var applicationFields = textControl1.ApplicationFields.GetEnumerator();
-                while (applicationFields.MoveNext())
+                foreach (ApplicationField item in textControl1.ApplicationFields)
                 {
-                    ApplicationField item = (ApplicationField)applicationFields.Current;
                     // Definitions are matched by number equal to the field ID. A field without a
                     // definition keeps whatever text the document stored.
                     FieldInfo row = TXBuilder.xmlFields.Where(x => x.number == item.ID).FirstOrDefault();
@@ -241,10 +239,10 @@ namespace TELVONIA.FormUI
                     // The value is looked up by the definition's domainName. It is empty when
                     // there is no data or the key is missing; for example, domainName "partyA"
                     // with no such key gives "".
-                    string domainName = fieldData.Data != null && fieldData.Data.Count > 0 ? (fieldData.Data.Keys.Contains(row.domainName) ? fieldData.Data[row.domainName] : string.Empty) : string.Empty;
+                    string domainValue = fieldData.Data != null && fieldData.Data.Count > 0 ? (fieldData.Data.Keys.Contains(row.domainName) ? fieldData.Data[row.domainName] : string.Empty) : string.Empty;
                     // Time fields always take the formatting branch, even with no value, so an
                     // empty date field is filled with the current time rather than a placeholder.
-                    if (!string.IsNullOrWhiteSpace(domainName) || new string[] { "时间" }.Contains(row.chartType))
+                    if (!string.IsNullOrWhiteSpace(domainValue) || new string[] { "时间" }.Contains(row.chartType))
                     {
                         string value = string.Empty;
                         string format = string.Empty;
@@ -253,22 +251,22 @@ namespace TELVONIA.FormUI
                         {
                             if (row.chartFormat == "2020年01月01日")
                             {
-                                value = string.IsNullOrWhiteSpace(domainName) || !DateTime.TryParse(domainName, out date) ? DateTime.Now.ToLongDateString().ToString() : domainName;
+                                value = string.IsNullOrWhiteSpace(domainValue) || !DateTime.TryParse(domainValue, out date) ? DateTime.Now.ToLongDateString() : domainValue;
                                 format = "yyyy年MM月dd日";
                             }
                             else if (row.chartFormat == "2020年01月01日 00:00:00")
                             {
-                                value = string.IsNullOrWhiteSpace(domainName) || !DateTime.TryParse(domainName, out date) ? DateTime.Now.ToLongDateString().ToString() + " " + DateTime.Now.ToLongTimeString().ToString() : domainName;
+                                value = string.IsNullOrWhiteSpace(domainValue) || !DateTime.TryParse(domainValue, out date) ? DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToLongTimeString() : domainValue;
                                 format = "yyyy年MM月dd日 HH:mm:ss";
                             }
                             else if (row.chartFormat == "2020-01-01")
                             {
-                                value = string.IsNullOrWhiteSpace(domainName) || !DateTime.TryParse(domainName, out date) ? DateTime.Now.ToShortDateString().ToString() : domainName;
+                                value = string.IsNullOrWhiteSpace(domainValue) || !DateTime.TryParse(domainValue, out date) ? DateTime.Now.ToShortDateString() : domainValue;
                                 format = "yyyy-MM-dd";
                             }
                             else if (row.chartFormat == "2020-01-01 00:00:00")
                             {
-                                value = string.IsNullOrWhiteSpace(domainName) || !DateTime.TryParse(domainName, out date) ? DateTime.Now.ToString() : domainName;
+                                value = string.IsNullOrWhiteSpace(domainValue) || !DateTime.TryParse(domainValue, out date) ? DateTime.Now.ToString() : domainValue;
                                 format = "yyyy-MM-dd HH:mm:ss";
                             }
                             item.Text = DateTime.Parse(value).ToString(format);
@@ -276,7 +274,7 @@ namespace TELVONIA.FormUI
                         else
                         {
                             // Fields that are not time fields take the looked-up text as is.
-                            item.Text = domainName;
+                            item.Text = domainValue;
                         }
                     }
                     else if (!string.IsNullOrWhiteSpace(row.defaultValue))
@@ -415,11 +413,11 @@ namespace TELVONIA.FormUI
                             }
                             // A data field can appear several times in the document under the same
                             // ID, so every occurrence gets the new text and they stay identical.
-                            foreach (var item in textControl1.ApplicationFields)
+                            foreach (ApplicationField item in textControl1.ApplicationFields)
                             {
-                                if ((item as ApplicationField).ID == applicationField.ID)
+                                if (item.ID == applicationField.ID)
                                 {
-                                    (item as ApplicationField).Text = textAreaForm.content;
+                                    item.Text = textAreaForm.content;
                                 }
                             }
                             // Raised only after all occurrences are updated, so subscribers see a
@@ -498,9 +496,9 @@ namespace TELVONIA.FormUI
             }
             DateTimePicker dtp = new DateTimePicker { Tag = dateField };
             // Field bounds and scroll position are in twips. Subtracting the scroll and dividing
-            // by dpiX gives pixels inside textControl1; for example, X = 3000 twips with no scroll
-            // and dpiX = 15 places the picker at 200 px.
-            var point = new Point((applicationField.Bounds.Location.X - textControl1.ScrollLocation.X) / dpiX, (applicationField.Bounds.Location.Y - textControl1.ScrollLocation.Y) / dpiX);
+            // by twipsPerPixel gives pixels inside textControl1; for example, X = 3000 twips with no scroll
+            // and twipsPerPixel = 15 places the picker at 200 px.
+            var point = new Point((applicationField.Bounds.Location.X - textControl1.ScrollLocation.X) / twipsPerPixel, (applicationField.Bounds.Location.Y - textControl1.ScrollLocation.Y) / twipsPerPixel);
             FieldInfo fieldInfo = TXBuilder.xmlFields.Where(x => x.number == applicationField.ID).FirstOrDefault();
             string value = string.Empty;
             string format = string.Empty;
@@ -510,20 +508,20 @@ namespace TELVONIA.FormUI
             DateTimePickerFormat dateTimeFormat = DateTimePickerFormat.Long;
             if (fieldInfo.chartFormat == "2020年01月01日")
             {
-                value = string.IsNullOrWhiteSpace(applicationField.Text) ? DateTime.Now.ToLongDateString().ToString() : applicationField.Text;
+                value = string.IsNullOrWhiteSpace(applicationField.Text) ? DateTime.Now.ToLongDateString() : applicationField.Text;
                 format = "yyyy-MM-dd";
                 dtp.Width = 140;
             }
             else if (fieldInfo.chartFormat == "2020年01月01日 00:00:00")
             {
-                value = string.IsNullOrWhiteSpace(applicationField.Text) ? DateTime.Now.ToLongDateString().ToString() + DateTime.Now.ToLongTimeString().ToString() : applicationField.Text;
+                value = string.IsNullOrWhiteSpace(applicationField.Text) ? DateTime.Now.ToLongDateString() + DateTime.Now.ToLongTimeString() : applicationField.Text;
                 format = "yyyy年MM月dd日 HH:mm:ss";
                 dateTimeFormat = DateTimePickerFormat.Custom;
                 dtp.Width = 220;
             }
             else if (fieldInfo.chartFormat == "2020-01-01")
             {
-                value = string.IsNullOrWhiteSpace(applicationField.Text) ? DateTime.Now.ToShortDateString().ToString() : applicationField.Text;
+                value = string.IsNullOrWhiteSpace(applicationField.Text) ? DateTime.Now.ToShortDateString() : applicationField.Text;
                 format = "yyyy-MM-dd";
                 dateTimeFormat = DateTimePickerFormat.Custom;
                 dtp.Width = 120;
@@ -576,9 +574,8 @@ namespace TELVONIA.FormUI
             }
             cbo.SelectedIndex = Math.Max(0, cbo.Items.IndexOf(applicationField.Text));
             // Same twips-to-pixel conversion as in SelectDateTime, using the field bounds minus
-            // the scroll position, divided by dpiX.
-            var point = new Point((applicationField.Bounds.Location.X - textControl1.ScrollLocation.X) / dpiX, (applicationField.Bounds.Location.Y - textControl1.ScrollLocation.Y) / dpiX);
-            FieldInfo fieldInfo = TXBuilder.xmlFields.Where(x => x.number == applicationField.ID).FirstOrDefault();
+            // the scroll position, divided by twipsPerPixel.
+            var point = new Point((applicationField.Bounds.Location.X - textControl1.ScrollLocation.X) / twipsPerPixel, (applicationField.Bounds.Location.Y - textControl1.ScrollLocation.Y) / twipsPerPixel);
             cbo.Location = point;
             // DropDownList stops free typing, so only listed items can be written into the field.
             cbo.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -603,11 +600,11 @@ namespace TELVONIA.FormUI
         /// </summary>
         private void ComboBox_LostFocus(object sender, EventArgs e)
         {
-            foreach (var item in textControl1.ApplicationFields)
+            foreach (ApplicationField item in textControl1.ApplicationFields)
             {
-                if ((item as ApplicationField).ID == applicationFieldByTime.ID)
+                if (item.ID == applicationFieldByTime.ID)
                 {
-                    (item as ApplicationField).Text = (sender as ComboBox).Text;
+                    item.Text = (sender as ComboBox).Text;
                 }
             }
             textControl1.Controls.Clear();
@@ -622,11 +619,11 @@ namespace TELVONIA.FormUI
         /// </summary>
         private void DateTimePicker_LostFocus(object sender, EventArgs e)
         {
-            foreach (var item in textControl1.ApplicationFields)
+            foreach (ApplicationField item in textControl1.ApplicationFields)
             {
-                if ((item as ApplicationField).ID == applicationFieldByTime.ID)
+                if (item.ID == applicationFieldByTime.ID)
                 {
-                    (item as ApplicationField).Text = (sender as DateTimePicker).Text;
+                    item.Text = (sender as DateTimePicker).Text;
                 }
             }
             textControl1.Controls.Clear();
@@ -650,17 +647,15 @@ namespace TELVONIA.FormUI
         {
             // The catch rethrows, so callers get either true or an exception; false is never
             // returned.
-            bool result = true;
             try
             {
                 textControl1.Save(path, StreamType.InternalUnicodeFormat);
             }
             catch (Exception e)
             {
-                result = false;
                 throw e;
             }
-            return result;
+            return true;
         }
         #endregion
 
@@ -1030,27 +1025,27 @@ namespace TELVONIA.FormUI
                 // defined field gets a transparent text background, including read-only ones.
                 if (isProcessPDF)
                 {
-                    foreach (var item in copyTextControl.ApplicationFields)
+                    foreach (ApplicationField item in copyTextControl.ApplicationFields)
                     {
-                        if (TXBuilder.xmlFields.FirstOrDefault(x => (x.number == (item as ApplicationField).ID)) != null && !TXBuilder.xmlFields.FirstOrDefault(x => (x.number == (item as ApplicationField).ID)).isReadonly)
+                        if (TXBuilder.xmlFields.FirstOrDefault(x => x.number == item.ID) != null && !TXBuilder.xmlFields.FirstOrDefault(x => x.number == item.ID).isReadonly)
                         {
                             // A field's Start is one-based while Selection.Start is zero-based,
                             // hence the −1; the same shift is used in
                             // DeleteApplicationFieldByRecord.
-                            copyTextControl.Selection.Start = (item as ApplicationField).Start - 1;
-                            copyTextControl.Selection.Length = (item as ApplicationField).Length;
+                            copyTextControl.Selection.Start = item.Start - 1;
+                            copyTextControl.Selection.Length = item.Length;
                             copyTextControl.Selection.Underline = FontUnderlineStyle.Wave;
                         }
                     }
                 }
                 else
                 {
-                    foreach (var item in copyTextControl.ApplicationFields)
+                    foreach (ApplicationField item in copyTextControl.ApplicationFields)
                     {
-                        if (TXBuilder.xmlFields.FirstOrDefault(x => (x.number == (item as ApplicationField).ID)) != null)
+                        if (TXBuilder.xmlFields.FirstOrDefault(x => x.number == item.ID) != null)
                         {
-                            copyTextControl.Selection.Start = (item as ApplicationField).Start - 1;
-                            copyTextControl.Selection.Length = (item as ApplicationField).Length;
+                            copyTextControl.Selection.Start = item.Start - 1;
+                            copyTextControl.Selection.Length = item.Length;
                             copyTextControl.Selection.TextBackColor = Color.Transparent;
                         }
                     }
@@ -1228,7 +1223,7 @@ namespace TELVONIA.FormUI
             else
             {
                 //既是刷子模式又选择了刷子关闭刷子模式
-                if (richTextControlBrushing.inBrushing && richTextControlBrushing.BrushingType == 0)
+                if (richTextControlBrushing.inBrushing && richTextControlBrushing.BrushingType == BrushingType.FormatPainter)
                 {
                     // Selecting the brush again while it is active turns it off, and nothing is
                     // captured.
@@ -1236,7 +1231,7 @@ namespace TELVONIA.FormUI
                     return;
                 }
                 //切换模式进入
-                if (richTextControlBrushing.BrushingType == 1)
+                if (richTextControlBrushing.BrushingType == BrushingType.CopyFormat)
                 {
                     // Type 1 still captures the formats but leaves brushing off, so
                     // textControl1_MouseUp, which needs inBrushing with type 0, never applies
@@ -1651,7 +1646,7 @@ namespace TELVONIA.FormUI
         private void textControl1_MouseUp(object sender, MouseEventArgs e)
         {
             //刷子开启
-            if (this.richTextControlBrushing.inBrushing && this.richTextControlBrushing.BrushingType == 0)
+            if (this.richTextControlBrushing.inBrushing && this.richTextControlBrushing.BrushingType == BrushingType.FormatPainter)
             {
                 // The application is wrapped in one undo group, so a single undo reverts the whole
                 // brush stroke.
@@ -1699,7 +1694,7 @@ namespace TELVONIA.FormUI
         /// </summary>
         public void UnDo()
         {
-            if (banUndo == true)
+            if (banUndo)
             {
                 MessageBox.Show("文档格式不兼容，撤销功能暂时关闭；重新打开文档可恢复。");
                 showUndoStatus = false;
@@ -1712,7 +1707,6 @@ namespace TELVONIA.FormUI
             if (!isNewUndo)
             {
                 showUndoStatus = true;
-                string ss = textControl1.UndoActionName;
                 textControl1.Undo();
                 return;
             }
@@ -1811,7 +1805,7 @@ namespace TELVONIA.FormUI
                         foreach (string imageTxt in imageTxts)
                         {
                             TXTextControl.Image image = textControl1.Images.GetItem(imageTxt);
-                            if (image != null && (image as FrameBase).TextPosition - record.StartIndex < 15)
+                            if (image != null && image.TextPosition - record.StartIndex < 15)
                             {
                                 textControl1.Images.Remove(image);
                             }
@@ -1989,13 +1983,13 @@ namespace TELVONIA.FormUI
             // directory. CreateDirectory also creates missing parent folders.
             string guid = Guid.NewGuid().ToString();
 
-            string directroy = Path.Combine(GetRootDirectory(), "ETU", guid) + Path.DirectorySeparatorChar;
+            string directory = Path.Combine(GetRootDirectory(), "ETU", guid) + Path.DirectorySeparatorChar;
 
-            System.IO.Directory.CreateDirectory(directroy);
+            System.IO.Directory.CreateDirectory(directory);
 
-            tempDirectorys.Add(directroy);
+            tempDirectories.Add(directory);
 
-            return directroy;
+            return directory;
 
         }
 
@@ -2037,9 +2031,9 @@ namespace TELVONIA.FormUI
             }
             using (var image = System.Drawing.Image.FromFile(path))
             {
-                // This local shadows the dpiX field; here it is the image's own horizontal
-                // resolution. Images at 150 dpi or more, or larger than the usable area, use 150;
-                // smaller low-resolution images keep their own value. For example, an 800×600
+                // dpiX is the image's own horizontal resolution. Images at 150 dpi or more, or
+                // larger than the usable area, use 150; smaller low-resolution images keep their
+                // own value. For example, an 800×600
                 // image at 96 dpi that fits uses 96. A picture that stores no resolution reads 0
                 // under libgdiplus and is taken as 96, as Windows reads it.
                 float dpiX = image.HorizontalResolution > 0 ? image.HorizontalResolution : 96;
@@ -2097,7 +2091,7 @@ namespace TELVONIA.FormUI
                     // this name.
                     if (!string.IsNullOrWhiteSpace(name))
                     {
-                        (tx_image as FrameBase).Name = name;
+                        tx_image.Name = name;
                     }
                     // The caret's paragraph gets line spacing 100 before the image is added there.
                     textControl1.Paragraphs.GetItem(textControl1.Selection.Start).Format.LineSpacing = 100;

@@ -207,7 +207,7 @@ namespace TELVONIA.FormUI
             Controls.Add(barDockControlTop);
             Name = "UC_MoBanRichText";
             Size = new System.Drawing.Size(900, 600);
-            Load += MainFrame_Load;
+            Load += UC_MoBanRichText_Load;
             ResumeLayout(false);
             PerformLayout();
         }

@@ -25,8 +25,8 @@ namespace TELVONIA.FormUI
     public partial class UC_MoBanRichText : UserControl
     {
         /// <summary>
-        /// Template being edited, giving the name, version and chapter list; MainFrame_Load reads
-        /// it and hands textControl1 back through ptm.textControl.
+        /// Template being edited, giving the name, version and chapter list; UC_MoBanRichText_Load
+        /// reads it and hands textControl1 back through ptm.textControl.
         /// </summary>
         TemplateManager ptm;
         /// <summary>
@@ -82,7 +82,7 @@ namespace TELVONIA.FormUI
         /// Twips per screen pixel, truncated to an integer: 1440 twips per inch divided by the
         /// horizontal DPI of the editor's graphics.
         /// </summary>
-        int dpiX = 0;
+        int twipsPerPixel = 0;
 
         /// <summary>
         /// Designer container, released in Dispose.
@@ -197,12 +197,12 @@ namespace TELVONIA.FormUI
             // 7.5 is truncated to 7 by the int cast.
             using (System.Drawing.Graphics graphics = textControl1.CreateGraphics())
             {
-                dpiX = (int)(1440 / graphics.DpiX);
+                twipsPerPixel = (int)(1440 / graphics.DpiX);
             }
         }
 
         //模块加载时
-        private void MainFrame_Load(object sender, EventArgs e)
+        private void UC_MoBanRichText_Load(object sender, EventArgs e)
         {
             // Versioned file name built from the template's name and version: a template "Plan" at
             // version "2" maps to Template\Plan_2.tx under the startup folder.
@@ -501,21 +501,19 @@ namespace TELVONIA.FormUI
                     // sent for it.
                     if (((BarEditItem)sender).EditValue != null && ((BarEditItem)sender).EditValue.ToString() != "")
                     {
-                        int size = textControl1.Selection.FontSize;
                         float fsetsize = 0;
                         //判断源字体字号
-                        FontSize fso = new FontSize();
                         // The text is first matched as a size name, so both the Chinese names and
                         // numeric labels such as "10.5" are found here. Example: 五号 gives 10.5
                         // points, and 10.5 × 20 = 210 twips.
-                        fso = fontSizes.Where(p => p.Name == ((BarEditItem)sender).EditValue.ToString()).FirstOrDefault();
+                        FontSize fso = fontSizes.Where(p => p.Name == ((BarEditItem)sender).EditValue.ToString()).FirstOrDefault();
                         if (fso != null)
                         {
                             fsetsize = fso.Value;
                             int fontsize = Convert.ToInt32(fsetsize * 20);
                             SetFontSize(fontsize);
                         }
-                        else if (float.TryParse(((BarEditItem)sender).EditValue.ToString(), out fsetsize) == true)
+                        else if (float.TryParse(((BarEditItem)sender).EditValue.ToString(), out fsetsize))
                         {
                             // Text that is no name but parses as a number, such as "10.50", is
                             // matched against the stored values; 10.5 finds an entry and 210 twips
@@ -528,15 +526,14 @@ namespace TELVONIA.FormUI
                             }
                             else
                             {
-                                // Values not in the table are accepted only within its range.
-                                // Despite their names, fontsizeMin receives the largest value (72)
-                                // and fontsizeMax the smallest (5), so maxvalue is 1440 and
-                                // minvalue is 100. Example: "13" gives 260 and is applied; "100"
-                                // gives 2000 and is ignored, though Escape is still sent.
-                                float fontsizeMin = fontSizes.Max(p => p.Value);
-                                float fontsizeMax = fontSizes.Min(p => p.Value);
-                                int maxvalue = Convert.ToInt32(fontsizeMin * 20);
-                                int minvalue = Convert.ToInt32(fontsizeMax * 20);
+                                // Values not in the table are accepted only within its range: with
+                                // sizes from 5 to 72, maxvalue is 1440 and minvalue is 100.
+                                // Example: "13" gives 260 and is applied; "100" gives 2000 and is
+                                // ignored, though Escape is still sent.
+                                float fontsizeMax = fontSizes.Max(p => p.Value);
+                                float fontsizeMin = fontSizes.Min(p => p.Value);
+                                int maxvalue = Convert.ToInt32(fontsizeMax * 20);
+                                int minvalue = Convert.ToInt32(fontsizeMin * 20);
                                 int fontsize = Convert.ToInt32(fsetsize * 20);
                                 if (fontsize >= minvalue && fontsize <= maxvalue)
                                 {
@@ -603,7 +600,7 @@ namespace TELVONIA.FormUI
         /// <summary>
         /// 设置删除线
         /// </summary>
-        private void SetStrickout()
+        private void SetStrikeout()
         {
             BeginUndo("setStrickoutFont");
             try
@@ -622,7 +619,7 @@ namespace TELVONIA.FormUI
         {
             try
             {
-                SetStrickout();
+                SetStrikeout();
             }
             catch (Exception ex)
             {
@@ -1024,7 +1021,7 @@ namespace TELVONIA.FormUI
         {
             // Only painter type 0 is applied on mouse up; SetOnBrushing leaves inBrushing false
             // for type 1.
-            if (richTextControlBrushing.inBrushing && richTextControlBrushing.BrushingType == 0)
+            if (richTextControlBrushing.inBrushing && richTextControlBrushing.BrushingType == BrushingType.FormatPainter)
             {
                 // All captured formats go in as one undo step, however many paragraphs
                 // SetSelectFormat touches.
@@ -1289,7 +1286,7 @@ namespace TELVONIA.FormUI
                     if (textControl1.Cursor != Cursors.IBeam) textControl1.Cursor = Cursors.IBeam;
                 }
             }
-            else if (richTextControlBrushing.inBrushing && richTextControlBrushing.BrushingType == 0)
+            else if (richTextControlBrushing.inBrushing && richTextControlBrushing.BrushingType == BrushingType.FormatPainter)
             {
                 // A second activation while a type-0 painter is running switches it off, so the
                 // painter button toggles.
@@ -1299,7 +1296,7 @@ namespace TELVONIA.FormUI
             {
                 // For BrushingType 1 the painter stays off and the host is not notified, but the
                 // formats are still captured below.
-                if (richTextControlBrushing.BrushingType == 1)
+                if (richTextControlBrushing.BrushingType == BrushingType.CopyFormat)
                 {
                     richTextControlBrushing.inBrushing = false;
                 }
@@ -1325,7 +1322,7 @@ namespace TELVONIA.FormUI
             // Resets both painter fields, notifies the host that the painter is off and restores
             // the I-beam cursor.
             richTextControlBrushing.inBrushing = false;
-            richTextControlBrushing.BrushingUseTimes = 0;
+            richTextControlBrushing.BrushingUseTimes = BrushingUseTimes.None;
             changeButtonColor(false);
             textControl1.Cursor = Cursors.IBeam;
         }
@@ -1931,10 +1928,10 @@ namespace TELVONIA.FormUI
             {
                 // Fonts come from the editor's supported font list, sorted in descending order and
                 // added as plain strings.
-                List<string> lstFuncts = textControl1.GetSupportedFonts().OrderByDescending(p => p).ToList();
-                if (lstFuncts.Count > 0)
+                List<string> fonts = textControl1.GetSupportedFonts().OrderByDescending(p => p).ToList();
+                if (fonts.Count > 0)
                 {
-                    foreach (string p in lstFuncts)
+                    foreach (string p in fonts)
                     {
                         ((RepositoryItemComboBox)barcmb_Fontname.Edit).Items.Add(p);
                     }
@@ -1942,7 +1939,7 @@ namespace TELVONIA.FormUI
             }
             catch (Exception ex)
             {
-                // Any failure goes up to MainFrame_Load.
+                // Any failure goes up to UC_MoBanRichText_Load.
                 throw ex;
             }
         }
