@@ -316,10 +316,10 @@ namespace TELVONIA.ContractSoft
                         t.TextBackColor = Color.White;
 
                         List<ApplicationField> fieldList = new List<ApplicationField>();//申明对象表列
-                        foreach (var part in t.TextParts)
+                        foreach (IFormattedText part in t.TextParts)
                         {
 
-                            foreach (ApplicationField currentField in ((IFormattedText)part).ApplicationFields)
+                            foreach (ApplicationField currentField in part.ApplicationFields)
                             {
                                 fieldList.Add(currentField);
                             }
@@ -357,16 +357,14 @@ namespace TELVONIA.ContractSoft
 
         private string GetApplicationFieldTypeName(ApplicationField af)
         {
-            string tname;
             try
             {
-                tname = af.TypeName;
+                return af.TypeName;
             }
             catch
             {
                 return "MERGEFIELD";
             }
-            return tname;
         }
 
         /// <summary>
@@ -378,7 +376,7 @@ namespace TELVONIA.ContractSoft
             string dir_application = Guid.NewGuid().ToString();
             string tempPath = GetRootDirectory() + @"\PRINOFEN\" + dir_application + @"\";
             Directory.CreateDirectory(tempPath);
-            tempDirectorys.Add(tempPath);
+            tempDirectories.Add(tempPath);
             return tempPath;
         }
 
@@ -464,7 +462,6 @@ namespace TELVONIA.ContractSoft
 
         private void barbtn_Print_ItemClick(object sender, ItemClickEventArgs e)
         {
-            bool startShow = false;
             isProcessPDF = false;
             try
             {
@@ -478,7 +475,6 @@ namespace TELVONIA.ContractSoft
                     saveFileDialog1.FileName = TXBuilder.project.ProjectName;
                     if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        startShow = true;
                         loading = new WaitFormTY(Print, 0, "请稍后", "正在导出PDF文件...");
                         loading.ShowDialog();
 
@@ -510,7 +506,6 @@ namespace TELVONIA.ContractSoft
 
         private void barbtn_ProjectFolder_ItemClick(object sender, ItemClickEventArgs e)
         {
-            bool startShow = false;
             isProcessPDF = true;
             try
             {
@@ -523,7 +518,6 @@ namespace TELVONIA.ContractSoft
                     saveFileDialog1.FileName = TXBuilder.project.ProjectName;
                     if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        startShow = true;
                         loading = new WaitFormTY(Print, 0, "请稍后", "正在导出过程PDF文件...");
                         loading.ShowDialog();
 
@@ -743,9 +737,8 @@ namespace TELVONIA.ContractSoft
                 ApplicationField applicationField = TXBuilder.textControl.ApplicationFields.GetItem(item.number);
                 if (applicationField != null)
                 {
-                    foreach (var item2 in panel2.Controls)
+                    foreach (Control control in panel2.Controls)
                     {
-                        Control control = item2 as Control;
                         if (applicationField.ID == Convert.ToInt32(control.Tag))
                         {
                             control.Text = applicationField.Text;

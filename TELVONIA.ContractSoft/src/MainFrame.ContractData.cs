@@ -25,7 +25,7 @@ namespace TELVONIA.ContractSoft
         /// <summary>
         /// 添加快速编辑数据
         /// </summary>
-        private void inItQuickEdit()
+        private void InitQuickEdit()
         {
             panel2.Show();
             panel2.Controls.Clear();
@@ -92,18 +92,18 @@ namespace TELVONIA.ContractSoft
                     DateTime resultDate = new DateTime();
                     if (itemField.chartFormat == "2020年01月01日")
                     {
-                        showText = string.IsNullOrWhiteSpace(targetField.Text) == false && DateTime.TryParse(targetField.Text, out resultDate) ? targetField.Text : DateTime.Now.ToLongDateString().ToString();
+                        showText = string.IsNullOrWhiteSpace(targetField.Text) == false && DateTime.TryParse(targetField.Text, out resultDate) ? targetField.Text : DateTime.Now.ToLongDateString();
                         showFormat = "yyyy-MM-dd";
                     }
                     else if (itemField.chartFormat == "2020年01月01日 00:00:00")
                     {
-                        showText = string.IsNullOrWhiteSpace(targetField.Text) == false && DateTime.TryParse(targetField.Text, out resultDate) ? targetField.Text : DateTime.Now.ToLongDateString().ToString() + DateTime.Now.ToLongTimeString().ToString();
+                        showText = string.IsNullOrWhiteSpace(targetField.Text) == false && DateTime.TryParse(targetField.Text, out resultDate) ? targetField.Text : DateTime.Now.ToLongDateString() + DateTime.Now.ToLongTimeString();
                         showFormat = "yyyy年MM月dd日 HH:mm:ss";
                         pickerFormat = DateTimePickerFormat.Custom;
                     }
                     else if (itemField.chartFormat == "2020-01-01")
                     {
-                        showText = string.IsNullOrWhiteSpace(targetField.Text) == false && DateTime.TryParse(targetField.Text, out resultDate) ? targetField.Text : DateTime.Now.ToShortDateString().ToString();
+                        showText = string.IsNullOrWhiteSpace(targetField.Text) == false && DateTime.TryParse(targetField.Text, out resultDate) ? targetField.Text : DateTime.Now.ToShortDateString();
                         showFormat = "yyyy-MM-dd";
                         pickerFormat = DateTimePickerFormat.Custom;
                     }
@@ -137,9 +137,9 @@ namespace TELVONIA.ContractSoft
             {
                 if (item is Label)
                 {
-                    if ((item as Label).Width > maxWidth)
+                    if (item.Width > maxWidth)
                     {
-                        maxWidth = (item as Label).Width;
+                        maxWidth = item.Width;
                     }
                 }
             }
@@ -147,7 +147,7 @@ namespace TELVONIA.ContractSoft
             {
                 if (item is Label)
                 {
-                    (item as Label).Width = Convert.ToInt32(panel2.Width * 0.29);
+                    item.Width = Convert.ToInt32(panel2.Width * 0.29);
                     (item as Label).TextAlign = ContentAlignment.MiddleRight;
                 }
                 else
@@ -230,7 +230,7 @@ namespace TELVONIA.ContractSoft
 
             if (panel2.Visible == false)
             {
-                this.inItQuickEdit();
+                this.InitQuickEdit();
             }
             else
             {
@@ -348,7 +348,7 @@ namespace TELVONIA.ContractSoft
                 ExportJsonData projectData = JsonConvert.DeserializeObject<ExportJsonData>(TXBuilder.projectJsonData.ToString());
                 TXBuilder.bidGuid = projectData.ProjectPackageItemguid;
 
-                ContractDTO dTO = new ContractDTO()
+                ContractDTO contract = new ContractDTO()
                 {
                     Name = targetMoban.templateName,
                     ItemName = string.Empty,
@@ -358,7 +358,7 @@ namespace TELVONIA.ContractSoft
                     TemplateDescription = targetMoban.description
                 };
 
-                TXBuilder.CreateProject(workPath, dTO, targetMoban, targetPath);
+                TXBuilder.CreateProject(workPath, contract, targetMoban, targetPath);
 
                 TXBuilder.SaveToZip(TXBuilder.project.path, TXBuilder.project.realPath);
                 currentProgramState = ProgramState.Edit;
@@ -411,20 +411,20 @@ namespace TELVONIA.ContractSoft
             try
             {
                 //合同
-                Dictionary<string, string> contractKeyValueCottent = new Dictionary<string, string>();
+                Dictionary<string, string> contractKeyValueContent = new Dictionary<string, string>();
                 foreach (var xmlField in TXBuilder.xmlFields)
                 {
-                    foreach (var item in TXBuilder.textControl.ApplicationFields)
+                    foreach (TXTextControl.ApplicationField item in TXBuilder.textControl.ApplicationFields)
                     {
-                        if (xmlField.number == (item as TXTextControl.ApplicationField).ID && contractKeyValueCottent.Keys.Contains(xmlField.domainName) == false)
+                        if (xmlField.number == item.ID && contractKeyValueContent.Keys.Contains(xmlField.domainName) == false)
                         {
                             if (new string[] { "时间" }.Contains(xmlField.chartType))
                             {
-                                contractKeyValueCottent.Add(xmlField.domainName, DateTime.Parse((item as TXTextControl.ApplicationField).Text).ToString("yyyy-MM-dd HH:mm:ss"));
+                                contractKeyValueContent.Add(xmlField.domainName, DateTime.Parse(item.Text).ToString("yyyy-MM-dd HH:mm:ss"));
                             }
                             else
                             {
-                                contractKeyValueCottent.Add(xmlField.domainName, (item as TXTextControl.ApplicationField).Text);
+                                contractKeyValueContent.Add(xmlField.domainName, item.Text);
                             }
                             break;
                         }
@@ -436,7 +436,7 @@ namespace TELVONIA.ContractSoft
                 {
                     ContractTemplateAguid = TXBuilder.project.templateGuid,
                     ProjectPackageItemguid = TXBuilder.bidGuid,
-                    contractKeyContent = contractKeyValueCottent,
+                    contractKeyContent = contractKeyValueContent,
                     biddingKeyContent = new Dictionary<string, string>(),
                 };
 
@@ -477,15 +477,15 @@ namespace TELVONIA.ContractSoft
             try
             {
                 //合同
-                Dictionary<string, string> contractKeyValueCottent = new Dictionary<string, string>();
+                Dictionary<string, string> contractKeyValueContent = new Dictionary<string, string>();
 
                 foreach (var xmlField in TXBuilder.xmlFields)
                 {
-                    foreach (var item in TXBuilder.textControl.ApplicationFields)
+                    foreach (TXTextControl.ApplicationField item in TXBuilder.textControl.ApplicationFields)
                     {
-                        if (xmlField.number == (item as TXTextControl.ApplicationField).ID && contractKeyValueCottent.Keys.Contains(xmlField.domainName) == false)
+                        if (xmlField.number == item.ID && contractKeyValueContent.Keys.Contains(xmlField.domainName) == false)
                         {
-                            contractKeyValueCottent.Add(xmlField.domainName, (item as TXTextControl.ApplicationField).Text);
+                            contractKeyValueContent.Add(xmlField.domainName, item.Text);
                             break;
                         }
                     }
@@ -496,16 +496,16 @@ namespace TELVONIA.ContractSoft
                 {
                     ContractTemplateAguid = TXBuilder.project.templateGuid,
                     ProjectPackageItemguid = TXBuilder.bidGuid,
-                    contractKeyContent = contractKeyValueCottent,
+                    contractKeyContent = contractKeyValueContent,
                     biddingKeyContent = new Dictionary<string, string>(),
                 };
                 folderBrowserDialog1.ShowNewFolderButton = true;
                 if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    var projectGuid = Application.StartupPath + @"\target\" + Guid.NewGuid().ToString("N");
-                    Directory.CreateDirectory(projectGuid);
+                    var packageFolder = Application.StartupPath + @"\target\" + Guid.NewGuid().ToString("N");
+                    Directory.CreateDirectory(packageFolder);
 
-                    var jsonPath = projectGuid + @"\" + Guid.NewGuid().ToString("N") + DateTime.Now.ToString("yyyy-MM-dd") + ".json";
+                    var jsonPath = packageFolder + @"\" + Guid.NewGuid().ToString("N") + DateTime.Now.ToString("yyyy-MM-dd") + ".json";
                     if (File.Exists(jsonPath) == false)
                     {
                         StreamWriter sw = new StreamWriter(new FileStream(jsonPath, FileMode.Create, FileAccess.ReadWrite));
@@ -517,7 +517,7 @@ namespace TELVONIA.ContractSoft
 
                     var targetPath = folderBrowserDialog1.SelectedPath + @"\" + Guid.NewGuid().ToString("N") + DateTime.Now.ToString("yyyyMMdd") + DateTime.Now.ToString("HHmmss") + ".CTHTYS";
 
-                    TXBuilder.SaveToZip(projectGuid, targetPath);
+                    TXBuilder.SaveToZip(packageFolder, targetPath);
 
                     MessageBox.Show("导出成功！路径：" + targetPath);
                 }

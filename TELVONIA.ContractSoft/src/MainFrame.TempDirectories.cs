@@ -9,7 +9,6 @@ using TELVONIA.Common;
 using Newtonsoft.Json;
 using TELVONIA.Common.Security;
 using System.Net.Http;
-using TELVONIA.Common.Security;
 using Newtonsoft.Json.Linq;
 using log4net;
 using DevExpress.XtraEditors.Controls;
@@ -19,7 +18,7 @@ namespace TELVONIA.ContractSoft
     public partial class MainFrame : RibbonForm
     {
 
-        private static List<string> tempDirectorys = new List<string>();
+        private static List<string> tempDirectories = new List<string>();
 
         private static string rootDirectory = string.Empty;
     }
