@@ -496,8 +496,8 @@ namespace TELVONIA.FormUI
             }
             DateTimePicker dtp = new DateTimePicker { Tag = dateField };
             // Field bounds and scroll position are in twips. Subtracting the scroll and dividing
-            // by twipsPerPixel gives pixels inside textControl1; for example, X = 3000 twips with no scroll
-            // and twipsPerPixel = 15 places the picker at 200 px.
+            // by twipsPerPixel gives pixels inside textControl1; for example, X = 3000 twips with no
+            // scroll and twipsPerPixel = 15 places the picker at 200 px.
             var point = new Point((applicationField.Bounds.Location.X - textControl1.ScrollLocation.X) / twipsPerPixel, (applicationField.Bounds.Location.Y - textControl1.ScrollLocation.Y) / twipsPerPixel);
             FieldInfo fieldInfo = TXBuilder.xmlFields.Where(x => x.number == applicationField.ID).FirstOrDefault();
             string value = string.Empty;
@@ -2033,9 +2033,9 @@ namespace TELVONIA.FormUI
             {
                 // dpiX is the image's own horizontal resolution. Images at 150 dpi or more, or
                 // larger than the usable area, use 150; smaller low-resolution images keep their
-                // own value. For example, an 800×600
-                // image at 96 dpi that fits uses 96. A picture that stores no resolution reads 0
-                // under libgdiplus and is taken as 96, as Windows reads it.
+                // own value. For example, an 800×600 image at 96 dpi that fits uses 96. A picture
+                // that stores no resolution reads 0 under libgdiplus and is taken as 96, as
+                // Windows reads it.
                 float dpiX = image.HorizontalResolution > 0 ? image.HorizontalResolution : 96;
                 if (dpiX >= 150)
                 {
